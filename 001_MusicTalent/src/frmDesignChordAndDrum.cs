@@ -8,7 +8,6 @@ using System.Windows.Forms ;
 using System.IO ;
 
 using MyControls ;
-using Microsoft.Office.Core ;
 
 
 namespace MusicTalent

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using System.Data.OleDb;
 
-using Word = Microsoft.Office.Interop.Word;//////Add COM for Office Word 引入：Microsoft.Office.Interop.Word
 
 using static MusicTalent.MusicTalent;
 

@@ -23,7 +23,7 @@ namespace MusicTalent
         /// The control names highlighted by the previous mouse move, each followed by p_sReturn.
         /// The next move uses them to undo that highlight.
         /// </summary>
-        public static string p_last_underlined_ctl_names;
+        public static string p_last_underlined_ctl_names = "";
 
         #region 选中下划线
         //以此点开始的范围:反显存所有的下划线，改变颜色

@@ -9,19 +9,6 @@ namespace MusicTalent
     public partial class frmMusicTemplate : Form
     {
         // Fields
-        public static int p_nPage_No = 0;
-        /// <summary>
-        /// Static, so all instances of this form share one drag origin.
-        /// </summary>
-        public static int p_x0 = 0;
-        public static int p_y0 = 0;
-        public static Rectangle p_theRectangle = new Rectangle(new Point(0, 0), new Size(0, 0));
-        /// <summary>
-        /// Rectangle is a struct, so this copies the empty rectangle once at startup; later changes
-        /// to p_theRectangle do not carry over here.
-        /// </summary>
-        public static Rectangle p_last_theRectangle = p_theRectangle;
-        public static string p_last_underlined_ctl_names = "";
 
         // Nested Types
         private enum EnumMousePointPosition

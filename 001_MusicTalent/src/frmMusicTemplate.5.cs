@@ -10,7 +10,6 @@ namespace MusicTalent
     public partial class frmMusicTemplate : Form
     {
 
-        public static Rectangle p_theRectangle = new Rectangle();
 
         #region
 
@@ -67,7 +66,7 @@ namespace MusicTalent
 
             int cur_child_form_seqn;
             cur_child_form_seqn = MusicTalent.p_cur_child_form_seqn;
-            this.ArrangeGraphics(cur_child_form_seqn, false, "456");
+            ArrangeGraphics(cur_child_form_seqn, false, "456");
 
         }
 

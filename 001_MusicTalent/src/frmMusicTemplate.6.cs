@@ -4,7 +4,6 @@ using System.Timers;
 using System.Collections.Generic;
 using System.Media;
 using MyControls;
-using Word = Microsoft.Office.Interop.Word;
 
 namespace MusicTalent
 {

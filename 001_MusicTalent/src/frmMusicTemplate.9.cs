@@ -7,21 +7,6 @@ namespace MusicTalent
 {
 	public partial class frmMusicTemplate : System.Windows.Forms.Form
 	{
-        static public int p_nPage_No = 0;
-        static public int p_x0 = 0;
-        static public int p_y0 = 0;
-
-        /// <summary>
-        /// Screen-coordinate drag box of the current selection gesture. Width and height may be
-        /// negative when the drag runs left or up. A zero-size box means the mouse was only
-        /// clicked.
-        /// </summary>
-        static public Rectangle p_theRectangle = new Rectangle(0, 0, 0, 0);
-        /// <summary>
-        /// The last completed drag box, kept after p_theRectangle is reset. A plain click sets it
-        /// back to zero size.
-        /// </summary>
-        static public Rectangle p_last_theRectangle = new Rectangle(0, 0, 0, 0);
 
         /// <summary>
         /// Ends a click or a drag-box selection on the score page. It uses the press point stored

@@ -721,7 +721,7 @@ namespace MusicTalent
                         page_left = page_left - MusicTalent.p_margin_left;
                         tmpTop1 = tmpTop1 - MusicTalent.p_margin_top;
 
-                        tmpTop1 = tmpTop1 + con.Height / 2 + MusicTalent.p_print_margin_top;
+                        tmpTop1 = tmpTop1 + con.Height / 2 + (float)MusicTalent.p_print_margin_top;
 
                         float iPrint_Leftnew;
                         float iPrint_Topnew;

@@ -45,7 +45,7 @@ namespace MusicTalent
             
             s = tNode.Text + tag;
 
-            if (Static.p_is_playing)
+            if (MusicTalent.p_is_playing)
             {
                 return;
             }
@@ -63,7 +63,7 @@ namespace MusicTalent
 
                 // t defaults to 2, is 3 for 多连音, and is 1 for the decoration groups. The 光标 node
                 // under 常用1 needs no selection.
-                nCount = Funcs.CountOfString(Static.p_selected_ctl_names, Static.p_sReturn);
+                nCount = MusicTalent.CountOfString(MusicTalent.p_selected_ctl_names, MusicTalent.p_sReturn);
 
                 // (音符上的)、常用1的修饰部分和有特殊段的必须选择至少一个对象
                 if ((s.IndexOf("常用1") >= 0 && s.IndexOf("光标") < 0) || s.IndexOf("音符上装饰") >= 0 || s.IndexOf("节线上装饰") >= 0)
@@ -86,7 +86,7 @@ namespace MusicTalent
                 // 常用2和其它工具都必须选择一个输入点(为了像常用1那样自由组合)
                 if (s.IndexOf("常用2") >= 0 || s.IndexOf("节线类") >= 0 || s.IndexOf("和弦类") >= 0 || s.IndexOf("鼓点类") >= 0)
                 {
-                    Valid = Funcs.is_have_input_point(false, true);
+                    Valid = MusicTalent.is_have_input_point(false, true);
                 }
 
                 // 力度类/文本类(除乐曲名和标题)
@@ -101,7 +101,7 @@ namespace MusicTalent
                         Valid = false;
                         if (nCount == 1)
                         {
-                            int vType = Funcs.GetTypeOfControl(Static.p_cur_control_name);
+                            int vType = MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name);
                             if (vType == 1)
                             {
                                 Valid = true;
@@ -128,15 +128,15 @@ namespace MusicTalent
                         frmMyInputBox MyInputBox1 = new frmMyInputBox("请输入文本信息后按回车", "");
                         MyInputBox1.ShowDialog();
                         // An empty entry cancels, so the current graphic is left unchanged.
-                        if (Static.p_s == "")
+                        if (MusicTalent.p_s == "")
                         {
                             return;
                         }
                     }
 
                     // Both names are set, so the last graphic can be chosen again later.
-                    Static.p_cur_graphic_name = s;
-                    Static.p_last_graphic_name = s;
+                    MusicTalent.p_cur_graphic_name = s;
+                    MusicTalent.p_last_graphic_name = s;
                 }
             }
         }
@@ -165,15 +165,15 @@ namespace MusicTalent
                 // "S:1={DORVIDOR_JP_GUZHENG_01}"; the next lines draw "1" in the font named
                 // DORVIDOR_JP_GUZHENG_01.
                 tag = tag.Substring(i + 5, tag.Length - 5);
-                StrDisplayValue = Funcs.GetColumn(tag, 0, "={");
-                tag = Funcs.GetColumn(tag, 1, "={");
-                tag = Funcs.GetColumn(tag, 0, "}");
-                StrDisplayValue = Funcs.GetColumn(StrDisplayValue, 1, "S:");
+                StrDisplayValue = MusicTalent.GetColumn(tag, 0, "={");
+                tag = MusicTalent.GetColumn(tag, 1, "={");
+                tag = MusicTalent.GetColumn(tag, 0, "}");
+                StrDisplayValue = MusicTalent.GetColumn(StrDisplayValue, 1, "S:");
 
                 Bitmap img = new Bitmap(16, 16);
                 Graphics  gh= Graphics.FromImage(img);
                 SolidBrush b1 = new SolidBrush(Color.Black);
-                MyFont = Funcs.getFontFromString(Funcs.GetColumn(tag, 0, "/"), "14", "Regular");
+                MyFont = MusicTalent.getFontFromString(MusicTalent.GetColumn(tag, 0, "/"), "14", "Regular");
                 gh.DrawString(
                       StrDisplayValue, MyFont, b1,
                       new PointF(0.0F, 0.0F));
@@ -203,13 +203,13 @@ namespace MusicTalent
                 string groupName;
                 if (i == 0)
                 {
-                    codesStr = Static.p_cur_chord_codes;
-                    descsStr = Static.p_cur_chord_descs;
+                    codesStr = MusicTalent.p_cur_chord_codes;
+                    descsStr = MusicTalent.p_cur_chord_descs;
                     groupName = "和弦类";
                 }
                 else {
-                    codesStr = Static.p_cur_drum_codes;
-                    descsStr = Static.p_cur_drum_descs;
+                    codesStr = MusicTalent.p_cur_drum_codes;
+                    descsStr = MusicTalent.p_cur_drum_descs;
                     groupName = "鼓点类";
                 }
                 // The group is looked up by the node Name set in the designer. It is cleared first
@@ -219,11 +219,11 @@ namespace MusicTalent
                 // The loop runs once per comma, so each code must be followed by a comma. For
                 // example, "C,G," gives two entries. Descriptions are paired with codes by
                 // position.
-                nCount = Funcs.CountOfString(codesStr, ",");
+                nCount = MusicTalent.CountOfString(codesStr, ",");
                 for (int ii = 0; ii < nCount; ii++)
                 {
-                    string code = Funcs.GetColumn(codesStr, ii, ",");
-                    string desc = Funcs.GetColumn(descsStr, ii, ",");
+                    string code = MusicTalent.GetColumn(codesStr, ii, ",");
+                    string desc = MusicTalent.GetColumn(descsStr, ii, ",");
                     desc = desc.Trim();
                     treeView1.Nodes[groupName].Nodes.Add(code + "," + desc);
                 }
@@ -241,8 +241,8 @@ namespace MusicTalent
             {
                 SetTreeNodeImage(Tn);
             }
-            this.Left = Static.frmMain.ClientRectangle.Width - this.Width - 35;
-            this.Top = Static.frmMain.checkBox6.Bottom + 70;
+            this.Left = MusicTalent.frmMain.ClientRectangle.Width - this.Width - 35;
+            this.Top = MusicTalent.frmMain.checkBox6.Bottom + 70;
 
             // Load calls the layout directly because Resize does not fire for the initial size.
             frmToolBox_Resize(this, null);  //修正大小
