@@ -1,0 +1,1 @@
+namespace MusicTalent { public partial class MDIParent1 : System.Windows.Forms.Form { } }

@@ -1,0 +1,1 @@
+namespace MusicTalent { public partial class frmAbout : System.Windows.Forms.Form { } }

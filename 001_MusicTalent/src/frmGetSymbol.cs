@@ -1,0 +1,1 @@
+namespace MusicTalent { public partial class frmGetSymbol : System.Windows.Forms.Form { } }

@@ -1,0 +1,1 @@
+namespace MusicTalent { public partial class frmSetInstrumentInfo : System.Windows.Forms.Form { } }

@@ -1,0 +1,1 @@
+namespace MusicTalent { public partial class frmSetMultiSymbolsRealDividedByValue : System.Windows.Forms.Form { } }

@@ -1,0 +1,1 @@
+namespace MyControls { public partial class UserControl3 : System.Windows.Forms.UserControl { } }

@@ -1,0 +1,1 @@
+namespace MyControls { public partial class UserControl4 : System.Windows.Forms.UserControl { } }

@@ -1,0 +1,1 @@
+namespace MyControls { public partial class UserControl5 : System.Windows.Forms.UserControl { } }
