@@ -552,7 +552,7 @@ namespace MusicTalent
                 S0 = S0 + RevInfo_FF02nntts + "0341424300";
                 S0 = S0 + Remark_FF01nntts + "0341424300";//Remark
                 S0 = S0 + BeatInfo_FF5804nnddccbb + "0402180800";//BeatInfo
-                S0 = S0 + ToneSymbol_FF5902sfmi + "00";
+                S0 = S0 + ToneSymbol_FF5902sfmi + "000000";//sf=0,mi=0
                 // cur_microSecsPerBeat must be exactly six hex digits to match the 03 length of
                 // this event.
                 S0 = S0 + microSecsPerBeat4_FF5103nnnnnn + cur_microSecsPerBeat + "00";// no 10H

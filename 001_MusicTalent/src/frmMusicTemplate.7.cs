@@ -1057,9 +1057,9 @@ namespace MusicTalent
                     // Elapsed time is reduced by the configured delay. DiffSystemTime's unit has
                     // to match the beat unit below.
                     RunningMS = (MusicTalent.DiffSystemTime(MusicTalent.p_system_time1, MusicTalent.p_system_time2)) - MusicTalent.p_delay_ms_when_playing;
-                    // beatMS is actually seconds per beat. For example, 120 BPM gives 0.5. A BPM
-                    // of 0 gives infinity.
-                    beatMS = (double)60 / MusicTalent.p_first_beats_per_minute;
+                    // beatMS is milliseconds per beat, the unit of RunningMS. For example, 120 BPM
+                    // gives 500. A BPM of 0 gives infinity.
+                    beatMS = (double)60000 / MusicTalent.p_first_beats_per_minute;
 
                     iTemp1 = 0;
                     iTemp2 = 0;
