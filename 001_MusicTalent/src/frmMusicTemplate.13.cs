@@ -1015,7 +1015,7 @@ namespace MusicTalent
                             tmp_s = GetColumn(results, n, "@");
                             if (part_count1 > 0)
                             {
-                                insert_left = panel1.Controls[tmp_s].Left -1+ 2 * m_hScrollPos ;
+                                insert_left = panel1.Controls[tmp_s].Left -1+ m_hScrollPos ;
                                 InsertSection2("DECOR=A50", part_count1, monitor_track_no, insert_left);
                             }
                         }

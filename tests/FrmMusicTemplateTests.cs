@@ -1,0 +1,142 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MyControls;
+using Xunit;
+
+namespace MusicTalent.Tests
+{
+    /// <summary>
+    /// frmMusicTemplate's designer part and the neighbour / placement helpers (frmMusicTemplate.Missing.cs),
+    /// on a score laid out like the insert code does it (Tag "track,x,y,width,...", "Tag@Name" in the track list).
+    /// </summary>
+    public class FrmMusicTemplateTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private readonly frmMusicTemplate form = new frmMusicTemplate();
+
+        public FrmMusicTemplateTests()
+        {
+            MusicTalent.p_child_form_names[0] = form;
+            MusicTalent.p_cur_child_form_seqn = 0;
+            MusicTalent.p_cur_control_name = "";
+            MusicTalent.tracks_info_in_page[0, 0] = 0;
+            for (int i = 0; i < MusicTalent.p_max_tracks_count; i++)
+            {
+                MusicTalent.p_ListBoxS[i] = new ListBox();
+                MusicTalent.p_ListBoxS[i].Sorted = true;
+                // Track tops as show_track_no computes them on page 0.
+                MusicTalent.p_track_pos_y[i] = MusicTalent.p_margin2_top + (int)MusicTalent.p_print_margin_top + i * MusicTalent.p_pos_y_mod_by;
+            }
+        }
+
+        private object Call(string name, params object[] args)
+        {
+            return typeof(frmMusicTemplate).GetMethod(name, Any).Invoke(form, args);
+        }
+
+        private Control Add(int track, string name, int left, int width)
+        {
+            Control c = new Label();
+            c.Name = name;
+            c.SetBounds(left, MusicTalent.p_track_pos_y[track], width, 20);
+            c.Tag = track.ToString().PadLeft(2, '0') + "," + MusicTalent.GetFixedNumeric(left, MusicTalent.p_xy_fixed_len) + ","
+                + MusicTalent.GetFixedNumeric(c.Top, MusicTalent.p_xy_fixed_len) + "," + MusicTalent.GetFixedNumeric(width, 3) + ",1";
+            form.panel1.Controls.Add(c);
+            MusicTalent.p_ListBoxS[track].Items.Add(c.Tag + "@" + c.Name);
+            return c;
+        }
+
+        [Fact]
+        public void DesignerCreatesEveryComponentAndFillsTheMenus()
+        {
+            string[] working = { "userControl1x", "userControl2x", "userControl3x", "userControl4x", "userControl5x", "userControl6x" };
+            var missing = typeof(frmMusicTemplate).GetFields(Any)
+                .Where(f => !f.IsStatic && (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(IContainer)))
+                .Where(f => !working.Contains(f.Name) && f.GetValue(form) == null)
+                .Select(f => f.Name);
+            Assert.Empty(missing);
+
+            var menus = typeof(frmMusicTemplate).GetFields(Any).Where(f => f.FieldType == typeof(ContextMenuStrip))
+                .Select(f => (ContextMenuStrip)f.GetValue(form)).ToList();
+            Assert.Equal(6, menus.Count);
+            Assert.All(menus, m => Assert.NotEmpty(m.Items));
+            Assert.All(menus.SelectMany(m => m.Items.OfType<ToolStripMenuItem>()), i => Assert.NotEqual("", i.Text));
+
+            Assert.Equal(96f, ((PictureBox)typeof(frmMusicTemplate).GetField("pictureBox1", Any).GetValue(form)).Image.HorizontalResolution);
+            Assert.Same(form.panel1, form.textBox2.Parent);
+        }
+
+        [Fact]
+        public void CaretNeighboursAreTheNotesAroundItAndASelectedNoteIsItsOwnRightNeighbour()
+        {
+            Add(1, "SOUND:1_a", 100, 14);
+            Add(1, "SOUND:2_b", 126, 14);
+            Add(1, "SOUND:3_c", 152, 14);
+            Add(2, "SOUND:5_other_track", 110, 14);
+            form.textBox2.Top = MusicTalent.p_track_pos_y[1] - form.textBox2.Height / 3;
+            // A note counts as left of the caret only once its right edge plus one beat gap is there.
+            form.textBox2.Left = 126 + 14 + MusicTalent.p_dlt_x_for_per_beat;
+
+            Call("getLeftRightNearlyControlName");
+            Assert.Equal("SOUND:2_b", MusicTalent.p_left_nearest_ctl_name);
+            Assert.Equal("SOUND:3_c", MusicTalent.p_right_nearest_ctl_name);
+
+            form.textBox2.Left -= 1;
+            Call("getLeftRightNearlyControlName");
+            Assert.Equal("SOUND:1_a", MusicTalent.p_left_nearest_ctl_name);
+            Assert.Equal("SOUND:2_b", MusicTalent.p_right_nearest_ctl_name);
+
+            MusicTalent.p_cur_control_name = "SOUND:3_c";
+            Call("getLeftRightNearlyControlName");
+            Assert.Equal("SOUND:2_b", MusicTalent.p_left_nearest_ctl_name);
+            Assert.Equal("SOUND:3_c", MusicTalent.p_right_nearest_ctl_name);
+        }
+
+        [Fact]
+        public void BetweenGivesBothSidesAndNearlyPicksTheClosestNoteWithinOneTrack()
+        {
+            Control a = Add(1, "SOUND:1_a", 100, 14);
+            Control b = Add(1, "SOUND:2_b", 140, 14);
+            string[] sorted = MusicTalent.GetSortedSoundControlNames("SOUND,", "1", 0, 0, false, false, false, 1);
+
+            Assert.Equal("SOUND:1_a@SOUND:2_b", Call("GetNearlyOrBetweenCtlName", sorted, 120, 0, "", true));
+            Assert.Equal("SOUND:2_b@", Call("GetNearlyOrBetweenCtlName", sorted, 200, 0, "", true));
+
+            Assert.Equal("SOUND:2_b", Call("GetNearlyOrBetweenCtlName", sorted, 138, a.Top - 2, "", false));
+            // "<>" marks hang below the note, so the distance is taken from its bottom edge.
+            Assert.Equal("SOUND:1_a", Call("GetNearlyOrBetweenCtlName", sorted, 102, a.Bottom + 3, "<>", false));
+            Assert.Equal("", Call("GetNearlyOrBetweenCtlName", sorted, 120, b.Top - MusicTalent.p_pos_y_mod_by - 5, "", false));
+        }
+
+        [Fact]
+        public void InsertSection2PutsTheBarLineJustBeforeThePointOnItsTrack()
+        {
+            Add(3, "SOUND:1_a", 300, 14);
+            Call("InsertSection2", "DECOR=A50", 12, 3, 299);
+
+            UserControl3 sec = form.panel1.Controls.OfType<UserControl3>().Single(c => c.Name.StartsWith("SECTION:DECOR=A50_"));
+            Assert.Equal(299, sec.Right);
+            Assert.Equal("03", MusicTalent.GetColumn(sec.Tag.ToString(), 0, ","));
+            Assert.Equal(new[] { sec.Name, "SOUND:1_a" },
+                MusicTalent.p_ListBoxS[3].Items.Cast<object>().Select(o => MusicTalent.GetColumn(o.ToString(), 1, "@")));
+        }
+
+        [Fact]
+        public void DrawControlDrawsTheChildrenToo()
+        {
+            Panel outer = new Panel { BackColor = Color.Red, Size = new Size(40, 30) };
+            outer.Controls.Add(new Panel { BackColor = Color.Blue, Bounds = new Rectangle(10, 5, 10, 10) });
+            Bitmap bmp = new Bitmap(40, 30);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                typeof(frmMusicTemplate).GetNestedType("MyDrawControl", Any).GetMethod("DrawControl").Invoke(null, new object[] { outer, g });
+            }
+            Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(2, 2).ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(14, 9).ToArgb());
+        }
+    }
+}
