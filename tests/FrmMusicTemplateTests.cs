@@ -78,14 +78,13 @@ namespace MusicTalent.Tests
             Add(1, "SOUND:3_c", 152, 14);
             Add(2, "SOUND:5_other_track", 110, 14);
             form.textBox2.Top = MusicTalent.p_track_pos_y[1] - form.textBox2.Height / 3;
-            // A note counts as left of the caret only once its right edge plus one beat gap is there.
-            form.textBox2.Left = 126 + 14 + MusicTalent.p_dlt_x_for_per_beat;
 
+            form.textBox2.Left = 145;   // in the gap after b
             Call("getLeftRightNearlyControlName");
             Assert.Equal("SOUND:2_b", MusicTalent.p_left_nearest_ctl_name);
             Assert.Equal("SOUND:3_c", MusicTalent.p_right_nearest_ctl_name);
 
-            form.textBox2.Left -= 1;
+            form.textBox2.Left = 135;   // inside b
             Call("getLeftRightNearlyControlName");
             Assert.Equal("SOUND:1_a", MusicTalent.p_left_nearest_ctl_name);
             Assert.Equal("SOUND:2_b", MusicTalent.p_right_nearest_ctl_name);
@@ -94,6 +93,22 @@ namespace MusicTalent.Tests
             Call("getLeftRightNearlyControlName");
             Assert.Equal("SOUND:2_b", MusicTalent.p_left_nearest_ctl_name);
             Assert.Equal("SOUND:3_c", MusicTalent.p_right_nearest_ctl_name);
+        }
+
+        [Fact]
+        public void ANoteOverlappingTheOneJustTypedIsStillRightOfTheCaret()
+        {
+            // A note typed at the caret lands on the gap before its neighbour is pushed; the caret
+            // already stands one beat past the new note.
+            Add(1, "SOUND:1_a", 100, 14);
+            Add(1, "SOUND:4_new", 118, 14);
+            Add(1, "SOUND:2_b", 122, 14);
+            form.textBox2.Top = MusicTalent.p_track_pos_y[1] - form.textBox2.Height / 3;
+            form.textBox2.Left = 132 + MusicTalent.p_dlt_x_for_per_beat;
+
+            Call("getLeftRightNearlyControlName");
+            Assert.Equal("SOUND:4_new", MusicTalent.p_left_nearest_ctl_name);
+            Assert.Equal("SOUND:2_b", MusicTalent.p_right_nearest_ctl_name);
         }
 
         [Fact]

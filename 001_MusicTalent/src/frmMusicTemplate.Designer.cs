@@ -935,7 +935,7 @@ namespace MusicTalent
             // toolStripMenuItem3
             // 
             this.toolStripMenuItem3.Name = "toolStripMenuItem3";
-            this.toolStripMenuItem3.Text = "按节拍均分插入空格";
+            this.toolStripMenuItem3.Text = "所选择区域均匀分布(F9)";
             this.toolStripMenuItem3.Click += new System.EventHandler(this.toolStripMenuItem3_Click);
             // 
             // toolStripMenuItem21
@@ -1031,7 +1031,7 @@ namespace MusicTalent
             // toolStripMenuItem9
             // 
             this.toolStripMenuItem9.Name = "toolStripMenuItem9";
-            this.toolStripMenuItem9.Text = "按节拍均分插入空格";
+            this.toolStripMenuItem9.Text = "所选择区域均匀分布(F9)";
             this.toolStripMenuItem9.Click += new System.EventHandler(this.toolStripMenuItem9_Click);
             // 
             // toolStripMenuItem10

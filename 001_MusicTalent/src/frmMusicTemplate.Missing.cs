@@ -12,13 +12,15 @@ namespace MusicTalent
         /// 取输入点左右最近的控件名,放入 p_left_nearest_ctl_name 和 p_right_nearest_ctl_name。
         /// 有当前控件(音符、乐器、小节线)时它就是输入点: 左边是本轨排在它前面的那个, 右边是它自己,
         /// 所以 insertBlank 从它开始右移(调用处把它作为排除名传入)。没有当前控件时输入点是 textBox2:
-        /// 左边是右缘加一拍间距仍不超过输入点的最后一个控件, 右边是其后的第一个。
+        /// 按轨道上的先后, 右缘不超过输入点的是左边的; 第一个越过输入点的, 或与前一个重叠的(刚在输入点插入
+        /// 音符、还没右移的那个), 是右边的。
         /// </summary>
         private void getLeftRightNearlyControlName()
         {
             string ref_name = MusicTalent.p_cur_control_name;
             string track_no, ctl_name;
-            int x = 0;
+            int x = 0, last_right = int.MinValue;
+            Control ctl;
             int type = MusicTalent.GetTypeOfControl(ref_name);
 
             MusicTalent.p_left_nearest_ctl_name = "";
@@ -42,12 +44,14 @@ namespace MusicTalent
             foreach (string item in names)
             {
                 ctl_name = MusicTalent.GetColumn(item, 2, "@");
-                if (ctl_name == ref_name || (ref_name == "" && panel1.Controls[ctl_name].Right + MusicTalent.p_dlt_x_for_per_beat > x))
+                ctl = panel1.Controls[ctl_name];
+                if (ctl_name == ref_name || (ref_name == "" && (ctl.Right > x || ctl.Left < last_right)))
                 {
                     MusicTalent.p_right_nearest_ctl_name = ctl_name;
                     break;
                 }
                 MusicTalent.p_left_nearest_ctl_name = ctl_name;
+                last_right = ctl.Right;
             }
         }
 
@@ -55,7 +59,7 @@ namespace MusicTalent
         /// flag 为 true: 取 x 两侧的控件, 返回 "左控件名@右控件名"(任一侧没有则为空)。x 是含滚动量的乐谱坐标,
         /// 与各项(轨道@左边位置@控件名@...)里的位置比较, sorted_names 按位置排好。
         /// flag 为 false: 取文本或图片挂靠的音符, 即离 (x,y) 最近的音符(x,y 为 panel1 坐标, 一般是左下角)。
-        /// type 含 "&lt;&gt;" 的挂在音符下方, 量到音符底边, 否则量到顶边; 一个轨道间距之内没有音符时返回空。
+        /// type 含 "&lt;&gt;" 的挂在音符下方, 量到音符底边, 否则量到顶边; 半个轨道间距之内没有音符时返回空。
         /// </summary>
         private string GetNearlyOrBetweenCtlName(string[] sorted_names, int x, int y, string type, bool flag)
         {
@@ -80,7 +84,7 @@ namespace MusicTalent
                     ctl = panel1.Controls[ctl_name];
                     dx = Math.Abs(ctl.Left - x);
                     dy = Math.Abs((type.IndexOf("<>") >= 0 ? ctl.Bottom : ctl.Top) - y);
-                    if (dx <= MusicTalent.p_pos_y_mod_by && dy <= MusicTalent.p_pos_y_mod_by && (best < 0 || dx + dy < best))
+                    if (dx <= MusicTalent.p_pos_y_mod_by / 2 && dy <= MusicTalent.p_pos_y_mod_by / 2 && (best < 0 || dx + dy < best))
                     {
                         best = dx + dy;
                         left_name = ctl_name;
