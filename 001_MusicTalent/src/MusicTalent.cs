@@ -7,7 +7,7 @@ namespace MusicTalent
     using System.Drawing;
     using System.Drawing.Printing;
 
-    public class MusicTalent
+    public partial class MusicTalent
     {
         public static string p_s = "";
         public static string p_s2 = "";
@@ -919,6 +919,16 @@ namespace MusicTalent
             MusicTalent.p_cur_chord_file_name = MusicTalent.p_def_chord_file_name;
             MusicTalent.p_cur_drum_file_name = MusicTalent.p_def_drum_file_name;
             MusicTalent.p_help_chm_name = MusicTalent.p_app_root_path + "DORVIDOR_HELP.CHM";
+            //非Windows(Mono)下目录分隔符是'/',程序带的目录和文件才能找到
+            if (System.IO.Path.DirectorySeparatorChar != '\\')
+            {
+                MusicTalent.p_temp_path = MusicTalent.p_temp_path.Replace('\\', '/');
+                MusicTalent.p_cur_work_path = MusicTalent.p_cur_work_path.Replace('\\', '/');
+                MusicTalent.p_chord_drum_path = MusicTalent.p_chord_drum_path.Replace('\\', '/');
+                MusicTalent.p_template_path = MusicTalent.p_template_path.Replace('\\', '/');
+                MusicTalent.p_cur_chord_file_name = MusicTalent.p_def_chord_file_name = MusicTalent.p_def_chord_file_name.Replace('\\', '/');
+                MusicTalent.p_cur_drum_file_name = MusicTalent.p_def_drum_file_name = MusicTalent.p_def_drum_file_name.Replace('\\', '/');
+            }
             // Each folder is created without asking. If creation fails and the user does not
             // continue, Main returns and the program ends.
             if (!MusicTalent.toEnsureDirExists(MusicTalent.p_temp_path, true))

@@ -652,15 +652,7 @@ namespace MusicTalent
                                             userControl1x.Sound_level = obj_old.D_Sound_level; userControl1x.MusicSymbol = obj_old.D_MusicSymbol; userControl1x.DevidedBy = obj_old.D_DevidedBy; userControl1x.DevidedByBak = obj_old.D_DevidedByBak; userControl1x.AttachingPoint = obj_old.D_AttachingPoint; userControl1x.Half_Up_Down = obj_old.D_Half_Up_Down; userControl1x.LeftDecoratedSound_Symbol = obj_old.D_LeftDecoratedSound_Symbol; userControl1x.LeftDecoratedSound_Level = obj_old.D_LeftDecoratedSound_Level; userControl1x.LeftDecoratedSound_DevidedBy = obj_old.D_LeftDecoratedSound_DevidedBy; userControl1x.LeftDecoratedSound_remark = obj_old.D_LeftDecoratedSound_remark; userControl1x.RightDecoratedSound_Symbol = obj_old.D_RightDecoratedSound_Symbol; userControl1x.RightDecoratedSound_Level = obj_old.D_RightDecoratedSound_Level; userControl1x.RightDecoratedSound_DevidedBy = obj_old.D_RightDecoratedSound_DevidedBy; userControl1x.RightDecoratedSound_remark = obj_old.D_RightDecoratedSound_remark; userControl1x.Top_Sound_Remark1 = obj_old.D_Top_Sound_Remark1; userControl1x.Top_Sound_Remark2 = obj_old.D_Top_Sound_Remark2; userControl1x.Word1 = obj_old.D_Word1;
                                             userControl1x.Word2 = obj_old.D_Word2; userControl1x.Word3 = obj_old.D_Word3; userControl1x.Word4 = obj_old.D_Word4; userControl1x.Word5 = obj_old.D_Word5; userControl1x.Word6 = obj_old.D_Word6; userControl1x.HideWords = obj_old.D_HideWords; userControl1x.LeftArcHeight = obj_old.D_LeftArcHeight; userControl1x.RightArcHeight = obj_old.D_RightArcHeight; userControl1x.Sound_symbol_top = obj_old.D_Sound_symbol_top; userControl1x.Sound_Volume = obj_old.D_Sound_Volume; userControl1x.LabelFont = obj_old.D_LabelFont; userControl1x.ForeColor_Symbol = obj_old.D_ForeColor_Symbol; userControl1x.ForeColor_UnderScore = obj_old.D_ForeColor_UnderScore; userControl1x.LeftDecoratedType = obj_old.D_LeftDecoratedType; userControl1x.LeftSound_Volume = obj_old.D_LeftSound_Volume; userControl1x.LeftHalf_Up_Down = obj_old.D_LeftHalf_Up_Down; userControl1x.ForeColor_LeftDecorate = obj_old.D_ForeColor_LeftDecorate; userControl1x.RightDecoratedType = obj_old.D_RightDecoratedType; userControl1x.RightSound_Volume = obj_old.D_RightSound_Volume; userControl1x.RightHalf_Up_Down = obj_old.D_RightHalf_Up_Down; userControl1x.ForeColor_RightDecorate = obj_old.D_ForeColor_RightDecorate; userControl1x.ForeColor_Word = obj_old.D_ForeColor_Word;
 
-                                            this.panel1.Controls.Add(userControl1x);
-                                            (this.panel1.Controls[userControl1x.Name] as MyControls.UserControl1).MouseUp += new System.Windows.Forms.MouseEventHandler(this.userControl11_MouseUp);
-                                            (this.panel1.Controls[userControl1x.Name] as MyControls.UserControl1).MouseDown += new System.Windows.Forms.MouseEventHandler(this.userControl11_MouseDown);
-                                            (this.panel1.Controls[userControl1x.Name] as MyControls.UserControl1).MouseMove += new System.Windows.Forms.MouseEventHandler(this.userControl11_MouseMove);
-                                            (this.panel1.Controls[userControl1x.Name] as MyControls.UserControl1).MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.userControl11_MouseDoubleClick);
-                                            (this.panel1.Controls[userControl1x.Name] as MyControls.UserControl1).KeyUp += new System.Windows.Forms.KeyEventHandler(this.userControl11_KeyUp);
-                                            (this.panel1.Controls[userControl1x.Name] as MyControls.UserControl1).KeyDown += new System.Windows.Forms.KeyEventHandler(this.userControl11_KeyDown);
-                                            (this.panel1.Controls[userControl1x.Name] as MyControls.UserControl1).MouseEnter += new System.EventHandler(this.userControl11_MouseEnter);
-                                            (this.panel1.Controls[userControl1x.Name] as MyControls.UserControl1).MouseLeave += new System.EventHandler(this.userControl11_MouseLeave);
+                                            AddObjectToPanel(userControl1x);
 
 
                                             GetSoundInfo(userControl1x, true, false);
@@ -674,42 +666,20 @@ namespace MusicTalent
                                             userControl2x.InstrumentNo = obj_old.I_InstrumentNo;
                                             userControl2x.BaseTone = obj_old.I_BaseTone; userControl2x.BigBaseTone = obj_old.I_BigBaseTone; userControl2x.BeatStruct = obj_old.I_BeatStruct; userControl2x.BeatsPerMinute = obj_old.I_BeatsPerMinute;
                                             userControl2x.ForeColor_Word = obj_old.I_ForeColor_Word;
-                                            this.panel1.Controls.Add(userControl2x);
-                                            (this.panel1.Controls[userControl2x.Name] as MyControls.UserControl2).MouseUp += new System.Windows.Forms.MouseEventHandler(this.userControl21_MouseUp);
-                                            (this.panel1.Controls[userControl2x.Name] as MyControls.UserControl2).MouseDown += new System.Windows.Forms.MouseEventHandler(this.userControl21_MouseDown);
-                                            (this.panel1.Controls[userControl2x.Name] as MyControls.UserControl2).MouseMove += new System.Windows.Forms.MouseEventHandler(this.userControl21_MouseMove);
-                                            (this.panel1.Controls[userControl2x.Name] as MyControls.UserControl2).KeyUp += new System.Windows.Forms.KeyEventHandler(this.userControl21_KeyUp);
-                                            (this.panel1.Controls[userControl2x.Name] as MyControls.UserControl2).MouseEnter += new System.EventHandler(this.userControl21_MouseEnter);
-                                            (this.panel1.Controls[userControl2x.Name] as MyControls.UserControl2).MouseLeave += new System.EventHandler(this.userControl21_MouseLeave);
-                                            (this.panel1.Controls[userControl2x.Name] as MyControls.UserControl2).MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.userControl21_MouseDoubleClick);
+                                            AddObjectToPanel(userControl2x);
                                         }
                                         else if (MusicTalent.GetTypeOfControl(s) == 3)
                                         {
                                             userControl3x = new MyControls.UserControl3();
                                             userControl3x.Left = obj_old.P_Left - panel1.HorizontalScroll.Value; userControl3x.Top = obj_old.P_Top - panel1.VerticalScroll.Value; userControl3x.Name = obj_old.P_Name; userControl3x.Tag = b; userControl3x.SectionName = obj_old.S_SectionName; userControl3x.RepeatTimes = obj_old.S_RepeatTimes; userControl3x.Width = obj_old.P_Width; userControl3x.MyWidth = obj_old.S_MyWidth; userControl3x.LineColor = obj_old.S_LineColor;
-                                            this.panel1.Controls.Add(userControl3x);
-                                            (this.panel1.Controls[userControl3x.Name] as MyControls.UserControl3).MouseUp += new System.Windows.Forms.MouseEventHandler(this.userControl31_MouseUp);
-                                            (this.panel1.Controls[userControl3x.Name] as MyControls.UserControl3).MouseDown += new System.Windows.Forms.MouseEventHandler(this.userControl31_MouseDown);
-                                            (this.panel1.Controls[userControl3x.Name] as MyControls.UserControl3).MouseMove += new System.Windows.Forms.MouseEventHandler(this.userControl31_MouseMove);
-                                            (this.panel1.Controls[userControl3x.Name] as MyControls.UserControl3).MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.userControl31_MouseDoubleClick);
-                                            (this.panel1.Controls[userControl3x.Name] as MyControls.UserControl3).KeyUp += new System.Windows.Forms.KeyEventHandler(this.userControl31_KeyUp);
-                                            (this.panel1.Controls[userControl3x.Name] as MyControls.UserControl3).KeyDown += new System.Windows.Forms.KeyEventHandler(this.userControl31_KeyDown);
-                                            (this.panel1.Controls[userControl3x.Name] as MyControls.UserControl3).MouseEnter += new System.EventHandler(this.userControl31_MouseEnter);
-                                            (this.panel1.Controls[userControl3x.Name] as MyControls.UserControl3).MouseLeave += new System.EventHandler(this.userControl31_MouseLeave);
+                                            AddObjectToPanel(userControl3x);
                                         }
                                         else if (MusicTalent.GetTypeOfControl(s) == 4)
                                         {
                                             userControl4x = new MyControls.UserControl4();
                                             userControl4x.Left = obj_old.P_Left - panel1.HorizontalScroll.Value; userControl4x.Top = obj_old.P_Top - panel1.VerticalScroll.Value; userControl4x.Name = obj_old.P_Name; userControl4x.Tag = b; userControl4x.Graphic_Name = obj_old.G_Graphic_Name; userControl4x.Left_Ctl_Name = obj_old.G_Left_Ctl_Name; userControl4x.Right_Ctl_Name = obj_old.G_Right_Ctl_Name; userControl4x.Width = obj_old.P_Width; userControl4x.Height = obj_old.P_Height; userControl4x.VerticalDistanceFromLeftCtl = obj_old.G_VerticalDistanceFromLeftCtl;
                                             userControl4x.ForeColor_Word = obj_old.G_ForeColor_Word;
-                                            this.panel1.Controls.Add(userControl4x);
-                                            (this.panel1.Controls[userControl4x.Name] as MyControls.UserControl4).MouseUp += new System.Windows.Forms.MouseEventHandler(this.userControl41_MouseUp);
-                                            (this.panel1.Controls[userControl4x.Name] as MyControls.UserControl4).MouseDown += new System.Windows.Forms.MouseEventHandler(this.userControl41_MouseDown);
-                                            (this.panel1.Controls[userControl4x.Name] as MyControls.UserControl4).MouseMove += new System.Windows.Forms.MouseEventHandler(this.userControl41_MouseMove);
-                                            (this.panel1.Controls[userControl4x.Name] as MyControls.UserControl4).KeyDown += new System.Windows.Forms.KeyEventHandler(this.userControl41_KeyDown);
-                                            (this.panel1.Controls[userControl4x.Name] as MyControls.UserControl4).KeyUp += new System.Windows.Forms.KeyEventHandler(this.userControl41_KeyUp);
-                                            (this.panel1.Controls[userControl4x.Name] as MyControls.UserControl4).MouseEnter += new System.EventHandler(this.userControl41_MouseEnter);
-                                            (this.panel1.Controls[userControl4x.Name] as MyControls.UserControl4).MouseLeave += new System.EventHandler(this.userControl41_MouseLeave);
+                                            AddObjectToPanel(userControl4x);
                                         }
                                         else if (MusicTalent.GetTypeOfControl(s) == 5)
                                         {
@@ -721,28 +691,13 @@ namespace MusicTalent
                                             userControl5x.LabelForeColor = obj_old.L_LabelForeColor;
                                             userControl5x.Left_Ctl_Name = obj_old.L_Left_Ctl_Name;
                                             userControl5x.Right_Ctl_Name = obj_old.L_Right_Ctl_Name; userControl5x.VerticalDistanceFromLeftCtl = obj_old.L_VerticalDistanceFromLeftCtl;
-                                            this.panel1.Controls.Add(userControl5x);
-                                            (this.panel1.Controls[userControl5x.Name] as MyControls.UserControl5).MouseUp += new System.Windows.Forms.MouseEventHandler(this.userControl51_MouseUp);
-                                            (this.panel1.Controls[userControl5x.Name] as MyControls.UserControl5).MouseDown += new System.Windows.Forms.MouseEventHandler(this.userControl51_MouseDown);
-                                            (this.panel1.Controls[userControl5x.Name] as MyControls.UserControl5).MouseMove += new System.Windows.Forms.MouseEventHandler(this.userControl51_MouseMove);
-                                            (this.panel1.Controls[userControl5x.Name] as MyControls.UserControl5).MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.userControl51_MouseDoubleClick);
-                                            (this.panel1.Controls[userControl5x.Name] as MyControls.UserControl5).KeyUp += new System.Windows.Forms.KeyEventHandler(this.userControl51_KeyUp);
-                                            (this.panel1.Controls[userControl5x.Name] as MyControls.UserControl5).KeyDown += new System.Windows.Forms.KeyEventHandler(this.userControl51_KeyDown);
-                                            (this.panel1.Controls[userControl5x.Name] as MyControls.UserControl5).MouseEnter += new System.EventHandler(this.userControl51_MouseEnter);
-                                            (this.panel1.Controls[userControl5x.Name] as MyControls.UserControl5).MouseLeave += new System.EventHandler(this.userControl51_MouseLeave);
+                                            AddObjectToPanel(userControl5x);
                                         }
                                         else if (MusicTalent.GetTypeOfControl(s) == 6)
                                         {
                                             userControl6x = new MyControls.UserControl6();
                                             userControl6x.Left = obj_old.P_Left - panel1.HorizontalScroll.Value; userControl6x.Top = obj_old.P_Top - panel1.VerticalScroll.Value; userControl6x.Name = obj_old.P_Name; userControl6x.Tag = b; userControl6x.Left_Ctl_Name = obj_old.T_Left_Ctl_Name; userControl6x.Right_Ctl_Name = obj_old.T_Right_Ctl_Name; userControl6x.Picture_Name = obj_old.T_Picture_Name; userControl6x.Picture_Type = obj_old.T_Picture_Type; userControl6x.MyWidth = obj_old.T_MyWidth; userControl6x.MyHeight = obj_old.T_MyHeight; userControl6x.VerticalDistanceFromLeftCtl = obj_old.T_VerticalDistanceFromLeftCtl;
-                                            this.panel1.Controls.Add(userControl6x);
-                                            (this.panel1.Controls[userControl6x.Name] as MyControls.UserControl6).MouseUp += new System.Windows.Forms.MouseEventHandler(this.userControl61_MouseUp);
-                                            (this.panel1.Controls[userControl6x.Name] as MyControls.UserControl6).MouseDown += new System.Windows.Forms.MouseEventHandler(this.userControl61_MouseDown);
-                                            (this.panel1.Controls[userControl6x.Name] as MyControls.UserControl6).MouseMove += new System.Windows.Forms.MouseEventHandler(this.userControl61_MouseMove);
-                                            (this.panel1.Controls[userControl6x.Name] as MyControls.UserControl6).KeyUp += new System.Windows.Forms.KeyEventHandler(this.userControl61_KeyUp);
-                                            (this.panel1.Controls[userControl6x.Name] as MyControls.UserControl6).KeyDown += new System.Windows.Forms.KeyEventHandler(this.userControl61_KeyDown);
-                                            (this.panel1.Controls[userControl6x.Name] as MyControls.UserControl6).MouseEnter += new System.EventHandler(this.userControl61_MouseEnter);
-                                            (this.panel1.Controls[userControl6x.Name] as MyControls.UserControl6).MouseLeave += new System.EventHandler(this.userControl61_MouseLeave);
+                                            AddObjectToPanel(userControl6x);
                                         }
 
                                         MusicTalent.p_ListBoxS[Convert.ToInt16(MusicTalent.GetColumn(b, 0, ","))].Items.Add(b + "@" + s);
