@@ -3548,9 +3548,9 @@ namespace MusicTalent
             }
             bool sta = false;
             bool is_need_to_del_bak = false;
-            // "D:\Songs\Tune.zqx" gives "D:\SONGS\TUNE.BAK". A name without ".ZQX" gets ".BAK"
-            // added to the whole name.
-            string wjm_bak = MusicTalent.GetColumn(wjm.ToUpper(), 0, ".ZQX") + ".BAK";
+            // "D:\Songs\Tune.zqx" gives "D:\Songs\TUNE.BAK" (the folder keeps its case, which
+            // matters where paths are case-sensitive). A name without ".ZQX" gets ".BAK" added.
+            string wjm_bak = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(wjm), MusicTalent.GetColumn(System.IO.Path.GetFileName(wjm).ToUpper(), 0, ".ZQX") + ".BAK");
             if (System.IO.File.Exists(wjm))
             {
                 // The copy has to be made before FileMode.Create truncates the file.
