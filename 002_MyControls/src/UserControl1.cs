@@ -570,7 +570,7 @@ namespace MyControls
                 string hm = MyHalfMark(halfs, i);
                 if (hm != "")
                 {
-                    if (bDraw) g.DrawString(hm, fSmallFont, b, x, vt - fAsc2 + fCap2 / 2 - 2, StringFormat.GenericTypographic);
+                    if (bDraw) g.DrawString(hm, fSmallFont, b, x, vt - (fAsc2 - fCap2), StringFormat.GenericTypographic);
                     x += MyTextWidth(hm, fSmallFont);
                 }
                 string ch = syms.Substring(i, 1);
@@ -658,7 +658,7 @@ namespace MyControls
                 string hm = is_name ? "" : MyHalfMark(sHalf_Up_Down, i);
                 if (hm != "")
                 {
-                    if (bDraw) g.DrawString(hm, fSmallFont, b_sym, x, vt - fAsc2 + fCap2 / 2 - 3, StringFormat.GenericTypographic);
+                    if (bDraw) g.DrawString(hm, fSmallFont, b_sym, x, vt - (fAsc2 - fCap2), StringFormat.GenericTypographic);
                     x += MyTextWidth(hm, fSmallFont);
                 }
                 float w = MyTextWidth(ch == "-" ? "0" : ch, fLabelFont);
