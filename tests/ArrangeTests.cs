@@ -120,6 +120,27 @@ namespace MusicTalent.Tests
         }
 
         [Fact]
+        public void ADotPutOnNotesAfterTypingCountsInTheirSection()
+        {
+            Type(1, 9, 8);
+            List<Control> notes = Score();
+            // '.' dots the notes the way the dot key does (SetObjectInfo): two dotted eighths make a
+            // full section of seven notes.
+            MusicTalent.p_selected_ctl_names = notes[0].Name + MusicTalent.p_sReturn + notes[1].Name + MusicTalent.p_sReturn;
+            MusicTalent.p_need_set_sound_info_type = "ATTACHED_POINT";
+            MusicTalent.p_cur_attached_point = 1;
+            typeof(frmMusicTemplate).GetMethod("SetObjectInfo", Any).Invoke(form, new object[] { false });
+            MusicTalent.p_selected_ctl_names = "";
+            MusicTalent.p_cur_attached_point = 0;
+
+            form.CMD_Arrange(MusicTalent.p_cur_distance_for_symbols, true, 1);
+
+            List<Control> line = Score().Where(c => Track(c) == 1).ToList();
+            Assert.Equal("nnnnnnn|nn", string.Concat(line.Select(c => c.Name.StartsWith("SECTION") ? "|" : "n")));
+            Assert.Equal("0.75", MusicTalent.GetColumn(line[0].Tag.ToString(), 4, ","));
+        }
+
+        [Fact]
         public void ABarLineTheUserPutStaysAndTheCountStartsAgainAfterIt()
         {
             Type(1, 2, 4);

@@ -253,9 +253,10 @@ namespace MusicTalent
                 ArrangeItem it = new ArrangeItem { Ctl = panel1.Controls[MusicTalent.GetColumn(one, 2, "@")] };
                 if (MusicTalent.GetTypeOfControl(it.Ctl.Name) == 1)
                 {
-                    // The length ResolveTTbeatsBeforeMeAndDefaultVolume counts: the tag's, or 4 / DevidedBy for a dash.
+                    // The length the insert code puts in the tag, from the note as it is now (a dot or
+                    // duration set on it later leaves the tag behind), or 4 / DevidedBy for a dash.
                     UserControl1 note = (UserControl1)it.Ctl;
-                    if (it.Ctl.Name.IndexOf(":-") < 0) { it.Len = MusicTalent.MyConvertToDecimal(MusicTalent.GetColumn(one, 3, "@")); }
+                    if (it.Ctl.Name.IndexOf(":-") < 0) { it.Len = note.DevidedBy != 0 ? (2 - (decimal)Math.Pow(0.5, note.AttachingPoint)) * 4 / note.DevidedBy : MusicTalent.MyConvertToDecimal(MusicTalent.GetColumn(one, 3, "@")); }
                     else { it.Len = note.DevidedBy != 0 ? 4 / (decimal)note.DevidedBy : 1; }
                 }
                 own[track_no].Add(it);
@@ -700,7 +701,7 @@ namespace MusicTalent
             ctl.Top = top - panel1.VerticalScroll.Value;
             ctl.Tag = track_no.ToString().PadLeft(2, '0') + "," + MusicTalent.GetFixedNumeric(x, MusicTalent.p_xy_fixed_len) + ","
                 + MusicTalent.GetFixedNumeric(top, MusicTalent.p_xy_fixed_len) + "," + MusicTalent.GetFixedNumeric(ctl.Width, MusicTalent.p_xy_fixed_len) + ","
-                + MusicTalent.GetColumn(ctl.Tag.ToString(), 4, ",");
+                + (type == 1 ? it.Len.ToString() : MusicTalent.GetColumn(ctl.Tag.ToString(), 4, ","));
             MusicTalent.p_ListBoxS[track_no].Items.Add(ctl.Tag + "@" + ctl.Name);
             if (MusicTalent.frmMain.toolStripProgressBar1.Value < MusicTalent.frmMain.toolStripProgressBar1.Maximum)
             {
