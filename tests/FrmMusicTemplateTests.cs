@@ -141,6 +141,25 @@ namespace MusicTalent.Tests
         }
 
         [Fact]
+        public void DeletingConnectionsFreesTheSelectedRemarkAndGraphicAndIsUndoable()
+        {
+            Control note = Add(1, "SOUND:1_a", 100, 14);
+            UserControl4 slur = new UserControl4 { Name = "GRAPHIC:_1", Tag = "01", Left_Ctl_Name = note.Name, Right_Ctl_Name = "SOUND:2_b" };
+            UserControl5 remark = new UserControl5 { Name = "REMARK:x_1", Tag = "01", Left_Ctl_Name = note.Name, Right_Ctl_Name = "4" };
+            form.panel1.Controls.Add(slur);
+            form.panel1.Controls.Add(remark);
+            MusicTalent.p_selected_ctl_names = slur.Name + MusicTalent.p_sReturn + remark.Name + MusicTalent.p_sReturn;
+            Func<string, ToolStripMenuItem> item = n => (ToolStripMenuItem)typeof(frmMusicTemplate).GetField(n + "ToolStripMenuItem", Any).GetValue(form);
+
+            item("删除左连接").PerformClick();
+            Assert.Equal(("", "SOUND:2_b"), (slur.Left_Ctl_Name, slur.Right_Ctl_Name));
+            Assert.Equal(note.Name, MusicTalent.p_undo_his_objs_old[MusicTalent.p_undo_cur_seqn_rec, 0].G_Left_Ctl_Name);
+            item("x删除左右连接").PerformClick();
+            Assert.Equal(("", ""), (remark.Left_Ctl_Name, remark.sRight_Ctl_Name));
+            Assert.Equal("", slur.Right_Ctl_Name);
+        }
+
+        [Fact]
         public void DrawControlDrawsTheChildrenToo()
         {
             Panel outer = new Panel { BackColor = Color.Red, Size = new Size(40, 30) };

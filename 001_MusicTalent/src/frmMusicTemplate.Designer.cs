@@ -789,16 +789,19 @@ namespace MusicTalent
             // 
             this.删除左连接ToolStripMenuItem.Name = "删除左连接ToolStripMenuItem";
             this.删除左连接ToolStripMenuItem.Text = "删除左连接";
+            this.删除左连接ToolStripMenuItem.Click += new System.EventHandler(this.删除左连接ToolStripMenuItem_Click);
             // 
             // 删除右连接ToolStripMenuItem
             // 
             this.删除右连接ToolStripMenuItem.Name = "删除右连接ToolStripMenuItem";
             this.删除右连接ToolStripMenuItem.Text = "删除右连接";
+            this.删除右连接ToolStripMenuItem.Click += new System.EventHandler(this.删除右连接ToolStripMenuItem_Click);
             // 
             // x删除左右连接ToolStripMenuItem
             // 
             this.x删除左右连接ToolStripMenuItem.Name = "x删除左右连接ToolStripMenuItem";
             this.x删除左右连接ToolStripMenuItem.Text = "删除左右连接(&X)";
+            this.x删除左右连接ToolStripMenuItem.Click += new System.EventHandler(this.x删除左右连接ToolStripMenuItem_Click);
             // 
             // 剪切ToolStripMenuItem
             // 

@@ -251,6 +251,59 @@ namespace MusicTalent
         }
         #endregion
 
+        #region 右键菜单: 删除图形、文本、图片的左右连接
+        private void 删除左连接ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            DeleteLeftRightConnection(true, false);
+        }
+
+        private void 删除右连接ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            DeleteLeftRightConnection(false, true);
+        }
+
+        private void x删除左右连接ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            DeleteLeftRightConnection(true, true);
+        }
+
+        /// <summary>
+        /// 选中的图形、文本、图片去掉左和/或右挂靠(文本、图片的右连接放的是与左挂靠音符的横向距离),
+        /// 去掉后不再被重排带动, 可以左右拖动。其它类型的选中对象不变。整批作为一次撤消。
+        /// </summary>
+        private void DeleteLeftRightConnection(bool is_left, bool is_right)
+        {
+            string sname, names = GetSelectedControlNames();
+            int type;
+
+            SetUndoControls(names);
+            for (int i = 0; i < MusicTalent.CountOfString(names, MusicTalent.p_sReturn); i++)
+            {
+                sname = MusicTalent.GetColumn(names, i, MusicTalent.p_sReturn);
+                type = MusicTalent.GetTypeOfControl(sname);
+                if (type == 4)
+                {
+                    userControl4x = (UserControl4)panel1.Controls[sname];
+                    if (is_left) userControl4x.Left_Ctl_Name = "";
+                    if (is_right) userControl4x.Right_Ctl_Name = "";
+                }
+                else if (type == 5)
+                {
+                    userControl5x = (UserControl5)panel1.Controls[sname];
+                    if (is_left) userControl5x.Left_Ctl_Name = "";
+                    if (is_right) userControl5x.Right_Ctl_Name = "";
+                }
+                else if (type == 6)
+                {
+                    userControl6x = (UserControl6)panel1.Controls[sname];
+                    if (is_left) userControl6x.Left_Ctl_Name = "";
+                    if (is_right) userControl6x.Right_Ctl_Name = "";
+                }
+            }
+            SetUndoChanges();
+        }
+        #endregion
+
         /// <summary>
         /// 把控件连同其子控件画到 graphics 的原点处(打印、预览、输出到Word、复制为图片用)。
         /// DrawToBitmap 在 Mono 下不画子控件, 所以子控件按层次从下到上逐个画在其位置上。
