@@ -160,6 +160,31 @@ namespace MusicTalent.Tests
         }
 
         [Fact]
+        public void EditWordsBuildsAGridPerTrackAndALeftCellSpreadsItsWordsIntoTheNotes()
+        {
+            UserControl1[] notes = new UserControl1[3];
+            for (int i = 0; i < 3; i++)
+            {
+                notes[i] = new UserControl1 { Name = "SOUND:" + i + "_n", Left = 100 + 30 * i, MusicSymbol = "1", Word1 = i == 2 ? "x" : "" };
+                form.panel1.Controls.Add(notes[i]);
+                MusicTalent.p_ListBoxS[2].Items.Add("02," + MusicTalent.GetFixedNumeric(notes[i].Left, MusicTalent.p_xy_fixed_len) + ",00000,014,1@" + notes[i].Name);
+            }
+            MusicTalent.p_is_edit_words = true;
+            try { form.SetWordsGrids(); } finally { MusicTalent.p_is_edit_words = false; }
+
+            DataGridView dgv = (DataGridView)form.panel1.Controls["DGV002"];
+            Assert.Equal(notes.Select(n => n.Name), dgv.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
+            Assert.Equal((MusicTalent.p_word_lines, 100, 30, "x"), (dgv.RowCount, dgv.Left, dgv.Columns[0].Width, dgv[2, 0].Value));
+            dgv[0, 0].Value = "a b c";
+            Call("dataGridView1_CellLeave", dgv, new DataGridViewCellEventArgs(0, 0));
+            Assert.Equal(new[] { "a", "b", "c" }, notes.Select(n => n.Word1));
+            Assert.Equal("b", dgv[1, 0].Value);
+
+            form.SetWordsGrids();
+            Assert.Null(form.panel1.Controls["DGV002"]);
+        }
+
+        [Fact]
         public void DrawControlDrawsTheChildrenToo()
         {
             Panel outer = new Panel { BackColor = Color.Red, Size = new Size(40, 30) };

@@ -411,6 +411,10 @@ namespace MusicTalent
             MusicTalent.p_is_show_5lines = show5linesToolStripMenuItem.Checked;
             MusicTalent.p_is_hide_prompt = hidePromptToolStripMenuItem.Checked;
             MusicTalent.p_is_hide_page_break = hidePageBreakToolStripMenuItem.Checked;
+            if (sender == editWordsToolStripMenuItem)
+            {
+                try { MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].SetWordsGrids(); } catch { }
+            }
             if (sender == hideWordsToolStripMenuItem)
             {
                 MusicTalent.Refresh_Pos_Y_Mod_By();

@@ -234,6 +234,7 @@ namespace MusicTalent
             MusicTalent.MyBottomPrompt("");
             MusicTalent.p_is_on_arrange = false;
             ArrangeGraphics(MusicTalent.p_cur_child_form_seqn, true, "456");
+            if (MusicTalent.p_is_edit_words) { SetWordsGrids(); }
         }
 
         /// <summary>
