@@ -923,6 +923,7 @@ namespace MusicTalent
             if (System.IO.Path.DirectorySeparatorChar != '\\')
             {
                 MusicTalent.p_temp_path = MusicTalent.p_temp_path.Replace('\\', '/');
+                MusicTalent.adi0 = new MusicTalent.Audio(MusicTalent.p_temp_midi_fname = MusicTalent.p_temp_midi_fname.Replace('\\', '/'), "song1");
                 MusicTalent.p_cur_work_path = MusicTalent.p_cur_work_path.Replace('\\', '/');
                 MusicTalent.p_chord_drum_path = MusicTalent.p_chord_drum_path.Replace('\\', '/');
                 MusicTalent.p_template_path = MusicTalent.p_template_path.Replace('\\', '/');

@@ -645,6 +645,7 @@ namespace MusicTalent
                         k       = 0.25d;
                     }
 
+                    if ( dataGridView1.Rows[nRow].IsNewRow ) nRow = dataGridView1.Rows.Add();     // Mono: 新行的单元格写不进值;
                     dataGridView1[6,nRow].Value = s;
                     dataGridView1[7,nRow].Value = s1;
                     dataGridView1[8,nRow].Value = s2;
@@ -709,6 +710,7 @@ namespace MusicTalent
             {
                 foreach ( DataGridViewRow r in dataGridView1.Rows )
                 {
+                    if ( r.IsNewRow ) continue;     // Mono: 新行的单元格总读作 null;
                     System.Windows.Forms.Application.DoEvents() ;
 
                     ChordOrDrum_SAVE_New  ss = new ChordOrDrum_SAVE_New ();
@@ -830,7 +832,7 @@ namespace MusicTalent
                         r.Cells[0].Value    = ss.cd_code;
                         r.Cells[1].Value    = ss.cd_desc ;
                         r.Cells[2].Value    = ss.cd_remark;
-                        r.Cells[5].Value    = ss.cd_is_duo_yin_true_false ;             
+                        r.Cells[5].Value    = ss.cd_is_duo_yin_true_false.ToUpper() == "TRUE" ;             
                         r.Cells[6].Value    = ss.cd_symbols;
                         r.Cells[7].Value    = ss.cd_levels;
                         r.Cells[8].Value    = ss.cd_half_up_downs;            
@@ -866,6 +868,7 @@ namespace MusicTalent
         {
             int nRow = e.RowIndex; 
             int nCol = e.ColumnIndex;
+            if ( dataGridView1.Rows[nRow].IsNewRow ) return;     // Mono: 句柄创建时就进入新行(尚无数据);
             op_dataGridView1_RowEnter(nRow, nCol);     //必要!!
         }
 
@@ -967,7 +970,7 @@ namespace MusicTalent
                     userControl1x.DevidedBy   = (int)( 1 / dc );
                 }
 
-                if ( this.dataGridView1.Rows[r].Cells[5].Value.ToString().ToUpper() == "TRUE" ) 
+                if ( System.Convert.ToString( this.dataGridView1.Rows[r].Cells[5].Value ).ToUpper() == "TRUE" ) 
                 {
                     userControl1x.LeftDecoratedType = "DY";
                 }

@@ -764,6 +764,8 @@ namespace MusicTalent
                 else if (cbText == "CMD_OUTPUT_TO_WORD")
                 {
                     textBox1.Text = "";
+                    // Mono ends the program on an exception in a timer tick (e.g. no printer for PageSettings).
+                    try {
                     // Temporary pictures are named MyTmpOutput01.WMF, MyTmpOutput02.WMF and so on,
                     // in the temporary folder.
                     string tmpfilename = "MyTmpOutput"; string fext = ".WMF";
@@ -815,6 +817,8 @@ namespace MusicTalent
                         newApp.Selection.InlineShapes.AddPicture(fullfname, ref Nothing,
                         ref Nothing, ref Nothing);
                     }
+                    }
+                    catch (System.SystemException err) { MessageBox.Show(err.Message); }
 
                 }
 
@@ -869,9 +873,9 @@ namespace MusicTalent
                     s2 = MusicTalent.p_temp_midi_fname; SaveFileDialog opendlg = new SaveFileDialog(); opendlg.InitialDirectory = MusicTalent.p_cur_work_path; opendlg.FileName = MusicTalent.GetColumn(MusicTalent.p_cur_doc_full_name, 0, ".") + ".MID"; opendlg.Filter = "MIDI文件(*.MID)|*.MID|所有文件(*.*)|*.*";
                     if (opendlg.ShowDialog(this) == DialogResult.OK)
                     {
-                        s = opendlg.FileName; s2 = s.ToUpper().Trim();
-                        // The ".MID" extension is added when missing. The path is uppercased,
-                        // which changes only the letter case of the saved name.
+                        s = opendlg.FileName; s2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(s), System.IO.Path.GetFileName(s).ToUpper()).Trim();
+                        // The ".MID" extension is added when missing. The file name is uppercased;
+                        // the folder keeps its case (paths are case-sensitive on Linux).
                         iTemp4 = s2.Length; if (iTemp4 > 4) { if (s2.Substring(iTemp4 - 4, 4) != ".MID") { s2 += ".MID"; } } else { s2 += ".MID"; }
 
                         #region 转换成MIDI保存

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using MyControls;
+using Xunit;
+
+namespace MusicTalent.Tests
+{
+    /// <summary>
+    /// The chord/drum designer (frmDesignChordAndDrum) as Mono runs it: the grid enters its empty
+    /// new row before the library is read, a stored "True" must tick the 同时发音 box, and the new
+    /// row (whose cells Mono always reads as null) is not saved.
+    /// </summary>
+    public class DesignChordAndDrumTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        private static object Field(frmDesignChordAndDrum frm, string name)
+        {
+            return typeof(frmDesignChordAndDrum).GetField(name, Any).GetValue(frm);
+        }
+
+        [Fact]
+        public void ShownLibraryPreviewsTheFirstChordAndSavesBackUnchanged()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "001_MusicTalent")))
+            {
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            string lib = Path.Combine(Path.GetTempPath(), "DESIGN" + Guid.NewGuid().ToString("N") + ".CRD");
+            File.Copy(Path.Combine(dir, "001_MusicTalent", "CHORD_DRUM", "DEF_CHORD_001.CRD"), lib);
+            byte[] before = File.ReadAllBytes(lib);
+            using (frmDesignChordAndDrum frm = new frmDesignChordAndDrum(lib))
+            {
+                frm.Show();
+                Application.DoEvents();
+                DataGridView grid = (DataGridView)Field(frm, "dataGridView1");
+                Assert.Equal(8, grid.Rows.Count);
+                Assert.Equal(true, grid.Rows[0].Cells[5].Value);
+                // row 0 (C: 1 3 5 sounding together) is in the preview panel
+                UserControl1 preview = (UserControl1)Field(frm, "userControl1x");
+                Assert.Equal(new[] { "135", "DY" }, new[] { preview.LeftDecoratedSound_Symbol, preview.LeftDecoratedType });
+                typeof(frmDesignChordAndDrum).GetMethod("button1_Click", Any).Invoke(frm, new object[] { null, null });
+            }
+            Assert.Equal(before, File.ReadAllBytes(lib));
+            File.Delete(lib);
+        }
+    }
+}
