@@ -764,8 +764,6 @@ namespace MusicTalent
                 else if (cbText == "CMD_OUTPUT_TO_WORD")
                 {
                     textBox1.Text = "";
-                    // Mono ends the program on an exception in a timer tick (e.g. no printer for PageSettings).
-                    try {
                     // Temporary pictures are named MyTmpOutput01.WMF, MyTmpOutput02.WMF and so on,
                     // in the temporary folder.
                     string tmpfilename = "MyTmpOutput"; string fext = ".WMF";
@@ -817,8 +815,6 @@ namespace MusicTalent
                         newApp.Selection.InlineShapes.AddPicture(fullfname, ref Nothing,
                         ref Nothing, ref Nothing);
                     }
-                    }
-                    catch (System.SystemException err) { MessageBox.Show(err.Message); }
 
                 }
 
