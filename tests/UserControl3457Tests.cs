@@ -143,4 +143,17 @@ public class UserControl3457Tests
         int d = c.Height / 8, m = c.Height / 2;
         Assert.Equal(new[] { m - 2 * d, m - d, m, m + d, m + 2 * d }, DarkRows(c, 200).ToArray());
     }
+
+    [Fact]
+    public void StaffPositionCountsLinesAndSpacesFromTheKeysBottomLineNote()
+    {
+        Assert.Equal(-2, UserControl7.FiveLinesSteps("C", '0', '1'));   // C4: 第一线(E4)下两位
+        Assert.Equal(5, UserControl7.FiveLinesSteps("C", '1', '1'));    // C5: 第三间
+        Assert.Equal(-1, UserControl7.FiveLinesSteps("D", '0', '1'));   // D调的1(D4)
+        Assert.Equal(-5, UserControl7.FiveLinesSteps("C", 'A', '5'));   // 低音5(G3)
+        var c = new UserControl7 { Notes = "50:1:1:;150:1:0:#;" };   // 第一间: 实心, 空心
+        int d = c.Height / 8, y = c.Height / 2 + 2 * d - d / 2;
+        Assert.Contains(y, DarkRows(c, 50));
+        Assert.DoesNotContain(y, DarkRows(c, 150));
+    }
 }

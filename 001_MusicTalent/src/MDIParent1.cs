@@ -415,6 +415,10 @@ namespace MusicTalent
             {
                 try { MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].SetWordsGrids(); } catch { }
             }
+            if (sender == show5linesToolStripMenuItem)
+            {
+                try { MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].SetFiveLines(); } catch { }
+            }
             if (sender == hideWordsToolStripMenuItem)
             {
                 MusicTalent.Refresh_Pos_Y_Mod_By();

@@ -235,6 +235,7 @@ namespace MusicTalent
             MusicTalent.p_is_on_arrange = false;
             ArrangeGraphics(MusicTalent.p_cur_child_form_seqn, true, "456");
             if (MusicTalent.p_is_edit_words) { SetWordsGrids(); }
+            if (MusicTalent.p_is_show_5lines) { SetFiveLines(); }
         }
 
         /// <summary>
