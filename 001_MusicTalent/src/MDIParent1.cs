@@ -639,12 +639,10 @@ namespace MusicTalent
 
         private void SetHalfUpDown(ToolStripButton btn, object sender)
         {
-            if (btn.Checked)
-            {
-                toolStripButton5.Checked = (btn == toolStripButton5);
-                toolStripButton6.Checked = (btn == toolStripButton6);
-                toolStripButton8.Checked = (btn == toolStripButton8);
-            }
+            //取消一个(乐谱输入音符后取消升降)时三个都取消,还原不会带到下一个音符
+            toolStripButton5.Checked = btn.Checked && (btn == toolStripButton5);
+            toolStripButton6.Checked = btn.Checked && (btn == toolStripButton6);
+            toolStripButton8.Checked = btn.Checked && (btn == toolStripButton8);
             MusicTalent.p_cur_half_up_down = toolStripButton5.Checked ? "1" : (toolStripButton6.Checked ? "A" : (toolStripButton8.Checked ? "2" : ""));
             MusicTalent.p_need_set_sound_info_type = "HALF_UP_DOWN";
             SetObjectInfoIfClicked(sender);

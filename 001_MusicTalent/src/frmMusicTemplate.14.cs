@@ -673,15 +673,15 @@ namespace MusicTalent
             {
                 s = "?";
             }
-            else if (s == "OEM5") //"|"
+            else if (s == "OEM5" || s == "OEMPIPE") //"|"
             {
                 s = "\\";
             }
-            else if (s == "OEMOPENBRACKETS") //"{"
+            else if (s == "OEMOPENBRACKETS" || s == "OEM4") //"{"
             {
                 s = "[";
             }
-            else if (s == "OEM6") //"}"
+            else if (s == "OEM6" || s == "OEMCLOSEBRACKETS") //"}"
             {
                 s = "]";
             }

@@ -304,8 +304,8 @@ namespace MusicTalent
             }
             if (s1 == "SHIFT")
             {
-                if (s2 == "D2") MusicTalent.p_cur_graphic_name = "音符上装饰_延长";
-                if (s2 == "D8") MusicTalent.p_cur_graphic_name = "音符上装饰_笛子类_花舌";
+                if (s2 == "D2") MusicTalent.p_cur_graphic_name = "音符上装饰_延长,TAG:CODE=Z01";
+                if (s2 == "D8") MusicTalent.p_cur_graphic_name = "音符上装饰_笛子类_花舌,TAG:CODE=A01";
                 if (s2 == "OEMCOMMA") MusicTalent.p_cur_graphic_name = "常用1_渐强(下方)";
                 if (s2 == "OEMPERIOD") MusicTalent.p_cur_graphic_name = "常用1_渐弱(下方)";
                 if (s2 == "OEMMINUS") MusicTalent.p_cur_graphic_name = "常用1_连音0";
@@ -335,7 +335,7 @@ namespace MusicTalent
             {
                 s2 = "?";
             }
-            else if (s2 == "OEM5" || s2 == "\\")//\:luo
+            else if (s2 == "OEM5" || s2 == "OEMPIPE" || s2 == "\\")//\:luo
             {
                 s2 = "\\";
             }
@@ -343,11 +343,11 @@ namespace MusicTalent
             {
                 s2 = "=";
             }
-            else if (s2 == "OEMOPENBRACKETS")//[:>dot
+            else if (s2 == "OEMOPENBRACKETS" || s2 == "OEM4")//[:>dot
             {
                 s2 = "[";
             }
-            else if (s2 == "OEM6")//]:lk
+            else if (s2 == "OEM6" || s2 == "OEMCLOSEBRACKETS")//]:lk
             {
                 s2 = "]";
             }
