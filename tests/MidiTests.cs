@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using MyControls;
@@ -84,7 +86,11 @@ namespace MusicTalent.Tests
             Assert.True(form.ConvertToMidi(form.panel1, fname, false));
             byte[] b = File.ReadAllBytes(fname);
             File.Delete(fname);
+            return Parse(b);
+        }
 
+        private static Midi Parse(byte[] b)
+        {
             Assert.Equal("MThd", Encoding.ASCII.GetString(b, 0, 4));
             Midi m = new Midi { Format = b[8] << 8 | b[9], Tracks = b[10] << 8 | b[11], Division = b[12] << 8 | b[13] };
             int p = 14;
@@ -147,6 +153,37 @@ namespace MusicTalent.Tests
             Assert.Equal(new[] { "0,62,0,96", "1,48,0,384", "0,64,96,240", "0,81,336,480" },
                 m.Notes.Select(n => string.Join(",", n)).ToArray());
             Assert.Equal(new[] { "SOUND:1_a@0", "SOUND:1_b@0", "SOUND:2_a@1", "SOUND:5_a@" + 3.5 }, Played());
+        }
+
+        [Fact]
+        public void ANoteTypedWithSoundOnPlaysACopyOfTheTemplateWithItsKeyAndInstrument()
+        {
+            string temp = Path.Combine(Path.GetTempPath(), "SOUND" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(temp);
+            MusicTalent.p_temp_path = temp;
+            MusicTalent.p_midi_path = Path.GetDirectoryName(typeof(MusicTalent).Assembly.Location) + Path.DirectorySeparatorChar;   // sound_x.mid ships beside the program
+            MusicTalent.p_def_instrument = 24;
+            MusicTalent.p_is_hide_sound = false;   // 输入时不试听 unticked
+            MusicTalent.p_is_in_cursor_mode = true;
+            MusicTalent.p_cur_control_name = "";
+            MusicTalent.p_selected_ctl_names = "";
+            try
+            {
+                form.Show();
+                form.textBox2.SetBounds(MusicTalent.p_margin_left + MusicTalent.p_ext_margin_left2 + 40, MusicTalent.p_track_pos_y[1] - MusicTalent.p_pos_y_mod_by / 2, 5, form.textBox2.Height);
+                typeof(frmMusicTemplate).GetMethod("InsertSound", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { "3", true });
+            }
+            finally
+            {
+                MusicTalent.p_is_hide_sound = true;
+                MusicTalent.p_def_instrument = 0;
+                form.Dispose();
+            }
+
+            Midi m = Parse(File.ReadAllBytes(Directory.GetFiles(temp).Single()));
+            Directory.Delete(temp, true);
+            Assert.Equal(new[] { 0, 24 }, m.Programs.Single());
+            Assert.Equal("0,64,0,96", string.Join(",", m.Notes.Single()));   // E4, a quarter
         }
 
         [Fact]

@@ -98,11 +98,24 @@ namespace MusicTalent
 
         private void MDIParent1_MdiChildActivate(object sender, EventArgs e)
         {
+            ActivateScore(this.ActiveMdiChild);
+        }
+
+        /// <summary>
+        /// active成为当前乐谱(p_cur_child_form_seqn),只有它的timer2运行,轨道列表由它重建.
+        /// Mono切换子窗体时不发MdiChildActivate,所以乐谱的Activated也调用这里.
+        /// </summary>
+        public void ActivateScore(Form active)
+        {
             for (int i = 0; i < MusicTalent.p_max_count_of_views; i++)
             {
-                if (this.ActiveMdiChild != null && MusicTalent.p_child_form_names[i] == this.ActiveMdiChild)
+                if (active != null && MusicTalent.p_child_form_names[i] == active)
                 {
                     MusicTalent.p_cur_child_form_seqn = i;
+                }
+                if (MusicTalent.p_child_form_names[i] != null && !MusicTalent.p_child_form_names[i].IsDisposed)
+                {
+                    MusicTalent.p_child_form_names[i].SetActiveScore(MusicTalent.p_child_form_names[i] == active);
                 }
             }
         }
@@ -422,6 +435,22 @@ namespace MusicTalent
             if (sender == hideWordsToolStripMenuItem)
             {
                 MusicTalent.Refresh_Pos_Y_Mod_By();
+            }
+            //画不画歌词由音符的HideWords定,空格的显示在建立时定:已在乐谱上的跟着设置改
+            frmMusicTemplate frm = MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn];
+            if (frm != null && !frm.IsDisposed && (sender == hideWordsToolStripMenuItem || sender == hideSpaceToolStripMenuItem))
+            {
+                foreach (Control ctl in frm.panel1.Controls)
+                {
+                    if (ctl is MyControls.UserControl1 && sender == hideWordsToolStripMenuItem)
+                    {
+                        ((MyControls.UserControl1)ctl).HideWords = MusicTalent.p_is_hide_words ? 1 : 0;
+                    }
+                    else if (ctl is MyControls.UserControl3 && ((MyControls.UserControl3)ctl).SectionName == "DECOR=A50")
+                    {
+                        ctl.Visible = !MusicTalent.p_is_hide_space;
+                    }
+                }
             }
             //影响版面的设置要重排
             if (sender == hidePromptToolStripMenuItem)

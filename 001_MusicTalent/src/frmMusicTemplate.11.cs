@@ -820,8 +820,8 @@ namespace MusicTalent
                 }
                 // Row and column are zero-padded to five digits, so each entry has a fixed-width
                 // form. For example, row 7, column 12 with "la" gives
-                // "ROW=00007;COL=00012;VALUE=la;". The order follows the grid's SelectedCells
-                // enumeration, not row order.
+                // "ROW=00007;COL=00012;VALUE=la;". listBox1 is sorted, so the entries come out
+                // in row, then column order.
                 s = "ROW=" + cell.RowIndex.ToString().PadLeft(5, '0') + ";COL=" + cell.ColumnIndex.ToString().PadLeft(5, '0') + ";VALUE=" + s2 + ";";
                 listBox1.Items.Add(s);
                 z++;

@@ -574,8 +574,8 @@ namespace MusicTalent
             //修改listbox1
 
             listBox1.Items.Clear();
-            // listBox1 is used as a scratch list; a newly added group is placed at the front of
-            // the result.
+            // listBox1 is used as a scratch list; it is sorted, so the groups come out in text
+            // (track) order.
             if (is_add_new == true)
             {
                 listBox1.Items.Add(track_group1);
@@ -727,8 +727,9 @@ namespace MusicTalent
                 s1 = MusicTalent.p_track_groups_that_section_should_in_same_time;
 
 
-                // If the group has no "group=" entry yet, a local copy is rebuilt with "s3=" first
-                // and every item containing s3 dropped, so subgroups can be attached. The stored
+                // If the group has no "group=" entry yet, a local copy is rebuilt with "s3=" added
+                // (listBox1 sorts it among the rest) and every item containing s3 dropped, so
+                // subgroups can be attached. The stored
                 // string changes only when a result is combined and assigned below.
                 if (s1.IndexOf(s3 + "=") < 0)
                 {

@@ -325,6 +325,7 @@ namespace MusicTalent
                 panelPageBreak.Width = panel4.Width;
                 panelPageBreak.Height = panel4.Height;
                 panelPageBreak.BackColor = panel4.BackColor;
+                panelPageBreak.Visible = !MusicTalent.p_is_hide_page_break;
                 panel1.Controls.Add(panelPageBreak);
                 MusicTalent.p_page_break_panel_names = MusicTalent.p_page_break_panel_names + panelPageBreak.Name + ",";
             }
@@ -962,6 +963,7 @@ namespace MusicTalent
         private void frmMusicTemplate_Activated(object sender, EventArgs e)
         {
             MusicTalent.p_cur_doc_full_name = this.Text;
+            MusicTalent.frmMain.ActivateScore(this);
         }
 
         private void frmMusicTemplate_Resize(object sender, EventArgs e)

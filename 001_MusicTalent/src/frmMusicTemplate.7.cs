@@ -269,7 +269,7 @@ namespace MusicTalent
                                     iTemp8 = userControl1x.Sound_symbol_top;
                                     // The first object decides the track shift (iTemp9): the track
                                     // under the cursor minus the object's original track.
-                                    boolTemp1 = false; b = MyGetPosYInfoAfterMultiPage(p.Y, (-(iTemp8 + 4)), boolTemp1); iTemp1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(b, 1, ",")); iTemp9 = iTemp1 - iTemp6;
+                                    boolTemp1 = false; b = MyGetPosYInfoAfterMultiPage(y - panel1.VerticalScroll.Value, (-(iTemp8 + 4)), boolTemp1); iTemp1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(b, 1, ",")); iTemp9 = iTemp1 - iTemp6;
                                 }
                                 // The object moves by the distance between track tops, not by
                                 // pixels, so every pasted object lands on a corresponding track.
@@ -318,7 +318,7 @@ namespace MusicTalent
                                     // use the symbol top. Each type picks its own vertical
                                     // reference point for the cursor.
                                     iTemp8 = userControl2x.Height / 2;
-                                    boolTemp1 = false; b = MyGetPosYInfoAfterMultiPage(p.Y, (-(iTemp8 + 4)), boolTemp1); iTemp1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(b, 1, ",")); iTemp9 = iTemp1 - iTemp6;
+                                    boolTemp1 = false; b = MyGetPosYInfoAfterMultiPage(y - panel1.VerticalScroll.Value, (-(iTemp8 + 4)), boolTemp1); iTemp1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(b, 1, ",")); iTemp9 = iTemp1 - iTemp6;
                                 }
                                 newy = iTemp2 + MusicTalent.p_track_pos_y[iTemp6 + iTemp9] - MusicTalent.p_track_pos_y[iTemp6];
                                 userControl2x.Left = newx - panel1.HorizontalScroll.Value; userControl2x.Top = newy - panel1.VerticalScroll.Value;
@@ -354,7 +354,7 @@ namespace MusicTalent
                                     // A quarter of the default height is used as the reference for
                                     // section controls.
                                     iTemp8 = userControl3x.Height / 4;
-                                    boolTemp1 = false; b = MyGetPosYInfoAfterMultiPage(p.Y, (-(iTemp8 + 4)), boolTemp1); iTemp1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(b, 1, ",")); iTemp9 = iTemp1 - iTemp6;
+                                    boolTemp1 = false; b = MyGetPosYInfoAfterMultiPage(y - panel1.VerticalScroll.Value, (-(iTemp8 + 4)), boolTemp1); iTemp1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(b, 1, ",")); iTemp9 = iTemp1 - iTemp6;
                                 }
                                 newy = iTemp2 + MusicTalent.p_track_pos_y[iTemp6 + iTemp9] - MusicTalent.p_track_pos_y[iTemp6];
                                 userControl3x.Left = newx - panel1.HorizontalScroll.Value; userControl3x.Top = newy - panel1.VerticalScroll.Value;
@@ -386,7 +386,7 @@ namespace MusicTalent
                                 if (iTemp3 == 0)
                                 {
                                     iTemp8 = 0;
-                                    boolTemp1 = false; b = MyGetPosYInfoAfterMultiPage(p.Y, (-(iTemp8 + 4)), boolTemp1); iTemp1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(b, 1, ",")); iTemp9 = iTemp1 - iTemp6;
+                                    boolTemp1 = false; b = MyGetPosYInfoAfterMultiPage(y - panel1.VerticalScroll.Value, (-(iTemp8 + 4)), boolTemp1); iTemp1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(b, 1, ",")); iTemp9 = iTemp1 - iTemp6;
                                 }
                                 newy = iTemp2 + MusicTalent.p_track_pos_y[iTemp6 + iTemp9] - MusicTalent.p_track_pos_y[iTemp6];
                                 userControl4x.Left = newx - panel1.HorizontalScroll.Value; userControl4x.Top = newy - panel1.VerticalScroll.Value;
@@ -420,7 +420,7 @@ namespace MusicTalent
                                 if (iTemp3 == 0)
                                 {
                                     iTemp8 = 0;
-                                    boolTemp1 = false; b = MyGetPosYInfoAfterMultiPage(p.Y, (-(iTemp8 + 4)), boolTemp1); iTemp1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(b, 1, ",")); iTemp9 = iTemp1 - iTemp6;
+                                    boolTemp1 = false; b = MyGetPosYInfoAfterMultiPage(y - panel1.VerticalScroll.Value, (-(iTemp8 + 4)), boolTemp1); iTemp1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(b, 1, ",")); iTemp9 = iTemp1 - iTemp6;
                                 }
                                 newy = iTemp2 + MusicTalent.p_track_pos_y[iTemp6 + iTemp9] - MusicTalent.p_track_pos_y[iTemp6];
                                 // The label is raised by half the gap between its target track and
@@ -482,6 +482,9 @@ namespace MusicTalent
                         // Selection boxes are cleared first so they do not appear in the captured
                         // picture.
                         ClearSelectedFlag();
+                        // 向左或向上拖出的区域宽或高为负, 先规整(同 panel1_MouseUp 的选框)
+                        if (p_last_theRectangle.Width < 0) { p_last_theRectangle.X += p_last_theRectangle.Width; p_last_theRectangle.Width *= -1; }
+                        if (p_last_theRectangle.Height < 0) { p_last_theRectangle.Y += p_last_theRectangle.Height; p_last_theRectangle.Height *= -1; }
                         Image getImage = new Bitmap(p_last_theRectangle.Width, p_last_theRectangle.Height);
                         Graphics getGraphics = Graphics.FromImage(getImage);
                         // This captures from the screen, so the region must be visible and not

@@ -643,6 +643,7 @@ namespace MusicTalent
             this.listBox1.Location = new System.Drawing.Point(0, 0);
             this.listBox1.Name = "listBox1";
             this.listBox1.Size = new System.Drawing.Size(120, 30);
+            this.listBox1.Sorted = true;
             this.listBox1.TabIndex = 4;
             this.listBox1.Visible = false;
             // 

@@ -305,6 +305,31 @@ namespace MusicTalent
         #endregion
 
         /// <summary>
+        /// 主窗体切换当前乐谱时调用: 工具箱和插入节线等请求是共用的静态量, 只由当前乐谱的 timer2 取;
+        /// 轨道列表 p_ListBoxS 只有一套, 先清空, 再同 CMD_AFTER_OPENFILE 一样由当前乐谱自己的面板重建
+        /// (读盘中不重建, 读完由 CMD_AFTER_OPENFILE 建立)。
+        /// </summary>
+        public void SetActiveScore(bool is_active)
+        {
+            timer2.Enabled = is_active;
+            if (!is_active || MusicTalent.p_ListBoxS[0] == null || MusicTalent.p_is_opening)
+            {
+                return;
+            }
+            for (int i = 0; i < MusicTalent.p_max_tracks_count; i++)
+            {
+                MusicTalent.p_ListBoxS[i].Items.Clear();
+            }
+            foreach (Control ctl in panel1.Controls)
+            {
+                if (ctl.Name.IndexOf("SOUND") >= 0 || ctl.Name.IndexOf("SECTION") >= 0 || ctl.Name.IndexOf("INSTRUMENT") >= 0)
+                {
+                    MusicTalent.p_ListBoxS[MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(ctl.Tag.ToString(), 0, ","))].Items.Add(ctl.Tag + "@" + ctl.Name);
+                }
+            }
+        }
+
+        /// <summary>
         /// 把控件连同其子控件画到 graphics 的原点处(打印、预览、输出到Word、复制为图片用)。
         /// DrawToBitmap 在 Mono 下不画子控件, 所以子控件按层次从下到上逐个画在其位置上。
         /// </summary>

@@ -10,7 +10,7 @@ namespace MusicTalent
         /// <summary>
         /// 查看 > 编辑歌词 (p_is_edit_words) 的开关, 排版后也调用。先去掉已有的歌词表格, 开着时给每个有音符的
         /// 轨道建一个 "DGV" + 3位轨道号 的表格, 放在该轨音符下面歌词行的位置(盖住音符上的歌词): 每个音符一列,
-        /// 列名是音符控件名, 列从音符的左边开始到下一个音符为止; p_word_lines 行(最多6行)是 Word1..Word6。
+        /// 列名是音符控件名, 列从音符的左边开始到下一个音符为止; 本轨歌词行数(最多6行)是 Word1..Word6。
         /// 表格的样子和事件与模板表格 dataGridView1 相同, 输入的歌词由 dataGridView1_CellLeave 写回音符。
         /// </summary>
         public void SetWordsGrids()
@@ -27,11 +27,18 @@ namespace MusicTalent
             dataGridView1 = (DataGridView)panel1.Controls["dataGridView1"];
             if (!MusicTalent.p_is_edit_words) { return; }
 
-            int rows = Math.Min(MusicTalent.p_word_lines, 6);
             for (int t = 0; t < MusicTalent.p_max_tracks_count; t++)
             {
                 string[] found = MusicTalent.GetSortedSoundControlNames("SOUND", t.ToString(), 0, 0, false, false, false, 0);
                 if (found.Length == 0) { continue; }
+                // 输入本轨歌词行数设过的轨道用它自己的行数("轨道号3位=行数,"), 其它轨道用 p_word_lines
+                string s3 = t.ToString().PadLeft(3, '0') + "=";
+                int rows = MusicTalent.p_word_lines;
+                if (MusicTalent.p_track_nos_which_have_diff_word_lines.IndexOf(s3) >= 0)
+                {
+                    rows = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(MusicTalent.GetColumn(MusicTalent.p_track_nos_which_have_diff_word_lines, 1, s3), 0, ","));
+                }
+                rows = Math.Min(rows, 6);
                 DataGridView dgv = new DataGridView();
                 dgv.Name = "DGV" + t.ToString().PadLeft(3, '0');
                 dgv.AllowUserToAddRows = false;

@@ -1,0 +1,173 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MyControls;
+using Xunit;
+
+namespace MusicTalent.Tests
+{
+    /// <summary>
+    /// Editing jobs on scores opened by the main window (MDIParent1.NewScoreForm) and typed through the
+    /// form's own insert code: two scores at once, notes joined from a box selection, a screen grab,
+    /// the 隐藏歌词 view setting.
+    /// </summary>
+    public class EditingTests : IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public EditingTests()
+        {
+            for (int i = 0; i < MusicTalent.p_max_count_of_views; i++)
+            {
+                MusicTalent.p_child_form_names[i] = null;
+            }
+            MusicTalent.p_last_child_form_seqn = -1;
+            MusicTalent.p_selected_ctl_names = "";
+            MusicTalent.p_cur_graphic_name = "";
+            MusicTalent.p_is_in_cursor_mode = true;
+            MusicTalent.p_cur_sound_devided_by = 4;     // quarters
+            MusicTalent.p_is_section_auto_create = true;   // F6 closes a full section with a bar line
+            // The scores are the main window's MDI children. The pointer is kept off them: under Xvfb
+            // a window that appears or goes away under it sends the panel below mouse moves.
+            Cursor.Position = new Point(0, 0);
+            MusicTalent.frmMain.StartPosition = FormStartPosition.Manual;
+            MusicTalent.frmMain.Location = new Point(20, 20);
+            MusicTalent.frmMain.Show();
+        }
+
+        public void Dispose()
+        {
+            MusicTalent.MyUndoInit();
+            MusicTalent.p_has_been_edited = false;
+            MusicTalent.frmMain.Hide();
+            foreach (frmMusicTemplate f in MusicTalent.p_child_form_names)
+            {
+                if (f != null && !f.IsDisposed)
+                {
+                    f.Dispose();
+                }
+            }
+        }
+
+        private static frmMusicTemplate NewScore()
+        {
+            frmMusicTemplate form = MusicTalent.frmMain.NewScoreForm("EDIT" + Guid.NewGuid().ToString("N") + ".ZQX");
+            form.Show();
+            return form;
+        }
+
+        // Puts the caret at the start of track 1.
+        private static void Caret(frmMusicTemplate form)
+        {
+            form.textBox2.Left = MusicTalent.p_margin_left + MusicTalent.p_ext_margin_left2 + 40;
+            form.textBox2.Top = MusicTalent.p_track_pos_y[1] - MusicTalent.p_pos_y_mod_by / 2 - form.panel1.VerticalScroll.Value;
+            form.textBox2.Width = 5;
+            form.textBox2.Visible = true;
+        }
+
+        // Types at the caret, as the digit keys do.
+        private static void Type(frmMusicTemplate form, string notes)
+        {
+            MusicTalent.p_cur_control_name = "";
+            foreach (char c in notes)
+            {
+                typeof(frmMusicTemplate).GetMethod("InsertSound", Any).Invoke(form, new object[] { c.ToString(), true });
+            }
+        }
+
+        // The score's notes and bar lines from left to right, a bar line as '|'.
+        private static string Score(frmMusicTemplate form)
+        {
+            return string.Concat(form.panel1.Controls.Cast<Control>()
+                .Where(c => c.Name.StartsWith("SOUND") || c.Name.StartsWith("SECTION")).OrderBy(c => c.Left)
+                .Select(c => c is UserControl1 ? ((UserControl1)c).MusicSymbol : "|"));
+        }
+
+        [Fact]
+        public void WithTwoScoresOpenTheActiveOneTakesTheBarLineAndEachKeepsItsOwnNotes()
+        {
+            frmMusicTemplate first = NewScore();
+            Caret(first);
+            Type(first, "123");
+            frmMusicTemplate second = NewScore();
+            Caret(second);
+            Type(second, "12");
+
+            // 插入节线 (Alt+L): the request is taken by the next tick of a score's running timer2
+            MusicTalent.p_cur_graphic_name = "节线类_小节线";
+            foreach (frmMusicTemplate f in new[] { first, second })
+            {
+                if (((Timer)typeof(frmMusicTemplate).GetField("timer2", Any).GetValue(f)).Enabled)
+                {
+                    typeof(frmMusicTemplate).GetMethod("timer2_Tick", Any).Invoke(f, new object[] { f, EventArgs.Empty });
+                }
+            }
+            Type(second, "3");
+            Assert.Equal("12|3", Score(second));
+            Assert.Equal("123", Score(first));
+
+            first.Activate();
+            Assert.Equal(first.panel1.Controls.Cast<Control>().Where(c => c.Name.StartsWith("SOUND")).Select(c => c.Tag + "@" + c.Name).OrderBy(s => s),
+                MusicTalent.p_ListBoxS[1].Items.Cast<object>().Select(o => o.ToString()));
+            Type(first, "45");
+            first.CMD_Arrange(MusicTalent.p_cur_distance_for_symbols, true, 1);
+            Assert.Equal("1234|5", Score(first));
+            Assert.Equal("12|3", Score(second));
+        }
+
+        [Fact]
+        public void NotesSelectedByABoxJoinIntoATupletInReadingOrder()
+        {
+            frmMusicTemplate form = NewScore();
+            Caret(form);
+            Type(form, "567");
+            Control[] notes = form.panel1.Controls.OfType<UserControl1>().ToArray();
+            Rectangle box = notes.Select(c => c.Bounds).Aggregate(Rectangle.Union);
+            box.Inflate(2, 2);
+
+            frmMusicTemplate.p_theRectangle = form.panel1.RectangleToScreen(box);
+            typeof(frmMusicTemplate).GetMethod("panel1_MouseUp", Any).Invoke(form, new object[] { form.panel1, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            MusicTalent.p_cur_graphic_name = "常用1_多连音";   // 增加多连音
+            typeof(frmMusicTemplate).GetMethod("timer2_Tick", Any).Invoke(form, new object[] { form, EventArgs.Empty });
+
+            Assert.Equal("567", Score(form));
+        }
+
+        [Fact]
+        public void AScreenGrabDraggedUpAndLeftCopiesTheAreaItCovers()
+        {
+            frmMusicTemplate form = NewScore();
+            // dragged from (300,200) to (180,120), as panel1_MouseMove keeps it
+            frmMusicTemplate.p_last_theRectangle = new Rectangle(300, 200, -120, -80);
+            form.textBox1.Text = "CMD_COPY_AS_PICTURE";
+            typeof(frmMusicTemplate).GetMethod("timer1_Tick", Any).Invoke(form, new object[] { form, EventArgs.Empty });
+
+            Assert.Equal(new Rectangle(180, 120, 120, 80), frmMusicTemplate.p_last_theRectangle);
+        }
+
+        [Fact]
+        public void HidingLyricsHidesTheWordsOfTheScoresNotesAndShowingBringsThemBack()
+        {
+            frmMusicTemplate form = NewScore();
+            Caret(form);
+            Type(form, "12");
+            UserControl1[] notes = form.panel1.Controls.OfType<UserControl1>().ToArray();
+            notes[0].Word1 = "la";
+            int height = notes[0].Height;
+            ToolStripMenuItem hideWords = (ToolStripMenuItem)typeof(MDIParent1).GetField("hideWordsToolStripMenuItem", Any).GetValue(MusicTalent.frmMain);
+            // 查看 opens (its items take the settings), then 隐藏歌词 is clicked
+            typeof(MDIParent1).GetMethod("viewToolStripMenuItem_DropDownOpening", Any).Invoke(MusicTalent.frmMain, new object[] { null, EventArgs.Empty });
+
+            hideWords.PerformClick();
+            Assert.True(MusicTalent.p_is_hide_words);
+            Assert.All(notes, n => Assert.Equal(1, n.HideWords));
+            Assert.True(notes[0].Height < height);
+
+            hideWords.PerformClick();
+            Assert.All(notes, n => Assert.Equal(0, n.HideWords));
+            Assert.Equal(height, notes[0].Height);
+        }
+    }
+}
