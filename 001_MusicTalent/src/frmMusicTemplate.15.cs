@@ -729,8 +729,8 @@ namespace MusicTalent
 
                 // If the group has no "group=" entry yet, a local copy is rebuilt with "s3=" added
                 // (listBox1 sorts it among the rest) and every item containing s3 dropped, so
-                // subgroups can be attached. The stored
-                // string changes only when a result is combined and assigned below.
+                // subgroups can be attached. The stored string changes only when a result is
+                // combined and assigned below.
                 if (s1.IndexOf(s3 + "=") < 0)
                 {
                     listBox1.Items.Clear();
