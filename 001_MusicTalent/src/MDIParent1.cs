@@ -446,7 +446,7 @@ namespace MusicTalent
                     {
                         ((MyControls.UserControl1)ctl).HideWords = MusicTalent.p_is_hide_words ? 1 : 0;
                     }
-                    else if (ctl is MyControls.UserControl3 && ((MyControls.UserControl3)ctl).SectionName == "DECOR=A50")
+                    else if (ctl is MyControls.UserControl3 && sender == hideSpaceToolStripMenuItem && ((MyControls.UserControl3)ctl).SectionName == "DECOR=A50")
                     {
                         ctl.Visible = !MusicTalent.p_is_hide_space;
                     }
