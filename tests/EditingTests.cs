@@ -118,6 +118,25 @@ namespace MusicTalent.Tests
         }
 
         [Fact]
+        public void WithTwoScoresOpenThePointerMovingOverTheInactiveOneLeavesTheActiveOnesTrackLists()
+        {
+            frmMusicTemplate first = NewScore();
+            Caret(first);
+            Type(first, "123");
+            frmMusicTemplate second = NewScore();
+            Caret(second);
+            Type(second, "567");
+            string[] lists = MusicTalent.p_ListBoxS[1].Items.Cast<object>().Select(o => o.ToString()).ToArray();
+
+            Control note = first.panel1.Controls.OfType<UserControl1>().First();
+            typeof(frmMusicTemplate).GetMethod("panel1_MouseMove", Any).Invoke(first,
+                new object[] { first.panel1, new MouseEventArgs(MouseButtons.None, 0, note.Left + 2, note.Top + 2, 0) });
+
+            Assert.Equal(lists, MusicTalent.p_ListBoxS[1].Items.Cast<object>().Select(o => o.ToString()));
+            Assert.Same(second, MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn]);
+        }
+
+        [Fact]
         public void NotesSelectedByABoxJoinIntoATupletInReadingOrder()
         {
             frmMusicTemplate form = NewScore();

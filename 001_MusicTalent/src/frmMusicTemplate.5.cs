@@ -609,6 +609,12 @@ namespace MusicTalent
 
         private void panel1_MouseMove(object sender, MouseEventArgs e)
         {
+            // The track lists describe only the active score; moves over another score are ignored.
+            if (MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn] != this)
+            {
+                return;
+            }
+
             // While a symbol is being placed, mouse moves only position it and skip the cursor and
             // rubber-band handling below.
             if (MusicTalent.p_is_in_cursor_mode == false)
