@@ -706,7 +706,7 @@ namespace MusicTalent
         /// Admits only the exact full name of ChordOrDrum_SAVE_New, whatever assembly name the
         /// stream gives. Everything else throws SerializationException.
         /// </summary>
-        private class ChordOrDrumBinder : System.Runtime.Serialization.SerializationBinder
+        internal class ChordOrDrumBinder : System.Runtime.Serialization.SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
@@ -3558,13 +3558,14 @@ namespace MusicTalent
                 System.IO.File.Copy(wjm, wjm_bak, true);
                 is_need_to_del_bak = true;
             }
+            System.IO.Stream stream = null;
             try
             {
                 string CtlName;
                 int nCur_child_form_seqn = MusicTalent.p_cur_child_form_seqn;
 
                 BinaryFormatter formatter = new BinaryFormatter();
-                System.IO.Stream stream =
+                stream =
                     new System.IO.FileStream(wjm, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
 
                 p_is_saving = true;
@@ -3905,6 +3906,11 @@ namespace MusicTalent
             }
             catch (System.Exception theException)
             {
+                // The file is closed on failure too, so it does not stay locked.
+                if (stream != null)
+                {
+                    stream.Close();
+                }
                 MessageBox.Show(theException.Message);
                 if (is_need_to_del_bak)
                 {

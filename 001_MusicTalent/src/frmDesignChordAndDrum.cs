@@ -433,7 +433,7 @@ namespace MusicTalent
 
             try
             {
-                if ( nCol == 3 ) 
+                if ( nCol == 3 && nRow >= 0 ) 
                 {
                     sCtrlNames = MusicTalent.p_selected_ctl_names ;
 
@@ -789,6 +789,7 @@ namespace MusicTalent
             int    i;
 
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new MusicTalent.ChordOrDrumBinder();
             Stream f1 = new FileStream(p_wjm, FileMode.Open, FileAccess.Read, FileShare.Read);
             object f2 = new object();
             ChordOrDrum_SAVE_New  ss = new ChordOrDrum_SAVE_New();
@@ -882,11 +883,12 @@ namespace MusicTalent
             try
             {
                 bHave = false;
-                foreach ( Control w in this.panel1.Controls )
+                foreach ( Control w in new System.Collections.ArrayList( this.panel1.Controls ) )
                 {
                     if ( MusicTalent.GetTypeOfControl( w.Name ) == 1 ) 
                     {
                         this.panel1.Controls.Remove( w );
+                        w.Dispose();
                     }
                     else if ( MusicTalent.GetTypeOfControl( w.Name ) == 2 ) 
                     {
@@ -957,14 +959,14 @@ namespace MusicTalent
                 userControl1x.MusicSymbol    = "0";
                 userControl1x.Sound_level    = "0" ;
 
-                userControl1x.LeftDecoratedSound_Symbol  = this.dataGridView1.Rows[r].Cells[6].Value.ToString() ;
-                userControl1x.LeftDecoratedSound_Level   = this.dataGridView1.Rows[r].Cells[7].Value.ToString() ;
-                userControl1x.LeftHalf_Up_Down           = this.dataGridView1.Rows[r].Cells[8].Value.ToString() ;
-                userControl1x.LeftSound_Volume           = this.dataGridView1.Rows[r].Cells[9].Value.ToString() ;
+                userControl1x.LeftDecoratedSound_Symbol  = System.Convert.ToString( this.dataGridView1.Rows[r].Cells[6].Value ) ;
+                userControl1x.LeftDecoratedSound_Level   = System.Convert.ToString( this.dataGridView1.Rows[r].Cells[7].Value ) ;
+                userControl1x.LeftHalf_Up_Down           = System.Convert.ToString( this.dataGridView1.Rows[r].Cells[8].Value ) ;
+                userControl1x.LeftSound_Volume           = System.Convert.ToString( this.dataGridView1.Rows[r].Cells[9].Value ) ;
 
-                userControl1x.LeftDecoratedSound_DevidedBy = this.dataGridView1.Rows[r].Cells[10].Value.ToString() ;
+                userControl1x.LeftDecoratedSound_DevidedBy = System.Convert.ToString( this.dataGridView1.Rows[r].Cells[10].Value ) ;
 
-                decimal dc = MusicTalent.MyConvertToDecimal( this.dataGridView1.Rows[r].Cells[11].Value.ToString() );
+                decimal dc = MusicTalent.MyConvertToDecimal( System.Convert.ToString( this.dataGridView1.Rows[r].Cells[11].Value ) );
                 if ( dc != 0 ) 
                 {
                     userControl1x.DevidedBy   = (int)( 1 / dc );

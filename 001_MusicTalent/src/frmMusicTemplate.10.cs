@@ -351,6 +351,7 @@ namespace MusicTalent
             MusicTalent.p_s = "";
             frmMyInputBox f = new frmMyInputBox(prompt, "");
             f.ShowDialog();
+            f.Dispose();
             if (MusicTalent.p_s == "") MusicTalent.p_s = def_txt;
 
             return MusicTalent.p_s;

@@ -69,9 +69,10 @@ namespace MusicTalent
                             if (it1 == MusicTalent.p_const_typeName_soundUserControlUserControl1)
                             {
                                 MyControls.UserControl1 mUserControl1 = new MyControls.UserControl1();
-                                // The control is looked up again by name, so the instance created
-                                // on the line above is never used.
-                                mUserControl1 = (MyControls.UserControl1)panel1.Controls[sName];
+                                // The loop's own control is recoloured (a lookup by name finds
+                                // nothing once DoEvents has let another handler delete it), so the
+                                // instance created on the line above is never used.
+                                mUserControl1 = (MyControls.UserControl1)ctl;
                                 mUserControl1.ForeColor_Symbol = MusicTalent.p_def1_cForeColor_Symbol;
                                 mUserControl1.ForeColor_UnderScore = MusicTalent.p_def1_cForeColor_UnderScore;
                                 mUserControl1.ForeColor_Word = MusicTalent.p_def1_cForeColor_Word;
@@ -81,25 +82,25 @@ namespace MusicTalent
                             else if (it1 == MusicTalent.p_const_typeName_wordUserControlUserControl2)
                             {
                                 MyControls.UserControl2 mUserControl2 = new MyControls.UserControl2();
-                                mUserControl2 = (MyControls.UserControl2)panel1.Controls[sName];
+                                mUserControl2 = (MyControls.UserControl2)ctl;
                                 mUserControl2.ForeColor_Word = MusicTalent.p_def2_cForeColor_Word;
                             }
                             else if (it1 == MusicTalent.p_const_typeName_lineUserControlUserControl3)
                             {
                                 MyControls.UserControl3 mUserControl3 = new MyControls.UserControl3();
-                                mUserControl3 = (MyControls.UserControl3)panel1.Controls[sName];
+                                mUserControl3 = (MyControls.UserControl3)ctl;
                                 mUserControl3.LineColor = MusicTalent.p_def3_cLineColor;
                             }
                             else if (it1 == MusicTalent.p_const_typeName_remarkUserControlUserControl4)
                             {
                                 MyControls.UserControl4 mUserControl4 = new MyControls.UserControl4();
-                                mUserControl4 = (MyControls.UserControl4)panel1.Controls[sName];
+                                mUserControl4 = (MyControls.UserControl4)ctl;
                                 mUserControl4.ForeColor_Word = MusicTalent.p_def4_cForeColor_Word;
                             }
                             else if (it1 == MusicTalent.p_const_typeName_labelUserControlUserControl5)
                             {
                                 MyControls.UserControl5 mUserControl5 = new MyControls.UserControl5();
-                                mUserControl5 = (MyControls.UserControl5)panel1.Controls[sName];
+                                mUserControl5 = (MyControls.UserControl5)ctl;
                                 mUserControl5.LabelForeColor = MusicTalent.p_def5_cLabelForeColor;
                             }
                         }
@@ -636,7 +637,7 @@ namespace MusicTalent
                                     // family is the first "/" field inside the braces.
                                     if (z.IndexOf("={") >= 0)
                                     {
-                                        z = z.Substring(i + 5, z.Length - 5); //去掉CODE=
+                                        z = z.Substring(i + 5, z.Length - i - 5); //去掉CODE=
                                         s = MusicTalent.GetColumn(z, 0, "={");
                                         z = MusicTalent.GetColumn(z, 1, "={");
                                         z = MusicTalent.GetColumn(z, 0, "}"); //这里截取无需要考虑分小节符

@@ -80,14 +80,11 @@ namespace MusicTalent
                 for (i = 0; i < irows; i++)
                 {
                     sc = MusicTalent.GetColumn(sClipBoard, i, MusicTalent.p_sReturn);
-                    // Only lines with exactly three ";" are checked for the ROW=, COL= and VALUE=
-                    // markers; lines with any other count pass the check without being inspected.
-                    if (MusicTalent.CountOfString(sc, ";") == 3)
+                    // Every line must carry the ROW=, COL= and VALUE= markers, so text copied from
+                    // elsewhere is not pasted.
+                    if (sc.IndexOf("ROW=") < 0 || sc.IndexOf("COL=") < 0 || sc.IndexOf("VALUE=") < 0)
                     {
-                        if (sc.IndexOf("ROW=") < 0 || sc.IndexOf("COL=") < 0 || sc.IndexOf("VALUE=") < 0)
-                        {
-                            ok = false;
-                        }
+                        ok = false;
                     }
                     if (i == 0)
                     {
@@ -270,9 +267,11 @@ namespace MusicTalent
             }
 
             fontDialog1.Font = MusicTalent.p_def_remark_font;
-            // The dialog's result is not checked, so Cancel still applies the font it holds (the
-            // starting font) to every selected control.
-            fontDialog1.ShowDialog();
+            // Cancel leaves the selected controls and the undo list as they are.
+            if (fontDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
             System.Drawing.Font f = fontDialog1.Font;
             MusicTalent.p_def_remark_font = f;
 

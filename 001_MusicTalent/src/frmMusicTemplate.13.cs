@@ -513,10 +513,10 @@ namespace MusicTalent
                 MyBottomPrompt("");
                 Application.DoEvents();
                 // The caret follows the segment by the same horizontal shift and the current
-                // track's interval. Its Tag is set to the track before this one.
+                // track's interval. Its Tag is set to the track after this one.
                 textBox2.Left += old_track_left;
                 textBox2.Top += MyGetTrackIntervalFromTag(track_no.ToString(), false);
-                textBox2.Tag = (track_no - 1).ToString();
+                textBox2.Tag = (track_no + 1).ToString();
 
 
                 getLeftRightNearlyControlName();
@@ -790,7 +790,9 @@ namespace MusicTalent
                 MyBottomPrompt("");
                 Application.DoEvents();
 
-                textBox2.Left += track_no2;
+                // The caret moves with the segment by its horizontal shift (track_no2 was reset
+                // for the later tracks).
+                textBox2.Left += left3 - left2;
                 textBox2.Top += -MyGetTrackIntervalFromTag(track_no.ToString(), true);
                 // The caret's Tag becomes the track above the joined one, matching its move upward
                 // by one interval.

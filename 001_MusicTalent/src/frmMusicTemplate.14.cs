@@ -67,10 +67,11 @@ namespace MusicTalent
         private void Op2_MouseMove(object sender, MouseEventArgs e)
         {
             //:1 画出反选框
-            if (MusicTalent.p_is_mouse_down2 == true)
+            if (MusicTalent.p_is_mouse_down2 == true && e.Button == MouseButtons.Left)
             {
                 //擦除上一个矩形:
                 ControlPaint.DrawReversibleFrame(p_theRectangle, this.BackColor, FrameStyle.Thick);
+                int last_width = p_theRectangle.Width;
 
                 Point cur_startPoint = ((Control)sender).PointToScreen(new Point(e.X, e.Y));
 
@@ -85,15 +86,15 @@ namespace MusicTalent
                 int width_ajust_value = -2;
 
                 // When dragging left, the start snaps to the label's right edge plus 2. When
-                // dragging right, it snaps to the label's left edge plus 8. The offsets are
-                // relative to panel1.
+                // dragging right, it snaps to the label's left edge plus 8. Like the press point,
+                // the snapped start is in screen coordinates.
                 if (width < 0)
                 {
-                    p_startPoint.X = tmpCtl.Location.X + panel1.Left + tmpCtl.Width - width_ajust_value;
+                    p_startPoint.X = tmpCtl.PointToScreen(new Point(tmpCtl.Width - width_ajust_value, 0)).X;
                 }
                 else
                 {
-                    p_startPoint.X = tmpCtl.Location.X + panel1.Left + left_ajust_value;
+                    p_startPoint.X = tmpCtl.PointToScreen(new Point(left_ajust_value, 0)).X;
                 }
 
                 width = cur_startPoint.X - p_startPoint.X;
@@ -116,9 +117,10 @@ namespace MusicTalent
                     UserControl1 us_changed = (UserControl1)this.panel1.Controls[controlName_changed];
                     us_changed.IsAccessible = true;
 
-                    // The same end-note exclusion as in Op2_MouseUp. That note is not boxed
-                    // because on release it becomes the end of the underline group.
-                    if (!(i == 0 && p_theRectangle.Width > 0 || i == sLastNames_number - 1 && p_theRectangle.Width < 0))
+                    // The same end-note exclusion as in Op2_MouseUp, in the direction of the
+                    // previous move. That note is not boxed because on release it becomes the end
+                    // of the underline group.
+                    if (!(i == 0 && last_width > 0 || i == sLastNames_number - 1 && last_width < 0))
                     {
                         us_changed.DisplayBox = 0;
                     }
@@ -248,7 +250,7 @@ namespace MusicTalent
             // The screen rectangle is converted to panel-relative X and normalised so that Width
             // is positive. For example, X=300 and Width=-100 become X=200 and Width=100.
             Rectangle rec = p_theRectangle;
-            rec.X -= panel1.Left;
+            rec.X = panel1.PointToClient(rec.Location).X;
 
             if (rec.Width < 0)
             {
@@ -912,11 +914,11 @@ namespace MusicTalent
 
                             // A g value from 1 to 4 is stored as is. Otherwise, h from 1 to 4 maps
                             // to "A" to "D". If neither matches, the level stays "0".
-                            if ("1234".IndexOf(g) >= 0)
+                            if (g != "" && "1234".IndexOf(g) >= 0)
                             {
                                 tmpSound_level = g;
                             }
-                            else if ("1234".IndexOf(h) >= 0)
+                            else if (h != "" && "1234".IndexOf(h) >= 0)
                             {
                                 n = MusicTalent.MyConvertToInt32(h);
                                 tmpSound_level = "ABCD".Substring(n - 1, 1);
@@ -1054,7 +1056,10 @@ namespace MusicTalent
 
         private void toolStripMenuItem11_Click(object sender, EventArgs e)
         {//工具条:音符后插空
-            this.toolStripMenuItem10_Click(this, null);
+            // The selected note stays and everything after it moves; with no selection the push
+            // starts at the caret, the same as 音符前插空.
+            if (MusicTalent.p_cur_control_name == "") this.toolStripMenuItem10_Click(this, null);
+            else insertBlank(MusicTalent.p_cur_control_name, MusicTalent.p_def_points_for_moving_to_right, MusicTalent.p_cur_control_name);
         }
 
         private void panel1_SizeChanged(object sender, EventArgs e)
@@ -1199,6 +1204,7 @@ namespace MusicTalent
                 frmSetInstrumentInfo01.checkBox3.Checked = s.IndexOf("H3") < 0;
                 frmSetInstrumentInfo01.checkBox4.Checked = s.IndexOf("H4") < 0;
                 frmSetInstrumentInfo01.ShowDialog();
+                frmSetInstrumentInfo01.Dispose();
             }
         }
 

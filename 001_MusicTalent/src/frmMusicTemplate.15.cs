@@ -1070,7 +1070,9 @@ namespace MusicTalent
                 MyGraphic.DrawLine(pen2, rec_f_line.Left, rec_f_line.Top, rec_f_line.Left + rec_f_line.Width, rec_f_line.Top);
 
             }
-
+            MyMeta.Dispose();
+            pen2.Dispose();
+            MyBrush_v1.Dispose();
 
 
 
@@ -1132,6 +1134,9 @@ namespace MusicTalent
                 MyGraphic.DrawLine(pen2, rec_f_line.Left, rec_f_line.Top, rec_f_line.Left + rec_f_line.Width, rec_f_line.Top);
 
             }
+            MyMeta.Dispose();
+            pen2.Dispose();
+            MyBrush_v1.Dispose();
 
         }
 

@@ -55,8 +55,8 @@ namespace MusicTalent
 
             iColumn = dataGridView2.ColumnCount;
             // Adds one spare row for the ":" fillers. For example, 23 symbols over 5 columns gives
-            // 23 / 5 + 1 = 5 rows, so 4 rows are left for symbols.
-            iRow = iCountOfSymbols / iColumn + 1;
+            // 5 + 1 = 6 rows (a part-filled row counts), so 5 rows are left for symbols.
+            iRow = (iCountOfSymbols + iColumn - 1) / iColumn + 1;
             dataGridView2.Rows.Clear();
             dataGridView2.Rows.Add(iRow);
             int iRowHeight;
@@ -642,7 +642,7 @@ namespace MusicTalent
             //remove old lable and remark
             try
             {
-                foreach (Control ctl in panel3.Controls)
+                foreach (Control ctl in new System.Collections.ArrayList(panel3.Controls))
                 {
                     if (ctl.Name.IndexOf(S_ID_TN_NO) == 0)
                     {
@@ -657,7 +657,7 @@ namespace MusicTalent
                     }
                 }
 
-                foreach (Control ctl in panel1.Controls)
+                foreach (Control ctl in new System.Collections.ArrayList(panel1.Controls))
                 {
                     if (ctl.Name.IndexOf(S_ID_TRACK_REMARK) == 0)
                     {
@@ -698,7 +698,9 @@ namespace MusicTalent
                     //compute diff_lines 发现本音轨曲词行数与基本行数不同的情况。并记录下来
                     if (MusicTalent.p_is_hide_words == false)
                     {
-                        if (j != 0)
+                        // As in the first pass and MyGetPosYInfoAfterMultiPage, a page's first
+                        // track has no track above it on the page and uses "CJZ".
+                        if (iIndex != 0)
                         {
                             S = ("000" + (j - 1).ToString());
                             S = S.Substring(S.Length - 3);

@@ -183,7 +183,11 @@ namespace MusicTalent
                 MyControls.UserControl1 placed_ctl = userControl1x;
                 userControl11_MouseUp02();
                 getLeftRightNearlyControlName();
-                insertBlank(MusicTalent.p_right_nearest_ctl_name, placed_ctl.Width + MusicTalent.p_dlt_x_for_per_beat, placed_ctl.Name);
+                // A rejected drop has taken the note out of the panel, so nothing moves for it.
+                if (panel1.Controls.Contains(placed_ctl))
+                {
+                    insertBlank(MusicTalent.p_right_nearest_ctl_name, placed_ctl.Width + MusicTalent.p_dlt_x_for_per_beat, placed_ctl.Name);
+                }
             }
             else
             {

@@ -836,22 +836,24 @@ namespace MusicTalent
                 userControl4x.Width = my_width_pos;
                 userControl4x.Top = bottom_pos;
                 // The final vertical offset is measured from the left note after placement, so the
-                // graphic can follow that note when it moves.
+                // graphic can follow that note when it moves. map_dist_to_top keeps the base gap
+                // for the next row.
+                int dist_from_left_ctl;
                 if (is_above == false)
                 {
-                    map_dist_to_top = panel1.Controls[userControl4x.Left_Ctl_Name].Bottom - userControl4x.Top;
+                    dist_from_left_ctl = panel1.Controls[userControl4x.Left_Ctl_Name].Bottom - userControl4x.Top;
                 }
                 else
                 {
-                    map_dist_to_top = panel1.Controls[userControl4x.Left_Ctl_Name].Top - userControl4x.Top;
+                    dist_from_left_ctl = panel1.Controls[userControl4x.Left_Ctl_Name].Top - userControl4x.Top;
                 }
-                userControl4x.VerticalDistanceFromLeftCtl = map_dist_to_top;
+                userControl4x.VerticalDistanceFromLeftCtl = dist_from_left_ctl;
 
                 foreach (Control my_control in panel1.Controls)
                 {
-                    // Duplicate corners are checked against the unadjusted left position. A
+                    // Duplicate corners are checked against the placed (inset) left position. A
                     // graphic whose spot is taken is dropped for this row only.
-                    if (left_pos == my_control.Left
+                    if (userControl4x.Left == my_control.Left
                             && bottom_pos == my_control.Top
                             && my_control.Name != userControl4x.Name
                             )

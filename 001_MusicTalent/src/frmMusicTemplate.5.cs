@@ -1211,7 +1211,7 @@ namespace MusicTalent
                 }
             }
 
-            foreach (Control ctl in panel1.Controls)
+            foreach (Control ctl in new System.Collections.ArrayList(panel1.Controls))
             {
                 cur_name = ctl.Name.ToUpper();
 
@@ -1233,8 +1233,7 @@ namespace MusicTalent
                         track_no = MusicTalent.MyConvertToInt32(str_result);
                         if (track_no > img_track_no)
                         {
-                            // Removing an item from Controls while a foreach runs over it changes
-                            // the collection during enumeration.
+                            // The loop runs over a copy, so removing from Controls is safe.
                             this.panel1.Controls.Remove(ctl);
                         }
                     }

@@ -741,9 +741,9 @@ namespace MusicTalent
                     one_name = MusicTalent.GetColumn(included_names, j, sReturn);
                     if (one_name != "")
                     {
-                        // In this branch one_name is not wrapped, so the exclusion test is a plain
-                        // substring match.
-                        if (excluded_names.IndexOf(one_name) < 0 && excluded_names.IndexOf(sExcludedList1) < 0)
+                        // one_name is wrapped for the exclusion test, so it matches whole tokens
+                        // only.
+                        if (excluded_names.IndexOf(sReturn + one_name + sReturn) < 0 && excluded_names.IndexOf(sExcludedList1) < 0)
                         {
                             try
                             {

@@ -257,7 +257,7 @@ namespace MusicTalent
                             // The offset is taken from the first object only, so the whole group
                             // keeps its relative layout anchored at the cursor.
                             if (iTemp3 == 0) { iTemp7 = x - obj.P_Left; iTemp8 = y - obj.P_Top; }
-                            s0 = ""; s1 = ""; newx = obj.P_Left + iTemp7; newy = obj.P_Top + iTemp8;
+                            s0 = ""; s1 = ""; boolTemp2 = false; newx = obj.P_Left + iTemp7; newy = obj.P_Top + iTemp8;
                             if (MusicTalent.GetTypeOfControl(s) == 1)
                             {
                                 userControl1x = new MyControls.UserControl1();
@@ -475,9 +475,8 @@ namespace MusicTalent
                 {
                     MusicTalent.p_last_op_cmd = cbText;
                     textBox1.Text = "";
-                    // The test mixes the width of the last rectangle with the height of the
-                    // current one; CopyFromScreen below uses only p_last_theRectangle.
-                    if (p_last_theRectangle.Width != 0 || p_theRectangle.Height != 0)
+                    // Only an area with both a width and a height is captured.
+                    if (p_last_theRectangle.Width != 0 && p_last_theRectangle.Height != 0)
                     {
                         // Selection boxes are cleared first so they do not appear in the captured
                         // picture.
@@ -492,6 +491,7 @@ namespace MusicTalent
                         getGraphics.CopyFromScreen(new Point(p_last_theRectangle.Left, p_last_theRectangle.Top), new Point(0, 0), new Size(p_last_theRectangle.Width, p_last_theRectangle.Height));
                         IntPtr h0 = getGraphics.GetHdc();
                         getGraphics.ReleaseHdc(h0);
+                        getGraphics.Dispose();
                         Clipboard.SetImage(getImage);
                     }
                 }
@@ -809,6 +809,8 @@ namespace MusicTalent
                         this.op_printDocument1_PrintPage(this, e1, true, tmpfilename);
                         Application.DoEvents();
                     }
+                    g.Dispose();
+                    bmp.Dispose();
                     // The pages are inserted in numeric order until the first gap.
                     for (iterm = 1; iterm < enditerm; iterm++)
                     {
@@ -1027,14 +1029,14 @@ namespace MusicTalent
                     do
                     {
                         // Binary search by onset over the beat-sorted array; each entry's field 3
-                        // is its onset in beats. The search assumes at least two entries, or
-                        // iTemp3 - iTemp2 never equals 1.
+                        // is its onset in beats. With one entry the upper bound can come down to
+                        // the lower one, which also ends the search.
                         iTemp1 = (iTemp2 + iTemp3) / 2;
                         s = MusicTalent.p_sound_array[iTemp1]; s1 = MusicTalent.GetColumn(s, 3, "@"); itemtick = s1 == "" ? 0 : Convert.ToDouble(s1) * beatMS;
                         if (RunningMS == itemtick) { boolTemp1 = true; break; }
                         if (RunningMS > itemtick) { iTemp2 = iTemp1; }
                         else { iTemp3 = iTemp1; }
-                    } while (iTemp3 - iTemp2 != 1);
+                    } while (iTemp3 - iTemp2 > 1);
                     if (!boolTemp1)
                     {
                         iTemp1 = iTemp2;

@@ -620,7 +620,8 @@ namespace MusicTalent
                 n1 = 1;
             }
 
-            y_pos = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(str2, 2, ","));
+            // As for x, the Tag keeps the content position, so the vertical scroll is added.
+            y_pos = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(str2, 2, ",")) + panel1.VerticalScroll.Value;
 
             str1 = System.Convert.ToString(n1);
 
@@ -840,7 +841,7 @@ namespace MusicTalent
 
                             // A group with no entry is first added with offset 0, so the rebuild
                             // loop below finds and replaces it.
-                            if(MusicTalent.p_track_groups_dlt_x_values.IndexOf(org_y_value) < 0)
+                            if(("," + MusicTalent.p_track_groups_dlt_x_values).IndexOf("," + org_y_value + "=") < 0)
                             {
                                 MusicTalent.p_track_groups_dlt_x_values = MusicTalent.p_track_groups_dlt_x_values + org_y_value + "=0,";
                             }

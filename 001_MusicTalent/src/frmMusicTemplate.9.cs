@@ -226,10 +226,16 @@ namespace MusicTalent
                             String m_s2 = listBox1.Items[ii].ToString();
                             m_s = MusicTalent.GetColumn(m_s2, 1, "@");
                             // Each name is followed by p_sReturn. Other code counts names by
-                            // counting this separator, so every entry must end with it.
-                            MusicTalent.p_selected_ctl_names += m_s + MusicTalent.p_sReturn;
+                            // counting this separator, so every entry must end with it. A name
+                            // already in a Shift selection is not added again.
+                            if ((MusicTalent.p_sReturn + MusicTalent.p_selected_ctl_names).IndexOf(MusicTalent.p_sReturn + m_s + MusicTalent.p_sReturn) < 0)
+                            {
+                                MusicTalent.p_selected_ctl_names += m_s + MusicTalent.p_sReturn;
+                            }
                         }
-                        if (MusicTalent.p_selected_ctl_names != "")
+                        // A box over empty space (with Shift, an earlier selection stays) leaves
+                        // the current control as it was.
+                        if (m_s != "")
                         {
                             // The last name collected becomes the current control and gets focus.
                             // Undo is snapshotted for the whole selection.
@@ -840,6 +846,7 @@ namespace MusicTalent
                      // The dialog size is passed as "width,height".
                      i.textBox1.Text = nx1.ToString() + "," + ny1.ToString() ;
                     i.ShowDialog();
+                    i.Dispose();
                     m_sNewInfo = MusicTalent.p_s;
                     // Words are rewritten only when the text changed. Each line is trimmed.
                     if (m_sOldInfo != m_sNewInfo)
@@ -875,6 +882,7 @@ namespace MusicTalent
                         i.richTextBox1.ForeColor = userControl5x.ForeColor;
                         i.textBox1.Text = nx1.ToString() + "," + ny1.ToString();
                         i.ShowDialog();
+                        i.Dispose();
                         m_sNewInfo = MusicTalent.p_s;
                         if (userControl5x.LabelText != m_sNewInfo)
                         {
@@ -911,6 +919,7 @@ namespace MusicTalent
                         i.richTextBox1.ForeColor = userControl3x.ForeColor;
                        i.textBox1.Text = nx1.ToString() + "," + ny1.ToString() ;
                         i.ShowDialog();
+                        i.Dispose();
                         m_sNewInfo = "TEXT=" + MusicTalent.p_s;
                         if (userControl3x.SectionName != m_sNewInfo)
                         {
@@ -939,6 +948,7 @@ namespace MusicTalent
              MusicTalent.p_s = "";
              frmMyInputBox i01 = new frmMyInputBox("请输入文本信息后按回车", "");
              i01.ShowDialog();
+             i01.Dispose();
              if (m_bNoteIsSelected==false)
              {
                 // A width above 1 means a note-entry cursor is placed; panel1_MouseUp sets it to 1

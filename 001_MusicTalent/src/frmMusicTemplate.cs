@@ -578,6 +578,7 @@ namespace MusicTalent
 
             if (bIsToWord == false)
             {
+                mfg.Dispose();
                 mfg = e.Graphics;
             }
 
@@ -875,6 +876,7 @@ namespace MusicTalent
                                             gfx.Dispose();
 
                                             mfg.DrawImage(mf, panelRectangleF.Left, panelRectangleF.Top, panelRectangleF.Width, panelRectangleF.Height);
+                                            mf.Dispose();
                                         }
                                     }
                                     else
@@ -892,6 +894,7 @@ namespace MusicTalent
                                         }
                                     }
                                     con.BackColor = NewBackColor;
+                                    bitmap1.Dispose();
                                 }
                             }//在此次的本页打印
                         }
@@ -923,7 +926,12 @@ namespace MusicTalent
                     new RectangleF(0, 0, mfBitMap1.Width, mfBitMap1.Height), System.Drawing.GraphicsUnit.Pixel);
                 mfBitMap1.Save(s9, ImageFormat.Wmf);
                 mfg1.Dispose();
+                mfBitMap1.Dispose();
+                mfg.Dispose();
             }
+            mfBitMap.Dispose();
+            blackBrush.Dispose();
+            SectionBoundaryLine.Dispose();
 
             // After the last grid page, the static counter and origin are reset, so the next print
             // or preview starts again at page 1.

@@ -122,11 +122,13 @@ namespace MusicTalent
                     {
                         frmMyInputBox MyInputBox1 = new frmMyInputBox("请输入文本信息后按回车", "");
                         MyInputBox1.ShowDialog();
+                        MyInputBox1.Dispose();
                     }
                     else if ((s == "常用2_音符间的文本"))
                     {
                         frmMyInputBox MyInputBox1 = new frmMyInputBox("请输入文本信息后按回车", "");
                         MyInputBox1.ShowDialog();
+                        MyInputBox1.Dispose();
                         // An empty entry cancels, so the current graphic is left unchanged.
                         if (MusicTalent.p_s == "")
                         {
@@ -160,11 +162,10 @@ namespace MusicTalent
             // their designer image.
             if ((i >= 0) && (tag.IndexOf("={") >= 0))
             {
-                // Tags here always begin with CODE=, so i is 0 and this drops exactly those five
-                // characters. For example, "CODE=S:1={DORVIDOR_JP_GUZHENG_01}" becomes
-                // "S:1={DORVIDOR_JP_GUZHENG_01}"; the next lines draw "1" in the font named
-                // DORVIDOR_JP_GUZHENG_01.
-                tag = tag.Substring(i + 5, tag.Length - 5);
+                // This drops everything up to and including CODE=. For example,
+                // "CODE=S:1={DORVIDOR_JP_GUZHENG_01}" becomes "S:1={DORVIDOR_JP_GUZHENG_01}"; the
+                // next lines draw "1" in the font named DORVIDOR_JP_GUZHENG_01.
+                tag = tag.Substring(i + 5, tag.Length - i - 5);
                 StrDisplayValue = MusicTalent.GetColumn(tag, 0, "={");
                 tag = MusicTalent.GetColumn(tag, 1, "={");
                 tag = MusicTalent.GetColumn(tag, 0, "}");
@@ -177,6 +178,8 @@ namespace MusicTalent
                 gh.DrawString(
                       StrDisplayValue, MyFont, b1,
                       new PointF(0.0F, 0.0F));
+                b1.Dispose();
+                MyFont.Dispose();
                 // Keys continue after the designer images. With 58 loaded, the first drawn icon is
                 // "NEW_0059", so every key stays unique.
                 Key = "NEW_" + (p2_origin_img_count + 1).ToString().PadLeft(4, '0');

@@ -229,7 +229,7 @@ namespace MyControls
         /// upper-cased text contains "H1", the tempo row for "H2", the key row for "H3" and the
         /// time signature for "H4". The default "C" shows all four.
         /// </summary>
-        [DefaultValue("D")]
+        [DefaultValue("C")]
         [DisplayName("(3)标志")]
         [Description("标志")]
         [Category("(自定义)")]
@@ -315,6 +315,7 @@ namespace MyControls
             x = pt.X;
             y = this.Controls["Label" + LabelNo.ToString()].Location.Y;
             g.DrawString(s, this.Controls["Label" + LabelNo.ToString()].Font, aSolidBrush, new PointF(x, y));
+            aSolidBrush.Dispose();
         }
 
         /// <summary>
@@ -333,10 +334,10 @@ namespace MyControls
             bool bIsMa;
             int dwWidth;
 
-            Pen pen1 = new Pen(new SolidBrush(Color.Red), (float)red_rect_thick);
-            Pen pen2 = new Pen(new SolidBrush(Color.Black), (float)red_rect_thick);
+            Pen pen1 = new Pen(Color.Red, (float)red_rect_thick);
+            Pen pen2 = new Pen(Color.Black, (float)red_rect_thick);
             pen2.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
-            Pen pen3 = new Pen(new SolidBrush(cForeColor_Word), 1.0f);
+            Pen pen3 = new Pen(cForeColor_Word, 1.0f);
             Graphics myGraphics = e.Graphics;
             // A flag is true when its marker is absent, i.e. when that row is shown.
             sRec = sBigBaseTone.ToUpper().Trim();
@@ -451,6 +452,9 @@ namespace MyControls
             {
                 this.BackColor = new_bk_color;
             }
+            pen1.Dispose();
+            pen2.Dispose();
+            pen3.Dispose();
         }//UserControl2_Paint()
 
         private void UserControl2_MouseEnter(object sender, EventArgs e)

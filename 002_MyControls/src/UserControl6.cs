@@ -53,7 +53,7 @@ namespace MyControls
 		/// <summary>
 		/// 图像名称
 		/// </summary>
-		[Category("(自定义)"),Description("IMAGE=IO"),DefaultValue("IMAGE=IO"), DisplayName("(1)图像名称")]
+		[Category("(自定义)"),Description("IMAGE=IO"),DefaultValue("IMAGE"), DisplayName("(1)图像名称")]
 		public string Picture_Name
 		{
 			get
@@ -197,7 +197,7 @@ namespace MyControls
 		}
 		private void UserControl6_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			Pen myPen = new Pen(new SolidBrush(Color.Red),red_rect_thick);
+			Pen myPen = new Pen(Color.Red,red_rect_thick);
 
 			// MyWidth and MyHeight decide the size, so a size set any other way is reverted at the
 			// next paint.
@@ -232,6 +232,7 @@ namespace MyControls
 				this.panel1.Height=this.Height; 
 
 			}	
+			myPen.Dispose();
 
 		}
 		 
