@@ -58,9 +58,10 @@ namespace MusicTalent.Tests
             return form;
         }
 
-        // Puts the caret at the start of track 1.
+        // Puts the caret at the start of track 1, which becomes the current track as a click there makes it.
         private static void Caret(frmMusicTemplate form)
         {
+            MusicTalent.p_nCur_track_no = 1;
             form.textBox2.Left = MusicTalent.p_margin_left + MusicTalent.p_ext_margin_left2 + 40;
             form.textBox2.Top = MusicTalent.p_track_pos_y[1] - MusicTalent.p_pos_y_mod_by / 2 - form.panel1.VerticalScroll.Value;
             form.textBox2.Width = 5;
@@ -75,6 +76,24 @@ namespace MusicTalent.Tests
             {
                 typeof(frmMusicTemplate).GetMethod("InsertSound", Any).Invoke(form, new object[] { c.ToString(), true });
             }
+        }
+
+        private static object Call(frmMusicTemplate form, string name, params object[] args)
+        {
+            return typeof(frmMusicTemplate).GetMethod(name, Any).Invoke(form, args);
+        }
+
+        // A box drawn with the mouse over the panel area r, Shift held or not, as panel1_MouseMove leaves it.
+        private static void Box(frmMusicTemplate form, Rectangle r, bool shift)
+        {
+            frmMusicTemplate.p_theRectangle = form.panel1.RectangleToScreen(r);
+            MusicTalent.p_is_shift_key_down = shift;
+            Call(form, "panel1_MouseUp", form.panel1, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+        }
+
+        private static UserControl1[] Notes(frmMusicTemplate form)
+        {
+            return form.panel1.Controls.OfType<UserControl1>().Where(c => c.Name.StartsWith("SOUND")).OrderBy(c => c.Top).ThenBy(c => c.Left).ToArray();
         }
 
         // The score's notes and bar lines from left to right, a bar line as '|'.
@@ -155,6 +174,120 @@ namespace MusicTalent.Tests
         }
 
         [Fact]
+        public void AShiftBoxAddsOnlyNotesNotYetSelectedAndAShiftBoxOverNothingKeepsTheSelection()
+        {
+            frmMusicTemplate form = NewScore();
+            Caret(form);
+            Type(form, "567");
+            Rectangle box = Notes(form).Select(c => c.Bounds).Aggregate(Rectangle.Union);
+            box.Inflate(2, 2);
+
+            Box(form, box, false);
+            Box(form, box, true);
+            Assert.Equal(3, MusicTalent.CountOfString(MusicTalent.p_selected_ctl_names, MusicTalent.p_sReturn));
+            Box(form, new Rectangle(box.Left, box.Bottom + 40, 60, 20), true);
+            Assert.Equal(3, MusicTalent.CountOfString(MusicTalent.p_selected_ctl_names, MusicTalent.p_sReturn));
+        }
+
+        [Fact]
+        public void AnArcOverNotesOnTwoTracksSitsAtTheSameGapOverEachTrack()
+        {
+            frmMusicTemplate form = NewScore();
+            Caret(form);
+            Type(form, "123");
+            form.textBox2.Top = MusicTalent.p_track_pos_y[2] - MusicTalent.p_pos_y_mod_by / 2 - form.panel1.VerticalScroll.Value;
+            Type(form, "567");
+            Rectangle box = Notes(form).Select(c => c.Bounds).Aggregate(Rectangle.Union);
+            box.Inflate(2, 2);
+            Box(form, box, false);
+
+            MusicTalent.p_cur_graphic_name = "常用1_连音1";
+            Call(form, "timer2_Tick", form, EventArgs.Empty);
+
+            UserControl4[] arcs = form.panel1.Controls.OfType<UserControl4>().Where(c => c.Name.StartsWith("GRAPHIC:")).OrderBy(c => c.Top).ToArray();
+            Assert.Equal(2, arcs.Length);
+            Assert.Equal(arcs.Select(a => form.panel1.Controls[a.Left_Ctl_Name].Top - a.Top).Distinct(), new[] { arcs[0].VerticalDistanceFromLeftCtl });
+        }
+
+        [Fact]
+        public void ABlankAfterTheSelectedNoteMovesOnlyTheNotesAfterItAndAScrolledMoveKeepsTheirRow()
+        {
+            frmMusicTemplate form = NewScore();
+            Caret(form);
+            Type(form, "123");
+            form.panel1.VerticalScroll.Value = 60;
+            Assert.Equal(60, form.panel1.VerticalScroll.Value);
+            UserControl1[] notes = Notes(form);
+            int[] lefts = notes.Select(n => n.Left).ToArray();
+
+            MusicTalent.p_cur_control_name = notes[1].Name;
+            Call(form, "toolStripMenuItem11_Click", null, EventArgs.Empty);   // 音符后插空
+
+            Assert.Equal(new[] { lefts[0], lefts[1], lefts[2] + MusicTalent.p_def_points_for_moving_to_right }, notes.Select(n => n.Left));
+            Assert.Equal(MusicTalent.GetColumn(notes[0].Tag.ToString(), 2, ","), MusicTalent.GetColumn(notes[2].Tag.ToString(), 2, ","));
+        }
+
+        [Fact]
+        public void JoiningTheRestOfATrackToTheNextTrackPutsTheCaretOnTheNextTrack()
+        {
+            frmMusicTemplate form = NewScore();
+            Caret(form);
+            Type(form, "1234");
+            UserControl1[] notes = Notes(form);
+            MusicTalent.p_selected_ctl_names = notes[2].Name + MusicTalent.p_sReturn;
+
+            Call(form, "接到到下轨开头ToolStripMenuItem_Click", null, EventArgs.Empty);
+
+            Assert.Equal(new[] { "01", "01", "02", "02" }, notes.Select(n => MusicTalent.GetColumn(n.Tag.ToString(), 0, ",")));
+            Assert.Equal("2", form.textBox2.Tag);
+        }
+
+        [Fact]
+        public void UnderliningByDraggingHalvesTheNotesUpToThePointer()
+        {
+            frmMusicTemplate form = NewScore();
+            Caret(form);
+            Type(form, "1234");
+            UserControl1[] notes = Notes(form);
+            MusicTalent.p_cur_control_name = notes[0].Name;
+            Call(form, "SetExtendPanel", notes[0], true);
+            Label underline = (Label)typeof(frmMusicTemplate).GetField("label92", Any).GetValue(form);
+
+            Call(form, "label92_MouseDown", underline, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+            Call(form, "label92_MouseMove", underline, new MouseEventArgs(MouseButtons.Left, 0, notes[2].Right - underline.Left, 2, 0));
+            Call(form, "label92_MouseUp", underline, new MouseEventArgs(MouseButtons.Left, 1, notes[2].Right - underline.Left, 2, 0));
+
+            Assert.Equal(new[] { 8, 8, 8, 4 }, notes.Select(n => n.DevidedBy));
+        }
+
+        [Fact]
+        public void ASecondPageStartsAtItsOwnTopAndDroppingItRemovesAllItsTrackLabels()
+        {
+            frmMusicTemplate form = NewScore();
+            MethodInfo initMargin = typeof(frmMusicTemplate).GetMethod("InitMargin", Any);
+            Panel labels = (Panel)typeof(frmMusicTemplate).GetField("panel3", Any).GetValue(form);
+            try
+            {
+                MusicTalent.p_page_count = 2;
+                initMargin.Invoke(form, null);
+                int last = MusicTalent.tracks_info_in_page[0, 1];
+                // the last track of page 1 has no lyric line
+                MusicTalent.p_track_nos_which_have_diff_word_lines = last.ToString().PadLeft(3, '0') + "=0,";
+                initMargin.Invoke(form, null);
+                Assert.Equal(MusicTalent.p_track_pos_y[0] + MusicTalent.MyGetRealPaperHeight(), MusicTalent.p_track_pos_y[last + 1]);
+
+                MusicTalent.p_page_count = 1;
+                initMargin.Invoke(form, null);
+                Assert.DoesNotContain(labels.Controls.Cast<Control>(), c => c.Name.StartsWith("LABEL_TN_NO=") && int.Parse(c.Name.Substring(12)) > last);
+            }
+            finally
+            {
+                MusicTalent.p_track_nos_which_have_diff_word_lines = "";
+                MusicTalent.p_page_count = 1;
+            }
+        }
+
+        [Fact]
         public void AScreenGrabDraggedUpAndLeftCopiesTheAreaItCovers()
         {
             frmMusicTemplate form = NewScore();
@@ -164,6 +297,13 @@ namespace MusicTalent.Tests
             typeof(frmMusicTemplate).GetMethod("timer1_Tick", Any).Invoke(form, new object[] { form, EventArgs.Empty });
 
             Assert.Equal(new Rectangle(180, 120, 120, 80), frmMusicTemplate.p_last_theRectangle);
+
+            // a flat box (no height) copies nothing
+            frmMusicTemplate.p_last_theRectangle = new Rectangle(300, 200, 120, 0);
+            frmMusicTemplate.p_theRectangle = new Rectangle(0, 0, 0, 0);
+            form.textBox1.Text = "CMD_COPY_AS_PICTURE";
+            typeof(frmMusicTemplate).GetMethod("timer1_Tick", Any).Invoke(form, new object[] { form, EventArgs.Empty });
+            Assert.Equal("", form.textBox1.Text);
         }
 
         [Fact]

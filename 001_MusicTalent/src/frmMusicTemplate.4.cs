@@ -671,10 +671,13 @@ namespace MusicTalent
             MusicTalent.p_cur_graphic_name = "";
             seln_ctl_names = GetSelectedControlNames();
             count = MusicTalent.CountOfString(seln_ctl_names, MusicTalent.p_sReturn);
-            Int32 my_min_top;
-            // The highest top among the selected notes is tracked so that a graphic drawn above
-            // sits clear of the tallest note.
-            my_min_top = 32767;
+            // The highest top among the selected notes of each row is tracked so that a graphic
+            // drawn above sits clear of the tallest note of its row.
+            Int32[] my_min_top = new Int32[200];
+            for (Int32 m = 0; m < 200; m++)
+            {
+                my_min_top[m] = 32767;
+            }
             for (i = 0; i < count; i++)
             {
                 String min_left_info, max_right_info;
@@ -698,12 +701,12 @@ namespace MusicTalent
                 {
                     continue;
                 }
-                if (my_min_top > panel1.Controls[my_ctl_info].Top)
-                {
-                    my_min_top = panel1.Controls[my_ctl_info].Top;
-                }
                 mm_tag = userControl1x.Tag.ToString();
                 tag_row_no_mm = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(mm_tag, 0, ","));
+                if (my_min_top[tag_row_no_mm] > panel1.Controls[my_ctl_info].Top)
+                {
+                    my_min_top[tag_row_no_mm] = panel1.Controls[my_ctl_info].Top;
+                }
                 tag_left_pos_mm = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(mm_tag, 1, ","));
                 min_left_info = max_min[tag_row_no_mm, 1];
                 // Both lookups read the right-end slot of the row. The left-end slot is therefore
@@ -806,9 +809,9 @@ namespace MusicTalent
                 else
                 {
                     j = panel1.Controls[userControl4x.Left_Ctl_Name].Top;
-                    if (j > my_min_top)
+                    if (j > my_min_top[i])
                     {
-                        j = my_min_top;
+                        j = my_min_top[i];
                     }
                     bottom_pos = j - userControl4x.Height - map_dist_to_top;
                     userControl4x.VerticalDistanceFromLeftCtl = -1 * map_dist_to_top;
