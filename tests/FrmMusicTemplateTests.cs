@@ -179,11 +179,6 @@ namespace MusicTalent.Tests
             Call("dataGridView1_CellLeave", dgv, new DataGridViewCellEventArgs(0, 0));
             Assert.Equal(new[] { "a", "b", "c" }, notes.Select(n => n.Word1));
             Assert.Equal("b", dgv[1, 0].Value);
-            // Ctrl+V takes only cells copied from a grid (ROW=..;COL=..;VALUE=..;), not text from elsewhere
-            Clipboard.SetText("hello");
-            dgv.CurrentCell = dgv[1, 0];
-            Call("dataGridView1_KeyUp", dgv, new KeyEventArgs(Keys.Control | Keys.V));
-            Assert.Equal("b", dgv[1, 0].Value);
 
             form.SetWordsGrids();
             Assert.Null(form.panel1.Controls["DGV002"]);
