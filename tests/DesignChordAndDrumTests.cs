@@ -43,6 +43,16 @@ namespace MusicTalent.Tests
                 UserControl1 preview = (UserControl1)Field(frm, "userControl1x");
                 Assert.Equal(new[] { "135", "DY" }, new[] { preview.LeftDecoratedSound_Symbol, preview.LeftDecoratedType });
                 typeof(frmDesignChordAndDrum).GetMethod("button1_Click", Any).Invoke(frm, new object[] { null, null });
+
+                // a row that has only its name so far previews as an empty note; an error would
+                // stop in a message box, so it runs on another thread that must come back
+                int row = grid.Rows.Add();
+                grid[1, row].Value = "X";
+                System.Threading.Thread t = new System.Threading.Thread(() =>
+                    typeof(frmDesignChordAndDrum).GetMethod("op_dataGridView1_RowEnter", Any).Invoke(frm, new object[] { row, 1 })) { IsBackground = true };
+                t.Start();
+                Assert.True(t.Join(10000));
+                Assert.Equal("", ((UserControl1)Field(frm, "userControl1x")).LeftDecoratedSound_Symbol);
             }
             Assert.Equal(before, File.ReadAllBytes(lib));
             File.Delete(lib);

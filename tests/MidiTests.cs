@@ -187,24 +187,23 @@ namespace MusicTalent.Tests
         }
 
         [Fact]
-        public void PlayingAOneNoteSongStillInItsStartDelayHighlightsTheNoteAndEnds()
+        public void PlayingARestThenOneNoteHighlightsTheNoteAndEnds()
         {
             AddInstrument(1, 0, "C", 60);
+            AddNote(1, "SOUND:0_a", "0", "0", 4, 0);
             AddNote(1, "SOUND:1_a", "1", "0", 4, 0);
             MethodInfo tick = typeof(frmMusicTemplate).GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic);
-            int delay = MusicTalent.p_delay_ms_when_playing;
-            MusicTalent.p_delay_ms_when_playing = 60000;
             MusicTalent.p_last_sound_in_beat = "";
             form.textBox1.Text = "CMD_CONVERT_MIDI";   // 播放
             tick.Invoke(form, new object[] { form, EventArgs.Empty });
             Assert.True(MusicTalent.p_is_playing);
             Assert.Single(MusicTalent.p_sound_array);
 
-            // the next tick highlights; it runs aside so that a tick which never returns fails the test
+            // The next tick comes during the rest, before the note's onset. It runs on another
+            // thread, so a tick that never returns fails the test.
             System.Threading.Thread t = new System.Threading.Thread(() => tick.Invoke(form, new object[] { form, EventArgs.Empty })) { IsBackground = true };
             t.Start();
             bool returned = t.Join(10000);
-            MusicTalent.p_delay_ms_when_playing = delay;
             MusicTalent.p_is_playing = false;
             Assert.True(returned);
             Assert.StartsWith("SOUND:1_a", MusicTalent.GetColumn(MusicTalent.p_last_sound_in_beat, 2, "@"));
