@@ -288,6 +288,32 @@ namespace MusicTalent.Tests
         }
 
         [Fact]
+        public void PastingNotesCopiedWithAPictureAddsEveryNote()
+        {
+            frmMusicTemplate form = NewScore();
+            Caret(form);
+            Type(form, "12");
+            MusicTalent.p_cur_graphic_name = "常用2_图像";   // the toolbox's picture, inserted empty at the caret
+            Call(form, "timer2_Tick", form, EventArgs.Empty);
+            Type(form, "3");
+            Rectangle box = form.panel1.Controls.Cast<Control>().Where(c => c.Name.StartsWith("SOUND") || c.Name.StartsWith("PICTURE"))
+                .Select(c => c.Bounds).Aggregate(Rectangle.Union);
+            box.Inflate(2, 2);
+            Box(form, box, false);
+            Assert.Equal(4, MusicTalent.CountOfString(MusicTalent.p_selected_ctl_names, MusicTalent.p_sReturn));
+            form.textBox1.Text = "CMD_COPY";
+            Call(form, "timer1_Tick", form, EventArgs.Empty);
+
+            // Paste leaves the picture out. A failure would stop in a message box, so the paste
+            // runs on another thread that must come back.
+            form.textBox1.Text = "CMD_PASTE";
+            System.Threading.Thread t = new System.Threading.Thread(() => Call(form, "timer1_Tick", form, EventArgs.Empty)) { IsBackground = true };
+            t.Start();
+            Assert.True(t.Join(10000));
+            Assert.Equal(6, Notes(form).Length);
+        }
+
+        [Fact]
         public void AScreenGrabDraggedUpAndLeftCopiesTheAreaItCovers()
         {
             frmMusicTemplate form = NewScore();
