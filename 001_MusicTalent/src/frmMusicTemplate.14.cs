@@ -1058,8 +1058,14 @@ namespace MusicTalent
         {//工具条:音符后插空
             // The selected note stays and everything after it moves; with no selection the push
             // starts at the caret, the same as 音符前插空.
-            if (MusicTalent.p_cur_control_name == "") this.toolStripMenuItem10_Click(this, null);
-            else insertBlank(MusicTalent.p_cur_control_name, MusicTalent.p_def_points_for_moving_to_right, MusicTalent.p_cur_control_name);
+            if (MusicTalent.p_cur_control_name == "")
+            {
+                this.toolStripMenuItem10_Click(this, null);
+            }
+            else
+            {
+                insertBlank(MusicTalent.p_cur_control_name, MusicTalent.p_def_points_for_moving_to_right, MusicTalent.p_cur_control_name);
+            }
         }
 
         private void panel1_SizeChanged(object sender, EventArgs e)

@@ -841,7 +841,7 @@ namespace MusicTalent
                 // The final vertical offset is measured from the left note after placement, so the
                 // graphic can follow that note when it moves. map_dist_to_top keeps the base gap
                 // for the next row.
-                int dist_from_left_ctl;
+                Int32 dist_from_left_ctl;
                 if (is_above == false)
                 {
                     dist_from_left_ctl = panel1.Controls[userControl4x.Left_Ctl_Name].Bottom - userControl4x.Top;
