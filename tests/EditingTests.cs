@@ -253,6 +253,12 @@ namespace MusicTalent.Tests
             Call(form, "SetExtendPanel", notes[0], true);
             Label underline = (Label)typeof(frmMusicTemplate).GetField("label92", Any).GetValue(form);
 
+            // a drag with the right button marks nothing
+            Call(form, "label92_MouseDown", underline, new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0));
+            Call(form, "label92_MouseMove", underline, new MouseEventArgs(MouseButtons.Right, 0, notes[2].Right - underline.Left, 2, 0));
+            Call(form, "label92_MouseUp", underline, new MouseEventArgs(MouseButtons.Right, 1, notes[2].Right - underline.Left, 2, 0));
+            Assert.DoesNotContain(notes, n => n.DisplayBox == 2);
+
             Call(form, "label92_MouseDown", underline, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
             Call(form, "label92_MouseMove", underline, new MouseEventArgs(MouseButtons.Left, 0, notes[2].Right - underline.Left, 2, 0));
             Call(form, "label92_MouseUp", underline, new MouseEventArgs(MouseButtons.Left, 1, notes[2].Right - underline.Left, 2, 0));
