@@ -120,7 +120,7 @@ namespace MusicTalent.Tests
             {
                 if (((Timer)typeof(frmMusicTemplate).GetField("timer2", Any).GetValue(f)).Enabled)
                 {
-                    typeof(frmMusicTemplate).GetMethod("timer2_Tick", Any).Invoke(f, new object[] { f, EventArgs.Empty });
+                    Call(f, "timer2_Tick", f, EventArgs.Empty);
                 }
             }
             Type(second, "3");
@@ -148,8 +148,7 @@ namespace MusicTalent.Tests
             string[] lists = MusicTalent.p_ListBoxS[1].Items.Cast<object>().Select(o => o.ToString()).ToArray();
 
             Control note = first.panel1.Controls.OfType<UserControl1>().First();
-            typeof(frmMusicTemplate).GetMethod("panel1_MouseMove", Any).Invoke(first,
-                new object[] { first.panel1, new MouseEventArgs(MouseButtons.None, 0, note.Left + 2, note.Top + 2, 0) });
+            Call(first, "panel1_MouseMove", first.panel1, new MouseEventArgs(MouseButtons.None, 0, note.Left + 2, note.Top + 2, 0));
 
             Assert.Equal(lists, MusicTalent.p_ListBoxS[1].Items.Cast<object>().Select(o => o.ToString()));
             Assert.Same(second, MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn]);
@@ -165,10 +164,9 @@ namespace MusicTalent.Tests
             Rectangle box = notes.Select(c => c.Bounds).Aggregate(Rectangle.Union);
             box.Inflate(2, 2);
 
-            frmMusicTemplate.p_theRectangle = form.panel1.RectangleToScreen(box);
-            typeof(frmMusicTemplate).GetMethod("panel1_MouseUp", Any).Invoke(form, new object[] { form.panel1, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            Box(form, box, false);
             MusicTalent.p_cur_graphic_name = "常用1_多连音";   // 增加多连音
-            typeof(frmMusicTemplate).GetMethod("timer2_Tick", Any).Invoke(form, new object[] { form, EventArgs.Empty });
+            Call(form, "timer2_Tick", form, EventArgs.Empty);
 
             Assert.Equal("567", Score(form));
         }
@@ -326,7 +324,7 @@ namespace MusicTalent.Tests
             // dragged from (300,200) to (180,120), as panel1_MouseMove keeps it
             frmMusicTemplate.p_last_theRectangle = new Rectangle(300, 200, -120, -80);
             form.textBox1.Text = "CMD_COPY_AS_PICTURE";
-            typeof(frmMusicTemplate).GetMethod("timer1_Tick", Any).Invoke(form, new object[] { form, EventArgs.Empty });
+            Call(form, "timer1_Tick", form, EventArgs.Empty);
 
             Assert.Equal(new Rectangle(180, 120, 120, 80), frmMusicTemplate.p_last_theRectangle);
 
@@ -334,7 +332,7 @@ namespace MusicTalent.Tests
             frmMusicTemplate.p_last_theRectangle = new Rectangle(300, 200, 120, 0);
             frmMusicTemplate.p_theRectangle = new Rectangle(0, 0, 0, 0);
             form.textBox1.Text = "CMD_COPY_AS_PICTURE";
-            typeof(frmMusicTemplate).GetMethod("timer1_Tick", Any).Invoke(form, new object[] { form, EventArgs.Empty });
+            Call(form, "timer1_Tick", form, EventArgs.Empty);
             Assert.Equal("", form.textBox1.Text);
         }
 
