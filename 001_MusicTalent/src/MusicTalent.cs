@@ -12,12 +12,12 @@ namespace MusicTalent
         public static string p_s = "";
         public static string p_s2 = "";
         //GetTypeOfControl 返回的对象类型
-        public const int p_const_typeName_soundUserControlUserControl1 = 1;
-        public const int p_const_typeName_wordUserControlUserControl2 = 2;
-        public const int p_const_typeName_lineUserControlUserControl3 = 3;
-        public const int p_const_typeName_remarkUserControlUserControl4 = 4;
-        public const int p_const_typeName_labelUserControlUserControl5 = 5;
-        public const int p_const_typeName_repeatFlagUserControlUserControl37 = 37;
+        public const int p_const_type_sound = 1;
+        public const int p_const_type_instrument = 2;
+        public const int p_const_type_section = 3;
+        public const int p_const_type_graphic = 4;
+        public const int p_const_type_remark = 5;
+        public const int p_const_type_group = 37;
 
         public static int p_ctl_org_width = 0;//移动控制对象时,保存正确缩放时的原始宽度
         public static int p_ctl_org_height = 0;//移动控制对象时,保存正确缩放时的原始高度

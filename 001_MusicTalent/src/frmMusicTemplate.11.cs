@@ -66,7 +66,7 @@ namespace MusicTalent
                             int it1 = MusicTalent.GetTypeOfControl(sName);
                             // Only the five known control kinds are recoloured. Any other child of
                             // panel1 keeps its colours.
-                            if (it1 == MusicTalent.p_const_typeName_soundUserControlUserControl1)
+                            if (it1 == MusicTalent.p_const_type_sound)
                             {
                                 MyControls.UserControl1 mUserControl1 = new MyControls.UserControl1();
                                 // The loop's own control is recoloured (a lookup by name finds
@@ -79,25 +79,25 @@ namespace MusicTalent
                                 mUserControl1.ForeColor_LeftDecorate = MusicTalent.p_def1_cForeColor_LeftDecorate;
                                 mUserControl1.ForeColor_RightDecorate = MusicTalent.p_def1_cForeColor_RightDecorate;
                             }
-                            else if (it1 == MusicTalent.p_const_typeName_wordUserControlUserControl2)
+                            else if (it1 == MusicTalent.p_const_type_instrument)
                             {
                                 MyControls.UserControl2 mUserControl2 = new MyControls.UserControl2();
                                 mUserControl2 = (MyControls.UserControl2)ctl;
                                 mUserControl2.ForeColor_Word = MusicTalent.p_def2_cForeColor_Word;
                             }
-                            else if (it1 == MusicTalent.p_const_typeName_lineUserControlUserControl3)
+                            else if (it1 == MusicTalent.p_const_type_section)
                             {
                                 MyControls.UserControl3 mUserControl3 = new MyControls.UserControl3();
                                 mUserControl3 = (MyControls.UserControl3)ctl;
                                 mUserControl3.LineColor = MusicTalent.p_def3_cLineColor;
                             }
-                            else if (it1 == MusicTalent.p_const_typeName_remarkUserControlUserControl4)
+                            else if (it1 == MusicTalent.p_const_type_graphic)
                             {
                                 MyControls.UserControl4 mUserControl4 = new MyControls.UserControl4();
                                 mUserControl4 = (MyControls.UserControl4)ctl;
                                 mUserControl4.ForeColor_Word = MusicTalent.p_def4_cForeColor_Word;
                             }
-                            else if (it1 == MusicTalent.p_const_typeName_labelUserControlUserControl5)
+                            else if (it1 == MusicTalent.p_const_type_remark)
                             {
                                 MyControls.UserControl5 mUserControl5 = new MyControls.UserControl5();
                                 mUserControl5 = (MyControls.UserControl5)ctl;
@@ -123,7 +123,7 @@ namespace MusicTalent
                             if (sName != null)
                             {
                                 int it2 = MusicTalent.GetTypeOfControl(sName);
-                                if (it2 == MusicTalent.p_const_typeName_soundUserControlUserControl1)
+                                if (it2 == MusicTalent.p_const_type_sound)
                                 {
                                     try
                                     {
@@ -154,7 +154,7 @@ namespace MusicTalent
                                     }
                                     catch { }
                                 }
-                                else if (it2 == MusicTalent.p_const_typeName_lineUserControlUserControl3)
+                                else if (it2 == MusicTalent.p_const_type_section)
                                 {
                                     try
                                     {
@@ -188,7 +188,7 @@ namespace MusicTalent
                                     }
                                     catch { }
                                 }
-                                else if (it2 == MusicTalent.p_const_typeName_repeatFlagUserControlUserControl37)
+                                else if (it2 == MusicTalent.p_const_type_group)
                                 {
                                     try
                                     {
@@ -310,7 +310,7 @@ namespace MusicTalent
                             for (i = 0; i < i2; i++)
                             {
                                 sName = MusicTalent.GetColumn(MusicTalent.p_selected_ctl_names, i, MusicTalent.p_sReturn);
-                                if (MusicTalent.GetTypeOfControl(sName) == MusicTalent.p_const_typeName_soundUserControlUserControl1)
+                                if (MusicTalent.GetTypeOfControl(sName) == MusicTalent.p_const_type_sound)
                                 {
                                     MyControls.UserControl1 userControl1y = (MyControls.UserControl1)panel1.Controls[sName];
                                     Boolean b = MusicTalent.is_Symbol_for_CRD_or_DRM(userControl1y.MusicSymbol);
