@@ -2612,15 +2612,15 @@ namespace MusicTalent
             int nType = 0;
             if (ctl_name.IndexOf("SOUND") >= 0)
             {
-                nType = 1;
+                nType = MusicTalent.p_const_type_sound;
             }
             else if (ctl_name.IndexOf("SECTION") >= 0)
             {
-                nType = 3;
+                nType = MusicTalent.p_const_type_section;
             }
             else if (ctl_name.IndexOf("GRAPHIC") >= 0)
             {
-                nType = 4;
+                nType = MusicTalent.p_const_type_graphic;
             }
             else if (ctl_name.IndexOf("REMARK_FOR_PAGE_NO_") >= 0)
             {
@@ -2628,7 +2628,7 @@ namespace MusicTalent
             }
             else if (ctl_name.IndexOf("REMARK") >= 0)
             {
-                nType = 5;
+                nType = MusicTalent.p_const_type_remark;
             }
             else if (ctl_name.IndexOf("PICTURE") >= 0)
             {
@@ -2636,7 +2636,7 @@ namespace MusicTalent
             }
             else if (ctl_name.IndexOf("INSTRUMENT") >= 0)
             {
-                nType = 2;
+                nType = MusicTalent.p_const_type_instrument;
             }
             else if (ctl_name.IndexOf("FIVE_LINES") >= 0)
             {
@@ -2644,7 +2644,7 @@ namespace MusicTalent
             }
             else if (ctl_name.IndexOf("GROUP") >= 0)
             {
-                nType = 37;
+                nType = MusicTalent.p_const_type_group;
             }
             else if (ctl_name.IndexOf("TRACK_NO") >= 0)
             {
@@ -3337,12 +3337,12 @@ namespace MusicTalent
                             nCtlType = MusicTalent.GetTypeOfControl(sCtlName);
                             if (is_need_level_info)
                             {
-                                if (nCtlType == 1)
+                                if (nCtlType == MusicTalent.p_const_type_sound)
                                 {
                                     ctl1 = (MyControls.UserControl1)MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].panel1.Controls[sCtlName];
                                     sItem = sItem + sSep + ctl1.Sound_level + sSep + ctl1.Half_Up_Down + sSep + ctl1.MusicSymbol;
                                 }
-                                else if (nCtlType == 2)
+                                else if (nCtlType == MusicTalent.p_const_type_instrument)
                                 {
                                     ctl2 = (MyControls.UserControl2)MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].panel1.Controls[sCtlName];
                                     sItem = sItem + sSep + ctl2.BaseTone.ToString() + sSep + sSep;
@@ -3356,7 +3356,7 @@ namespace MusicTalent
                             }
                             if (is_need_left_decorate_dy)
                             {
-                                if (nCtlType == 1)
+                                if (nCtlType == MusicTalent.p_const_type_sound)
                                 {
                                     ctl1 = (MyControls.UserControl1)MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].panel1.Controls[sCtlName];
                                     sDecoratedType = ctl1.LeftDecoratedType;
@@ -3381,7 +3381,7 @@ namespace MusicTalent
                             arrFound[nFound] = sItem;
                             // With five lines shown, the last instrument entry found is left in
                             // p_last_instrument_info2.
-                            if (nCtlType == 2 && MusicTalent.p_is_show_5lines)
+                            if (nCtlType == MusicTalent.p_const_type_instrument && MusicTalent.p_is_show_5lines)
                             {
                                 MusicTalent.p_last_instrument_info2 = sItem;
                             }
@@ -3659,7 +3659,7 @@ namespace MusicTalent
                     frmMain.toolStripProgressBar1.Value = frmMain.toolStripProgressBar1.Value + 1;
                     CtlName = obj.Name;
                     // Types 7, 8, 9 and 0 are not written.
-                    if (MusicTalent.GetTypeOfControl(CtlName) == 1)
+                    if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_sound)
                     {
                         MyControls.UserControl1 c_ctl_1 = new MyControls.UserControl1();
                         MusicSong_Detail_Save_New c_ctl_save_1 =
@@ -3733,7 +3733,7 @@ namespace MusicTalent
                         c_ctl_save_1.Sound_symbol_top = c_ctl_1.Sound_symbol_top;
                         formatter.Serialize(stream, (object)c_ctl_save_1);
                     }
-                    else if (MusicTalent.GetTypeOfControl(CtlName) == 2)
+                    else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_instrument)
                     {
                         MyControls.UserControl2 c_ctl_2 = new MyControls.UserControl2();
                         Instrument_Info_SAVE_Old c_ctl_save_2 = new Instrument_Info_SAVE_Old();
@@ -3765,7 +3765,7 @@ namespace MusicTalent
                         formatter.Serialize(stream, (object)c_ctl_save_2);
                     }
 
-                    else if (MusicTalent.GetTypeOfControl(CtlName) == 3 || MusicTalent.GetTypeOfControl(CtlName) == 37)
+                    else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_section || MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_group)
                     {
                         // Type 37 controls are stored with the section record.
                         MyControls.UserControl3 c_ctl_3 = new MyControls.UserControl3();
@@ -3795,7 +3795,7 @@ namespace MusicTalent
 
                         formatter.Serialize(stream, (object)c_ctl_save_3);
                     }
-                    else if (MusicTalent.GetTypeOfControl(CtlName) == 4)
+                    else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_graphic)
                     {
                         MyControls.UserControl4 c_ctl_4 = new MyControls.UserControl4();
                         Graphic_Info_SAVE_New c_ctl_save_4 = new Graphic_Info_SAVE_New();
@@ -3823,7 +3823,7 @@ namespace MusicTalent
                         c_ctl_save_4.ForeColor_Word = c_ctl_4.ForeColor_Word;
                         formatter.Serialize(stream, (object)c_ctl_save_4);
                     }
-                    else if (MusicTalent.GetTypeOfControl(CtlName) == 5)//文本,标注
+                    else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_remark)//文本,标注
                     {
                         MyControls.UserControl5 c_ctl_5 = new MyControls.UserControl5();
                         Label_Info_SAVE_New c_ctl_save_5 = new Label_Info_SAVE_New();
