@@ -1343,12 +1343,11 @@ namespace MusicTalent
             }
             if (is_need_insert_sound)
             {
-                int nCur_child_form_seqn = MusicTalent.p_cur_child_form_seqn;
                 try
                 {
                     // The insert request is passed as the text "CMD_INSERT_SOUND" in the current
                     // child form's textBox1. A missing form is ignored.
-                    MusicTalent.p_child_form_names[nCur_child_form_seqn].textBox1.Text = "CMD_INSERT_SOUND";
+                    MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].textBox1.Text = "CMD_INSERT_SOUND";
                 }
                 catch
                 {
@@ -3117,7 +3116,7 @@ namespace MusicTalent
         public static int GetDecFromHex(string hex)
         {
             System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
-            byte[] bt = new byte[1];
+            byte[] bt;
             int nValue, nWeight, i, nDigit;
             int nLen = hex.Length;
             nValue = 0;
@@ -3661,7 +3660,7 @@ namespace MusicTalent
                     // Types 7, 8, 9 and 0 are not written.
                     if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_sound)
                     {
-                        MyControls.UserControl1 c_ctl_1 = new MyControls.UserControl1();
+                        MyControls.UserControl1 c_ctl_1;
                         MusicSong_Detail_Save_New c_ctl_save_1 =
                             new MusicSong_Detail_Save_New();
                         c_ctl_1 = (MyControls.UserControl1)obj;
@@ -3735,7 +3734,7 @@ namespace MusicTalent
                     }
                     else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_instrument)
                     {
-                        MyControls.UserControl2 c_ctl_2 = new MyControls.UserControl2();
+                        MyControls.UserControl2 c_ctl_2;
                         Instrument_Info_SAVE_Old c_ctl_save_2 = new Instrument_Info_SAVE_Old();
                         c_ctl_2 = (MyControls.UserControl2)obj;
                         c_ctl_save_2.BaseTone = c_ctl_2.BaseTone;
@@ -3768,7 +3767,7 @@ namespace MusicTalent
                     else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_section || MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_group)
                     {
                         // Type 37 controls are stored with the section record.
-                        MyControls.UserControl3 c_ctl_3 = new MyControls.UserControl3();
+                        MyControls.UserControl3 c_ctl_3;
                         Section_Info_SAVE_Old c_ctl_save_3 = new Section_Info_SAVE_Old();
                         c_ctl_3 = (MyControls.UserControl3)obj;
                         c_ctl_save_3.SectionName = c_ctl_3.SectionName;
@@ -3797,7 +3796,7 @@ namespace MusicTalent
                     }
                     else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_graphic)
                     {
-                        MyControls.UserControl4 c_ctl_4 = new MyControls.UserControl4();
+                        MyControls.UserControl4 c_ctl_4;
                         Graphic_Info_SAVE_New c_ctl_save_4 = new Graphic_Info_SAVE_New();
                         c_ctl_4 = (MyControls.UserControl4)obj;
                         c_ctl_save_4.Graphic_Name = c_ctl_4.Graphic_Name;
@@ -3825,7 +3824,7 @@ namespace MusicTalent
                     }
                     else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_remark)//文本,标注
                     {
-                        MyControls.UserControl5 c_ctl_5 = new MyControls.UserControl5();
+                        MyControls.UserControl5 c_ctl_5;
                         Label_Info_SAVE_New c_ctl_save_5 = new Label_Info_SAVE_New();
                         c_ctl_5 = (MyControls.UserControl5)obj;
                         c_ctl_save_5.Name = c_ctl_5.Name;
@@ -3863,7 +3862,7 @@ namespace MusicTalent
                     }
                     else if (MusicTalent.GetTypeOfControl(CtlName) == 6)//图片
                     {
-                        MyControls.UserControl6 c_ctl_6 = new MyControls.UserControl6();
+                        MyControls.UserControl6 c_ctl_6;
                         Picture_Info_SAVE_New c_ctl_save_6 = new Picture_Info_SAVE_New();
                         c_ctl_6 = (MyControls.UserControl6)obj;
                         c_ctl_save_6.Name = c_ctl_6.Name;
