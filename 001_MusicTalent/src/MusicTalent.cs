@@ -3646,7 +3646,7 @@ namespace MusicTalent
                 op0.s_OptionInfo = op0.s_OptionInfo + "[p_track_remark_text]=" + p_track_remark_text_all + MusicTalent.p_sReturn;
                 op0.s_OptionInfo = op0.s_OptionInfo + "[p_track_remark_left]=" + MusicTalent.p_track_remark_left.ToString() + MusicTalent.p_sReturn;
                 // The options record is written first, and control records follow in panel order.
-                formatter.Serialize(stream, (object)op0);
+                formatter.Serialize(stream, op0);
                 //以下写其它内容 After Option_Info************************************
                 frmMain.toolStripProgressBar1.Value = 0;
                 // One progress step per control, including types that are not written.
@@ -3730,7 +3730,7 @@ namespace MusicTalent
                         c_ctl_save_1.ForeColor_Word = c_ctl_1.ForeColor_Word;
 
                         c_ctl_save_1.Sound_symbol_top = c_ctl_1.Sound_symbol_top;
-                        formatter.Serialize(stream, (object)c_ctl_save_1);
+                        formatter.Serialize(stream, c_ctl_save_1);
                     }
                     else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_instrument)
                     {
@@ -3761,7 +3761,7 @@ namespace MusicTalent
                        
                         c_ctl_save_2.ForeColor_Word = c_ctl_2.ForeColor_Word;
                         
-                        formatter.Serialize(stream, (object)c_ctl_save_2);
+                        formatter.Serialize(stream, c_ctl_save_2);
                     }
 
                     else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_section || MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_group)
@@ -3792,7 +3792,7 @@ namespace MusicTalent
                         c_ctl_save_3.LineColor = c_ctl_3.LineColor;
                         c_ctl_save_3.LabelFont = c_ctl_3.LabelFont;
 
-                        formatter.Serialize(stream, (object)c_ctl_save_3);
+                        formatter.Serialize(stream, c_ctl_save_3);
                     }
                     else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_graphic)
                     {
@@ -3820,7 +3820,7 @@ namespace MusicTalent
                         c_ctl_save_4.Left = c_ctl_save_4.Left + HScrollValue;
                         c_ctl_save_4.Top = c_ctl_save_4.Top + VScrollValue;
                         c_ctl_save_4.ForeColor_Word = c_ctl_4.ForeColor_Word;
-                        formatter.Serialize(stream, (object)c_ctl_save_4);
+                        formatter.Serialize(stream, c_ctl_save_4);
                     }
                     else if (MusicTalent.GetTypeOfControl(CtlName) == MusicTalent.p_const_type_remark)//文本,标注
                     {
@@ -3858,7 +3858,7 @@ namespace MusicTalent
                         }
                         c_ctl_save_5.Right_Ctl_Name = CtlName;
                         c_ctl_save_5.VerticalDistanceFromLeftCtl = c_ctl_5.VerticalDistanceFromLeftCtl;
-                        formatter.Serialize(stream, (object)c_ctl_save_5);
+                        formatter.Serialize(stream, c_ctl_save_5);
                     }
                     else if (MusicTalent.GetTypeOfControl(CtlName) == 6)//图片
                     {
@@ -3897,7 +3897,7 @@ namespace MusicTalent
                         c_ctl_save_6.VerticalDistanceFromLeftCtl = c_ctl_6.VerticalDistanceFromLeftCtl;
 
                         c_ctl_save_6.Picture_Info = c_ctl_6.Picture_Info;
-                        formatter.Serialize(stream, (object)c_ctl_save_6);
+                        formatter.Serialize(stream, c_ctl_save_6);
                     }
                 }
                 stream.Close();
