@@ -382,14 +382,14 @@ namespace MusicTalent
                 // variable-length time), as built by GetSoundValueAndSpeed.
                 string Midimessage;
                 int i;
-                string sSoundValueAndSpeed, sLen, LenOfSector, StrLong;
+                string sSoundValueAndSpeed, sLen, sPendingNoteOffs, sChannel;
                 int SoundValueAndSpeeds_length = SoundValueAndSpeeds.Length;
                 Midimessage = "";
-                LenOfSector = "";
+                sPendingNoteOffs = "";
 
-                // StrLong is one hex digit, the channel nibble of every status byte, so TrackNo
+                // sChannel is one hex digit, the channel nibble of every status byte, so TrackNo
                 // must be 0 to 15.
-                StrLong = MusicTalent.GetHex1FromDec(TrackNo);
+                sChannel = MusicTalent.GetHex1FromDec(TrackNo);
 
                 for (i = 0; i < SoundValueAndSpeeds_length; i++)
                 {
@@ -410,7 +410,7 @@ namespace MusicTalent
                             // Program change is "C" + channel + program, then "00" as the delta to
                             // the next event.
                             Midimessage = Midimessage + ChangeProgram_Cxpp +
-                                StrLong + sLen + "00";//设置乐器类型
+                                sChannel + sLen + "00";//设置乐器类型
 
                             // Only the first '@' entry seen while p_cur_instrument is -1 sets this
                             // global. Later ones change the program inside the track but not the
@@ -452,23 +452,23 @@ namespace MusicTalent
                         {
                             // Note-on is "9" + channel + pitch + volume + time. The time is how
                             // long the note sounds before the next event.
-                            Midimessage = Midimessage + SoundOpen_9xnnvv + StrLong + sSoundValueAndSpeed;
+                            Midimessage = Midimessage + SoundOpen_9xnnvv + sChannel + sSoundValueAndSpeed;
                             // Characters 4-5 are the first byte of the variable-length time. "00"
                             // means zero length, so this note starts together with the next one.
                             if (sSoundValueAndSpeed.Substring(4, 2) != "00")
                             {
                                 // A note with a length closes itself with velocity 00 and delta
-                                // 00, then closes every note queued in LenOfSector at the same
+                                // 00, then closes every note queued in sPendingNoteOffs at the same
                                 // moment. All notes of a chord therefore end together.
-                                Midimessage = Midimessage + SoundClose_8xnnvv + StrLong + sSoundValueAndSpeed.Substring(0, 2) + "0000";
-                                Midimessage = Midimessage + LenOfSector;
-                                LenOfSector = "";
+                                Midimessage = Midimessage + SoundClose_8xnnvv + sChannel + sSoundValueAndSpeed.Substring(0, 2) + "0000";
+                                Midimessage = Midimessage + sPendingNoteOffs;
+                                sPendingNoteOffs = "";
                             }
                             else
                             {
                                 // Zero-length notes have their note-off queued until the next note
                                 // that has a length.
-                                LenOfSector = LenOfSector + SoundClose_8xnnvv + StrLong + sSoundValueAndSpeed.Substring(0, 2) + "0000";
+                                sPendingNoteOffs = sPendingNoteOffs + SoundClose_8xnnvv + sChannel + sSoundValueAndSpeed.Substring(0, 2) + "0000";
                             }
                         }
                     }
@@ -490,7 +490,7 @@ namespace MusicTalent
                 }
                 // The program change is prepended first and the tempo event after it, so the track
                 // begins with tempo, then program change, then the body.
-                sSoundValueAndSpeed = ChangeProgram_Cxpp + StrLong +
+                sSoundValueAndSpeed = ChangeProgram_Cxpp + sChannel +
                         MusicTalent.GetHex2FromDec(MusicTalent.p_cur_instrument) + "00";//设置乐器类型
                 Midimessage = sSoundValueAndSpeed + Midimessage;
 
