@@ -447,7 +447,7 @@ namespace MusicTalent
                     for ( i = 0; i < nCols; i ++ ) 
                     {
                         s_w       = MusicTalent.GetColumn( sCtrlNames, i, MusicTalent.p_sReturn ) ;
-                        if ( MusicTalent.GetTypeOfControl( s_w ) == 1 )
+                        if ( MusicTalent.GetTypeOfControl( s_w ) == MusicTalent.p_const_type_sound )
                         {
                             sb    = sb + s_w + ",";
                         }
@@ -506,7 +506,7 @@ namespace MusicTalent
                     for ( i = nCols - 1 ; i >= 0 ; i -- )    
                     {
                         s_w       = MusicTalent.GetColumn( sCtrlNames, i, MusicTalent.p_sReturn ) ;
-                        if ( MusicTalent.GetTypeOfControl( s_w ) != 1 )    
+                        if ( MusicTalent.GetTypeOfControl( s_w ) != MusicTalent.p_const_type_sound )    
                         {
                             continue ;
                         }
@@ -885,12 +885,12 @@ namespace MusicTalent
                 bHave = false;
                 foreach ( Control w in new System.Collections.ArrayList( this.panel1.Controls ) )
                 {
-                    if ( MusicTalent.GetTypeOfControl( w.Name ) == 1 ) 
+                    if ( MusicTalent.GetTypeOfControl( w.Name ) == MusicTalent.p_const_type_sound ) 
                     {
                         this.panel1.Controls.Remove( w );
                         w.Dispose();
                     }
-                    else if ( MusicTalent.GetTypeOfControl( w.Name ) == 2 ) 
+                    else if ( MusicTalent.GetTypeOfControl( w.Name ) == MusicTalent.p_const_type_instrument ) 
                     {
                         bHave = true;
                     }

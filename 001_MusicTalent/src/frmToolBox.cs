@@ -102,7 +102,7 @@ namespace MusicTalent
                         if (nCount == 1)
                         {
                             int vType = MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name);
-                            if (vType == 1)
+                            if (vType == MusicTalent.p_const_type_sound)
                             {
                                 Valid = true;
                             }
