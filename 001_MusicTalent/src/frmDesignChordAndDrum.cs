@@ -991,7 +991,7 @@ namespace MusicTalent
 
         private void userControl21_KeyUp(object sender, KeyEventArgs e)
         {
-            if ( !e.Shift && e.KeyValue == 119 /* F8 */ ) 
+            if ( !e.Shift && e.KeyValue == (int)Keys.F8 ) 
             {
                 try
                 {
