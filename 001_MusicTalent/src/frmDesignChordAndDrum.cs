@@ -658,7 +658,7 @@ namespace MusicTalent
                         dataGridView1[11,nRow].Value = "0.25";
                     }
           
-                    op_dataGridView1_RowEnter( (int)nRow, (int)nCol );     //必要!!;
+                    op_dataGridView1_RowEnter( nRow, nCol );     //必要!!;
                 }
                 else if ( nCol == 4 ) 
                 {
@@ -940,7 +940,7 @@ namespace MusicTalent
                 userControl1x.Name= "SOUND:" + userControl1x.MusicSymbol + "_" + MusicTalent.GetYYMMDD_HHMMSSMS() ;
                 this.panel1.Controls.Add( userControl1x );
 
-                userControl1x.AttachingPoint       = (int)0;
+                userControl1x.AttachingPoint       = 0;
                 userControl1x.Half_Up_Down         = "0";
                 userControl1x.DevidedBy   = 4;
                 userControl1x.DisplayBox  = 1;
@@ -948,7 +948,7 @@ namespace MusicTalent
                 userControl1x.Top         = this.userControl11.Top;
 
                 // 修正为整数(1/1 = 1), 再转换为定位点;
-                i   = (int)( 1 );
+                i   = 1;
                 i   = i * 4 / userControl1x.DevidedBy;
 
                 userControl1x.Tag = s1 + "," + MusicTalent.GetFixedNumeric( nLeft, MusicTalent.p_xy_fixed_len ) + ","
