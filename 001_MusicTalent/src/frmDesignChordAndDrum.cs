@@ -791,8 +791,8 @@ namespace MusicTalent
             BinaryFormatter f = new BinaryFormatter();
             f.Binder = new MusicTalent.ChordOrDrumBinder();
             Stream f1 = new FileStream(p_wjm, FileMode.Open, FileAccess.Read, FileShare.Read);
-            object f2 = new object();
-            ChordOrDrum_SAVE_New  ss = new ChordOrDrum_SAVE_New();
+            object f2;
+            ChordOrDrum_SAVE_New  ss;
         
             i   = 0;
             for ( ; ; )
