@@ -1,8 +1,5 @@
 using System ;
-using System.Collections.Generic ;
 using System.ComponentModel ;
-using System.Drawing ;
-using System.Runtime.InteropServices ;
 using System.Runtime.Serialization.Formatters.Binary ;
 using System.Windows.Forms ;
 using System.IO ;

@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms; 
-using System.Runtime.InteropServices;
 using System.Drawing;
 using System.ComponentModel;
-using System.Media;
 
 namespace MusicTalent
 {
