@@ -702,9 +702,9 @@ namespace MusicTalent
         /// </summary>
         private void devidedByToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            int level = Convert.ToInt32(((ToolStripItem)sender).Tag);
-            toolStripDropDownButton3.ImageIndex = 15 + (int)Math.Log(level, 2) - 2;
-            MusicTalent.p_cur_sound_devided_by = level;
+            int devided_by = Convert.ToInt32(((ToolStripItem)sender).Tag);
+            toolStripDropDownButton3.ImageIndex = 15 + (int)Math.Log(devided_by, 2) - 2;
+            MusicTalent.p_cur_sound_devided_by = devided_by;
             MusicTalent.p_need_set_sound_info_type = "DEVIDED_BY";
             SetObjectInfoIfClicked(sender);
         }

@@ -782,7 +782,7 @@ namespace MusicTalent
 
             string sCode;
             string s;
-            string sReturn ;
+            string sCaption ;
             int    i;
 
             BinaryFormatter f = new BinaryFormatter();
@@ -846,8 +846,8 @@ namespace MusicTalent
                 {
                     MessageBox.Show( err.Message );
                     s  = "有些内容打开时有问题,是否继续?" ;
-                    sReturn = "请确认!";
-                    if ( MessageBox.Show( s, sReturn, MessageBoxButtons.YesNo ) 
+                    sCaption = "请确认!";
+                    if ( MessageBox.Show( s, sCaption, MessageBoxButtons.YesNo ) 
                         != DialogResult.Yes )
                     {
                         break;
