@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using MusicTalent;
 using MyControls;
 
 namespace MusicTalent

@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Windows.Forms.Design;
-using System.Media;
 using MyControls;
 
 namespace MusicTalent

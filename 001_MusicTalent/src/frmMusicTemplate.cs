@@ -1,6 +1,5 @@
 //乐谱打印模板
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
