@@ -128,7 +128,7 @@ namespace MusicTalent
             panel1.Controls.Add(userControl2x);
             // Registers the new marker in its row's list as "tag@name". The row index comes from
             // the padded two-digit string built above.
-            MusicTalent.p_ListBoxS[(Int16)Convert.ToInt16(new_Tag_pos_x)].Items.Add(userControl2x.Tag + "@" + userControl2x.Name);
+            MusicTalent.p_ListBoxS[Convert.ToInt16(new_Tag_pos_x)].Items.Add(userControl2x.Tag + "@" + userControl2x.Name);
             MusicTalent.p_cur_control_name = userControl2x.Name;
             MusicTalent.p_is_in_cursor_mode = true;
             textBox2.Left = userControl2x.Left;
@@ -888,7 +888,7 @@ namespace MusicTalent
                     + "," + "0";
                 // The padded row string indexes p_ListBoxS. A row outside that array's bounds
                 // would throw here, after the control was already added to the panel.
-                MusicTalent.p_ListBoxS[(Int16)Convert.ToInt16(new_Tag_pos_x)].Items.Add(userControl4x.Tag + "@" + userControl4x.Name);
+                MusicTalent.p_ListBoxS[Convert.ToInt16(new_Tag_pos_x)].Items.Add(userControl4x.Tag + "@" + userControl4x.Name);
                 userControl4x.DisplayBox = 0;
                 userControl4x.ForeColor_Word = MusicTalent.p_def4_cForeColor_Word;
                 panel1.Controls.Add(userControl4x);

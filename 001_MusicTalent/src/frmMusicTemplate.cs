@@ -553,7 +553,7 @@ namespace MusicTalent
             tmpHeight = page_height - pai;
 
             // The slice of the scaled score that falls on this page, one page size per grid step.
-            Rectangle rect_print_area_minus = new Rectangle((int)(k * tmpWidth), (int)(j * tmpHeight - keyY), tmpWidth, tmpHeight);
+            Rectangle rect_print_area_minus = new Rectangle(k * tmpWidth, (int)(j * tmpHeight - keyY), tmpWidth, tmpHeight);
 
             int maxYPosI = -1;
             string st1;
@@ -795,8 +795,8 @@ namespace MusicTalent
                                 float tmpTop2;
                                 float tmpWidth2;
                                 float tmpHeight2;
-                                page_left1 = (float)page_left;
-                                tmpTop2 = (float)tmpTop1;
+                                page_left1 = page_left;
+                                tmpTop2 = tmpTop1;
                                 tmpWidth2 = con.Width;
                                 tmpHeight2 = con.Height;
 
