@@ -246,10 +246,7 @@ namespace MusicTalent
                 {
                     if (MusicTalent.p_is_in_cursor_mode == true)
                     {
-                        MyControls.UserControl1 myControl1 = new MyControls.UserControl1();
-                        // The clicked control itself becomes the drag target. The instance created
-                        // on the line above is discarded.
-                        myControl1 = (MyControls.UserControl1)sender;//直接新加一个不行
+                        MyControls.UserControl1 myControl1 = (MyControls.UserControl1)sender;//直接新加一个不行
 
                         userControl1x = myControl1;
                         userControl1x.Focus();

@@ -17,9 +17,7 @@ namespace MusicTalent
             if (MusicTalent.p_is_mouse_down == false && MusicTalent.p_is_in_cursor_mode)
             {
                 MusicTalent.p_is_mouse_down = true;
-                // The fresh instance is discarded at once; only the sender cast is used.
-                UserControl2 a = new UserControl2();
-                a = (UserControl2)sender;
+                UserControl2 a = (UserControl2)sender;
                 userControl2x = a;
                 userControl2x.Focus();
                 Rectangle my_rec = new Rectangle(

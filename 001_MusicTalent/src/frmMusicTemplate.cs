@@ -848,15 +848,13 @@ namespace MusicTalent
                                     {
                                         if (iControlType == 1)
                                         {
-                                            UserControl1 a3x1 = new UserControl1();
-                                            a3x1 = (UserControl1)panel1.Controls[a1];
+                                            UserControl1 a3x1 = (UserControl1)panel1.Controls[a1];
                                             MyDrawUsercontrol1(mfg, a3x1, panelRectangleF);
                                         }
                                         else if (iControlType == 3)
                                         {
 
-                                            UserControl3 a3x = new UserControl3();
-                                            a3x = (UserControl3)panel1.Controls[a1];
+                                            UserControl3 a3x = (UserControl3)panel1.Controls[a1];
                                             MyDrawUsercontrol3(mfg, a3x, panelRectangleF);
                                         }
                                         else
