@@ -48,7 +48,6 @@ namespace MusicTalent
             //显示符号表
             int iRowColumnIndex, iRow, iColumn;
             string sSymbols0 = MusicTalent.p_m_symbols;
-            int iPointsPerSymbol = MusicTalent.p_ponits_per_symbols;
             int iCountOfSymbols = MusicTalent.CountOfString(sSymbols0, ",");
 
             iColumn = dataGridView2.ColumnCount;

@@ -12,10 +12,6 @@ namespace MusicTalent
         //添加了到group表就得执行此函数，
         public void userControl11_MouseUp02()
         {
-            int panel1_p_x = panel1.Left;
-            int panel1_p_y = panel1.Top;
-
-
             int x = userControl1x.Left;
             int y = userControl1x.Top;
             //鼠标左键在panel1放开

@@ -67,8 +67,6 @@ namespace MusicTalent
         }
         public void userControl21_MouseUp02()
         {
-            int left_of_panel = panel1.Left;
-            int top_of_panel = panel1.Top;
             int left = userControl2x.Left;
             int top = userControl2x.Top;
             int w_half = 0;
@@ -174,8 +172,6 @@ namespace MusicTalent
                 p_property_frm1.propertyGrid1.SelectedObject = sender;
                 SetUndoControls(MusicTalent.p_cur_control_name);
             }
-            int left_of_form = this.Left;
-            int top_of_form = this.Top;
             int left = userControl2x.Left;
             int top = userControl2x.Top;
             // Cursor mode off means a new marker is still following the mouse from

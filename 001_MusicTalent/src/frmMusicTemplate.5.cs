@@ -224,12 +224,6 @@ namespace MusicTalent
                     textBox2.Width = 5;
                     textBox2.Visible = true;
 
-                    Point p = new Point();
-                    p.X = textBox2.Location.X + panel1.Controls[ctl_name].Width;
-                    p.Y = textBox2.Location.Y;
-
-                    MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0);
-
                     this.ClearSelectedFlag();
                     getLeftRightNearlyControlName();
                     textBox2.Focus();
@@ -912,7 +906,6 @@ namespace MusicTalent
             string MyDiv = "@";
 
             string cur_tone, cur_track_no, ctl_name;
-            string[] arr_info;
             string[] arr_info2;
 
             int j, nCount;
@@ -920,8 +913,6 @@ namespace MusicTalent
             // Holds the first column of the previous entry. When that column changes, the running
             // total restarts at 0. The starting value only has to differ from real first columns.
             string CJXLZ = "CJZLX";
-
-            double lo_tone;
 
             decimal total_beats96_before_me = 0;
 
@@ -953,11 +944,6 @@ namespace MusicTalent
                     cur_tone = arr_info2[0];
                     cur_track_no = arr_info2[1];
                     ctl_name = arr_info2[2];
-
-                    lo_tone = MusicTalent.MyConvertToInt32(cur_track_no);
-
-                    Int32 ixx;
-                    ixx = MusicTalent.MyConvertToInt32(cur_tone);
 
                     if (CJXLZ != cur_tone)
                     {

@@ -453,11 +453,8 @@ namespace MusicTalent
             System.Drawing.Pen SectionBoundaryLine = new System.Drawing.Pen(blackBrush);
             SectionBoundaryLine.Width = 1.0f;
 
-            float keyX = 0.0f;
             float keyY = 0.0f;
-            float NewX = 0.0f;
             float NewY = 0.0f;
-            float rememberX = 0.0f;
 
 
             // All later drawing coordinates are in millimetres.
