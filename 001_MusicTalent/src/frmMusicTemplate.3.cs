@@ -424,8 +424,7 @@ namespace MusicTalent
             {
                 MusicTalent.p_is_draged = true;
                 SelectedControlsMoving(e);
-                int nObjPageNo = MusicTalent.p_cur_child_form_seqn;
-                ArrangeGraphics(nObjPageNo, false, "456");
+                ArrangeGraphics(MusicTalent.p_cur_child_form_seqn, false, "456");
                 //临时传过去做实参
                 MusicTalent.p_cur_control_name = ((Control)sender).Name;
                 panel1.Controls[MusicTalent.p_cur_control_name].IsAccessible = true;
@@ -552,8 +551,7 @@ namespace MusicTalent
             if (type_of_control == 1 || type_of_control == 2 || type_of_control == 3)
             {
                 string nn;
-                string ctlName = ctl_Name;
-                nn = panel1.Controls[ctlName].Tag.ToString();
+                nn = panel1.Controls[ctl_Name].Tag.ToString();
                 nn = MusicTalent.GetColumn(nn, 0, ",");
                 MusicTalent.p_nCur_track_no = MusicTalent.MyConvertToInt32(nn);
                 MusicTalent.p_sCur_track_no = nn;

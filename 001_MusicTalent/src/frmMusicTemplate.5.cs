@@ -62,9 +62,7 @@ namespace MusicTalent
             MusicTalent.p_undo_cur_seqn_rec = nt;
             MusicTalent.p_undo_cur_seqn_op = nt;
 
-            int cur_child_form_seqn;
-            cur_child_form_seqn = MusicTalent.p_cur_child_form_seqn;
-            ArrangeGraphics(cur_child_form_seqn, false, "456");
+            ArrangeGraphics(MusicTalent.p_cur_child_form_seqn, false, "456");
 
         }
 
@@ -1018,8 +1016,6 @@ namespace MusicTalent
             str_trackno = "@";
             str_neartrackno = "";
 
-            bool Result = false;
-
             bool is_need_jgf1 = false;
             bool is_need_jgf2 = false;
 
@@ -1129,9 +1125,7 @@ namespace MusicTalent
                 }
             }
 
-            Result = is_need_jgf1;
-
-            return Result;
+            return is_need_jgf1;
         }
 
         /// <summary>
