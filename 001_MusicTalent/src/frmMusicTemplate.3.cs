@@ -463,8 +463,8 @@ namespace MusicTalent
                     // tracks as long as a track holds fewer than 1000 entries.
                     const int multiple = 1000;
                     int max_col_no = 0;//行个数
-                    int max_pos = 200 * multiple; int min_col_no = 200;
-                    int min_pos = 0;
+                    int lo_key = 200 * multiple; int min_col_no = 200;
+                    int hi_key = 0;
                     g = MusicTalent.p_selected_ctl_names + ctl_Name + MusicTalent.p_sReturn;
                     h = MusicTalent.CountOfString(g, MusicTalent.p_sReturn);
                     for (i = 0; i < h; i++)
@@ -479,11 +479,11 @@ namespace MusicTalent
                             q = p * multiple + j;//p:行号 j：第几个控件存盘序
                             if (min_col_no > p) min_col_no = p;
                             if (max_col_no < p) max_col_no = p;
-                            // max_pos ends up holding the smallest key and min_pos the largest.
+                            // lo_key ends up holding the smallest key and hi_key the largest.
                             // Together they bound the range between the earlier selection and the
                             // clicked control.
-                            if (max_pos > q) max_pos = q;
-                            if (min_pos < q) min_pos = q;
+                            if (lo_key > q) lo_key = q;
+                            if (hi_key < q) hi_key = q;
                         }
                     }
 
@@ -496,7 +496,7 @@ namespace MusicTalent
                         for (j = 0; j < m; j++)
                         {
                             q = i * multiple + j;
-                            if (q >= max_pos && q <= min_pos)//min_pos:至点击点最长
+                            if (q >= lo_key && q <= hi_key)//hi_key:至点击点最长
                             {
                                 d = MusicTalent.p_ListBoxS[i].Items[j].ToString();//listbox里放了tag，比如3,05;130,150,2,4
                                 f = MusicTalent.GetColumn(d, 1, "@");//3,05
@@ -570,7 +570,7 @@ namespace MusicTalent
             int Dlt = 3; //分3份：左、中、右
             int dltx;
             int dlty;
-            bool isCursorInControlTIntagion = false;
+            bool is_center_hit = false;
 
             System.Drawing.Point p_panel1_p_screen = new Point(panel1.Left, panel1.Top);//pc坐标系上
             p_panel1_p_screen = this.PointToScreen(p_panel1_p_screen);
@@ -595,9 +595,9 @@ namespace MusicTalent
                 if (cur_pos_of_mouse_relate_panel.X >= center_pos_of_rec.X && cur_pos_of_mouse_relate_panel.X <= center_pos_of_rec.X + dltx
                     && cur_pos_of_mouse_relate_panel.Y >= center_pos_of_rec.Y && cur_pos_of_mouse_relate_panel.Y <= center_pos_of_rec.Y + dlty)
                 {
-                    isCursorInControlTIntagion = true; position = "C";
+                    is_center_hit = true; position = "C";
                 }
-                if (isCursorInControlTIntagion == false) //没有中间没有处理过，且点不在一切左右控件的边上
+                if (is_center_hit == false) //没有中间没有处理过，且点不在一切左右控件的边上
                 {
                     // A miss of the middle area still counts as "C" when the mouse lies inside the
                     // panel's writable area, at least twice p_cannot_move_dlt_area away from every
@@ -606,7 +606,7 @@ namespace MusicTalent
                     if (cur_pos_of_mouse_relate_panel.X >= Dlt && cur_pos_of_mouse_relate_panel.X <= panel1.Width - Dlt - MusicTalent.p_margin_left - MusicTalent.p_margin_right
                         && cur_pos_of_mouse_relate_panel.Y >= Dlt && cur_pos_of_mouse_relate_panel.Y <= panel1.Height - Dlt - (MusicTalent.p_margin_top + MusicTalent.p_title_height) - MusicTalent.p_margin_bottom)////在左右两侧不可光标控制的两侧区；
                     {
-                        isCursorInControlTIntagion = true; position = "C";
+                        is_center_hit = true; position = "C";
                     }
                 }
 

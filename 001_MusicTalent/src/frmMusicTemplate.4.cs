@@ -71,7 +71,7 @@ namespace MusicTalent
             int top = userControl2x.Top;
             int w_half = 0;
             int h_half = 0;
-            String new_Tag_pos_x = "";
+            String new_Tag_row_no = "";
             int row_no = 0;
             String y_info = "";
             MusicTalent.p_is_in_cursor_mode = true;
@@ -106,8 +106,8 @@ namespace MusicTalent
             row_no = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(y_info, 1, ","));
             top = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(y_info, 2, ","));
             userControl2x.Top = top;
-            new_Tag_pos_x = Convert.ToString(row_no);
-            new_Tag_pos_x = new_Tag_pos_x.PadLeft(2, '0');
+            new_Tag_row_no = Convert.ToString(row_no);
+            new_Tag_row_no = new_Tag_row_no.PadLeft(2, '0');
             // The name is given a timestamp suffix so that each placed marker is unique in
             // panel1.Controls. This matters because controls are later fetched by name.
             userControl2x.Name
@@ -115,7 +115,7 @@ namespace MusicTalent
             // The tag layout is "row,x,y,width,0". x is the horizontal centre plus the scroll
             // offset, and y is the row-snapped top. Other code splits this tag by comma, so the
             // column order must stay fixed.
-            userControl2x.Tag = new_Tag_pos_x + "," + MusicTalent.GetFixedNumeric(left, MusicTalent.p_xy_fixed_len)
+            userControl2x.Tag = new_Tag_row_no + "," + MusicTalent.GetFixedNumeric(left, MusicTalent.p_xy_fixed_len)
                 + "," + MusicTalent.GetFixedNumeric(top, MusicTalent.p_xy_fixed_len)
                 + "," + MusicTalent.GetFixedNumeric(userControl2x.Width, 3)
                 + "," + "0";
@@ -124,7 +124,7 @@ namespace MusicTalent
             panel1.Controls.Add(userControl2x);
             // Registers the new marker in its row's list as "tag@name". The row index comes from
             // the padded two-digit string built above.
-            MusicTalent.p_ListBoxS[Convert.ToInt16(new_Tag_pos_x)].Items.Add(userControl2x.Tag + "@" + userControl2x.Name);
+            MusicTalent.p_ListBoxS[Convert.ToInt16(new_Tag_row_no)].Items.Add(userControl2x.Tag + "@" + userControl2x.Name);
             MusicTalent.p_cur_control_name = userControl2x.Name;
             MusicTalent.p_is_in_cursor_mode = true;
             textBox2.Left = userControl2x.Left;
@@ -269,9 +269,9 @@ namespace MusicTalent
             {
                 // For chord or drum symbols the music symbol itself is left unchanged; only the
                 // other properties are applied.
-                bool is_level_8_sound = MusicTalent.is_Symbol_for_CRD_or_DRM(userControl1x.MusicSymbol);
+                bool is_symbol_of_crd_or_drm = MusicTalent.is_Symbol_for_CRD_or_DRM(userControl1x.MusicSymbol);
 
-                SetSoundInfo(userControl1x, !is_level_8_sound);
+                SetSoundInfo(userControl1x, !is_symbol_of_crd_or_drm);
             }
         }
         private void SetSoundInfo(UserControl1 my_ctl, bool is_can_set_musicSymbol)
@@ -870,19 +870,19 @@ namespace MusicTalent
                 // The row number comes from the graphic's vertical centre in scrolled panel
                 // coordinates, divided by p_pos_y_mod_by and rounded. With a divisor of 20, a
                 // centre at y=250 gives row 13 (12.5 rounds to even), padded to "13".
-                String new_Tag_pos_x = Convert.ToString(Math.Round(1.0 * bottom_pos / MusicTalent.p_pos_y_mod_by, 0));
-                new_Tag_pos_x = new_Tag_pos_x.PadLeft(2, '0');
+                String new_Tag_row_no = Convert.ToString(Math.Round(1.0 * bottom_pos / MusicTalent.p_pos_y_mod_by, 0));
+                new_Tag_row_no = new_Tag_row_no.PadLeft(2, '0');
                 // The timestamped name keeps each graphic unique and marks it as a graphic by its
                 // "GRAPHIC:" prefix.
                 userControl4x.Name
                     = "GRAPHIC:" + userControl4x.sGraphic_Name + "_" + MusicTalent.GetYYMMDD_HHMMSSMS();
-                userControl4x.Tag = new_Tag_pos_x + "," + MusicTalent.GetFixedNumeric(left_pos, MusicTalent.p_xy_fixed_len)
+                userControl4x.Tag = new_Tag_row_no + "," + MusicTalent.GetFixedNumeric(left_pos, MusicTalent.p_xy_fixed_len)
                     + "," + MusicTalent.GetFixedNumeric(bottom_pos, MusicTalent.p_xy_fixed_len)
                     + "," + MusicTalent.GetFixedNumeric(userControl4x.Width, 3)
                     + "," + "0";
                 // The padded row string indexes p_ListBoxS. A row outside that array's bounds
                 // would throw here, after the control was already added to the panel.
-                MusicTalent.p_ListBoxS[Convert.ToInt16(new_Tag_pos_x)].Items.Add(userControl4x.Tag + "@" + userControl4x.Name);
+                MusicTalent.p_ListBoxS[Convert.ToInt16(new_Tag_row_no)].Items.Add(userControl4x.Tag + "@" + userControl4x.Name);
                 userControl4x.DisplayBox = 0;
                 userControl4x.ForeColor_Word = MusicTalent.p_def4_cForeColor_Word;
                 panel1.Controls.Add(userControl4x);

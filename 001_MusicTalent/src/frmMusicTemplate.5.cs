@@ -86,8 +86,8 @@ namespace MusicTalent
             Int16 track_no;
             int seqn_in_list;
 
-            int timbre;
-            timbre = 1;
+            int step;
+            step = 1;
 
             seqn_in_list = -1;
             track_no = 0;
@@ -112,7 +112,7 @@ namespace MusicTalent
                         ctl_name = MusicTalent.p_left_nearest_ctl_name;
                         // When the previous-direction search falls back to the left neighbour, the
                         // step is 0, so that neighbour itself is selected.
-                        timbre = 0;
+                        step = 0;
                     }
                 }
 
@@ -141,16 +141,16 @@ namespace MusicTalent
 
                     if (is_next)
                     {
-                        if ((seqn_in_list + timbre) < n)
+                        if ((seqn_in_list + step) < n)
                         {
-                            t_str = MusicTalent.p_ListBoxS[track_no].Items[seqn_in_list + timbre].ToString();
+                            t_str = MusicTalent.p_ListBoxS[track_no].Items[seqn_in_list + step].ToString();
                         }
                     }
                     else
                     {
-                        if ((seqn_in_list - timbre) >= 0)
+                        if ((seqn_in_list - step) >= 0)
                         {
-                            t_str = MusicTalent.p_ListBoxS[track_no].Items[seqn_in_list - timbre].ToString();
+                            t_str = MusicTalent.p_ListBoxS[track_no].Items[seqn_in_list - step].ToString();
                         }
                     }
 
@@ -497,7 +497,7 @@ namespace MusicTalent
                 {
                     string pos_info;
 
-                    string firstChar = "00,01,02,03,04,05,06,07,0X,";
+                    string pitch_entries = "00,01,02,03,04,05,06,07,0X,";
 
                     int dy = MusicTalent.p_ponits_per_symbols;
 
@@ -542,10 +542,10 @@ namespace MusicTalent
                     if (t < k && t >= 0)
                     {
                         // The row is counted from the bottom. With 9 rows, dy 10 and k 90: t = 85
-                        // gives n = 0, and t = 5 gives n = 8. firstChar has 9 entries, so n stays
+                        // gives n = 0, and t = 5 gives n = 8. pitch_entries has 9 entries, so n stays
                         // within it. The grid row is dd1 - 1 - n, which puts n = 0 at the bottom.
                         n = (k - t - 1) / dy;
-                        pos_info = MusicTalent.GetColumn(firstChar, n, ",");
+                        pos_info = MusicTalent.GetColumn(pitch_entries, n, ",");
                     }
 
                     foreach (DataGridViewRow myr in dataGridView2.SelectedRows)
@@ -914,7 +914,7 @@ namespace MusicTalent
 
             decimal total_beats96_before_me = 0;
 
-            decimal DevidedBy = 0;
+            decimal note_beats = 0;
 
             nCount = s.Length;
 
@@ -968,19 +968,19 @@ namespace MusicTalent
                             userControl1x.DevidedBy = userControl1x.DevidedByBak;
                             userControl1x.DevidedByBak = 0; 
                             
-                            DevidedBy = 4 / (decimal)userControl1x.DevidedBy;
+                            note_beats = 4 / (decimal)userControl1x.DevidedBy;
                         }
                         else if (userControl1x.Name.IndexOf(":-") < 0)
                         {
-                            DevidedBy = MusicTalent.MyConvertToDecimal(MusicTalent.GetColumn(cur_str, 3, "@"));
+                            note_beats = MusicTalent.MyConvertToDecimal(MusicTalent.GetColumn(cur_str, 3, "@"));
                         }
                         else if (userControl1x.DevidedBy != 0)
                         {
-                            DevidedBy = 4 / (decimal)userControl1x.DevidedBy;
+                            note_beats = 4 / (decimal)userControl1x.DevidedBy;
                         }
                         else
                         {
-                            DevidedBy = 1;
+                            note_beats = 1;
                         }
 
                         // The total is assigned before this note's own length is added, so it
@@ -991,10 +991,10 @@ namespace MusicTalent
                     else
                     {
                         // Controls other than notes add no length.
-                        DevidedBy = 0;
+                        note_beats = 0;
                     }
 
-                    total_beats96_before_me = total_beats96_before_me + DevidedBy;
+                    total_beats96_before_me = total_beats96_before_me + note_beats;
                 }
             }
 
@@ -1008,12 +1008,12 @@ namespace MusicTalent
         private bool is_need_jgf(string sTrackNo, decimal total_beats96_after_or_before_me, string ctl_name1, string next_ctl_name, bool is_jgf_behind_me, bool is_86_mode)
         {
             string[] arr_info;
-            string next_ctl_no, next_ctl_name2, str_trackno, str_neartrackno;
+            string next_ctl_no, next_ctl_name2, sDiv, str_neartrackno;
 
             next_ctl_no = "";
             next_ctl_name2 = "";
 
-            str_trackno = "@";
+            sDiv = "@";
             str_neartrackno = "";
 
             bool is_need_jgf1 = false;
@@ -1026,7 +1026,7 @@ namespace MusicTalent
                 {
                     // next_ctl_name is "track@...@name". Columns 0 and 2 are used. Convert.ToInt16
                     // throws when column 0 is not a number.
-                    arr_info = str_neartrackno.Split(str_trackno.ToCharArray()[0]);
+                    arr_info = str_neartrackno.Split(sDiv.ToCharArray()[0]);
                     next_ctl_no = arr_info[0];
                     next_ctl_name2 = arr_info[2];
 
@@ -1134,10 +1134,10 @@ namespace MusicTalent
         /// </summary>
         private int MyGetMaxTrackNo()
         {
-            int img_track_no = 0;
+            int max_track_no = 0;
 
             // textBox2's tag is the starting minimum, so the result is never below it.
-            img_track_no = MusicTalent.MyConvertToInt32(textBox2.Tag.ToString());
+            max_track_no = MusicTalent.MyConvertToInt32(textBox2.Tag.ToString());
 
             int track_no, track_end;
 
@@ -1164,9 +1164,9 @@ namespace MusicTalent
                         str_result = MusicTalent.GetColumn(str_result, 0, ",");
                         track_no = MusicTalent.MyConvertToInt32(str_result);
 
-                        if (img_track_no < track_no)
+                        if (max_track_no < track_no)
                         {
-                            img_track_no = track_no;
+                            max_track_no = track_no;
                         }
                     }
                 }
@@ -1181,10 +1181,10 @@ namespace MusicTalent
                 track_no = MusicTalent.tracks_info_in_page[i, 0];
                 track_end = MusicTalent.tracks_info_in_page[i, 1];
 
-                if (img_track_no >= track_no && img_track_no <= track_end)
+                if (max_track_no >= track_no && max_track_no <= track_end)
                 {
                     MusicTalent.p_page_count = i + 1;
-                    img_track_no = track_end;
+                    max_track_no = track_end;
                     break;
                 }
             }
@@ -1209,7 +1209,7 @@ namespace MusicTalent
                     {
                         str_result = MusicTalent.GetColumn(str_result, 0, ",");
                         track_no = MusicTalent.MyConvertToInt32(str_result);
-                        if (track_no > img_track_no)
+                        if (track_no > max_track_no)
                         {
                             // The loop runs over a copy, so removing from Controls is safe.
                             this.panel1.Controls.Remove(ctl);
@@ -1218,7 +1218,7 @@ namespace MusicTalent
                 }
             }
 
-            return img_track_no;
+            return max_track_no;
         }
 
         /// <summary>

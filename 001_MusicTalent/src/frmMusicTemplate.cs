@@ -476,9 +476,9 @@ namespace MusicTalent
             int nVer;
             int nHor1;
             int nVer1;
-            string sLeft = "TEXTBOX2,USERCONTROL,LABEL99,LABEL91,LABEL92,LABEL93,LABEL94,LABEL95,PAGE_BREAK_,PANEL,";
+            string sExcludedNames = "TEXTBOX2,USERCONTROL,LABEL99,LABEL91,LABEL92,LABEL93,LABEL94,LABEL95,PAGE_BREAK_,PANEL,";
             //设置 USERCONTROL ,LABEL99,LABEL91 .. ,LABEL95  都不输出到窗口！！！！！！！！如果直接不显示则取图象时不出现！！！！！！
-            int iControlCount = MusicTalent.CountOfString(sLeft, ",");
+            int iControlCount = MusicTalent.CountOfString(sExcludedNames, ",");
             string a1, a3;
 
             p_nPage_No++;
@@ -592,8 +592,8 @@ namespace MusicTalent
                 float page_left;
                 float tmpTop1;
                 Bitmap bitmap1;
-                Color oldBackColor;
-                Color NewBackColor;
+                Color printBackColor;
+                Color savedBackColor;
 
                 System.Drawing.RectangleF panelRectangleF;
 
@@ -668,14 +668,14 @@ namespace MusicTalent
                         }
                     }
 
-                    // Names containing any entry of sLeft are never printed. The match is on a
+                    // Names containing any entry of sExcludedNames are never printed. The match is on a
                     // substring, so for example any name containing "PANEL" or "USERCONTROL" is
                     // excluded.
                     if (is_ok_mod)
                     {
                         for (m1 = 0; m1 < iControlCount; m1++)
                         {
-                            s8 = MusicTalent.GetColumn(sLeft, m1, ",");
+                            s8 = MusicTalent.GetColumn(sExcludedNames, m1, ",");
                             if (a1.IndexOf(s8) >= 0)
                             {
                                 is_ok_mod = false;
@@ -756,7 +756,7 @@ namespace MusicTalent
 
                         Label tmp_con1;
                         // Page-number remark labels are read here. Their names contain none of the
-                        // sLeft entries, so they are not excluded by that list.
+                        // sExcludedNames entries, so they are not excluded by that list.
                         if (a1.IndexOf("REMARK_FOR_PAGE_NO_") >= 0)
                         {
                             is_forceNoOut = true;
@@ -830,10 +830,10 @@ namespace MusicTalent
                                     // The background is set to white only while the control is
                                     // captured, so the page prints without the on-screen colour.
                                     // The original colour is restored afterwards.
-                                    oldBackColor = System.Drawing.Color.White;
+                                    printBackColor = System.Drawing.Color.White;
 
-                                    NewBackColor = con.BackColor;
-                                    con.BackColor = oldBackColor;
+                                    savedBackColor = con.BackColor;
+                                    con.BackColor = printBackColor;
 
                                     panelRectangleF = new System.Drawing.RectangleF(page_left1, tmpTop2, tmpWidth2, tmpHeight2);
 
@@ -856,14 +856,14 @@ namespace MusicTalent
                                         }
                                         else
                                         {
-                                            Graphics x111 = con.CreateGraphics();
+                                            Graphics ctlGraphics = con.CreateGraphics();
 
-                                            IntPtr hogg = x111.GetHdc();
+                                            IntPtr hdc = ctlGraphics.GetHdc();
                                             Rectangle rectFrame = new Rectangle(0, 0, con.Width, con.Height);
-                                            Metafile mf = new Metafile(hogg, rectFrame, MetafileFrameUnit.Pixel, EmfType.EmfOnly);
+                                            Metafile mf = new Metafile(hdc, rectFrame, MetafileFrameUnit.Pixel, EmfType.EmfOnly);
 
-                                            x111.ReleaseHdc(hogg);
-                                            x111.Dispose();
+                                            ctlGraphics.ReleaseHdc(hdc);
+                                            ctlGraphics.Dispose();
 
                                             Graphics gfx = Graphics.FromImage(mf);
                                             MyDrawControl.DrawControl(con, gfx);
@@ -887,7 +887,7 @@ namespace MusicTalent
                                             mfg.DrawImage(bitmap1, panelRectangleF);
                                         }
                                     }
-                                    con.BackColor = NewBackColor;
+                                    con.BackColor = savedBackColor;
                                     bitmap1.Dispose();
                                 }
                             }//在此次的本页打印
