@@ -28,7 +28,7 @@ namespace MusicTalent
 
             // Fills 200 track slots. Every loop that indexes tracks by number in show_track_no
             // stays within this range of 0 to 199.
-            for (i = 0; i < 200; i++)
+            for (i = 0; i < MusicTalent.p_max_tracks_count; i++)
             {
                 MusicTalent.p_ListBoxS[i] = new ListBox();
                 MusicTalent.p_ListBoxS[i].Items.Clear();
@@ -586,7 +586,7 @@ namespace MusicTalent
             iIndex = 0;
             // First pass: adds up the track heights to find the page breaks. Each entry of
             // tracks_info_in_page holds a page's first track, last track and track count.
-            for (i = 0; i < 200; i++)
+            for (i = 0; i < MusicTalent.p_max_tracks_count; i++)
             {
                 //compute diff_lines 发现本音轨曲词行数与基本行数不同的情况。并记录下来
                 if (MusicTalent.p_is_hide_words == false)

@@ -463,7 +463,7 @@ namespace MusicTalent
                     // tracks as long as a track holds fewer than 1000 entries.
                     const int multiple = 1000;
                     int max_col_no = 0;//行个数
-                    int lo_key = 200 * multiple; int min_col_no = 200;
+                    int lo_key = MusicTalent.p_max_tracks_count * multiple; int min_col_no = MusicTalent.p_max_tracks_count;
                     int hi_key = 0;
                     g = MusicTalent.p_selected_ctl_names + ctl_Name + MusicTalent.p_sReturn;
                     h = MusicTalent.CountOfString(g, MusicTalent.p_sReturn);

@@ -636,14 +636,14 @@ namespace MusicTalent
         {
             // Each of the 200 entries holds the leftmost (column 0) and rightmost (column 1)
             // selected note of one row, as "name@tag". Row numbers must stay below 200.
-            String[,] max_min = new String[200, 2];
+            String[,] max_min = new String[MusicTalent.p_max_tracks_count, 2];
             Int32 count;
             String seln_ctl_names;
             Int32 i, j;
             // The base gap between notes and graphic is 8. Arcs use -2 and "TR=" graphics use 1.
             Int32 map_dist_to_top = 8;
 
-            for (Int32 m = 0; m < 200; m++)
+            for (Int32 m = 0; m < MusicTalent.p_max_tracks_count; m++)
             {
                 max_min[m, 0] = "";
                 max_min[m, 1] = "";
@@ -664,8 +664,8 @@ namespace MusicTalent
             count = MusicTalent.CountOfString(seln_ctl_names, MusicTalent.p_sReturn);
             // The highest top among the selected notes of each row is tracked so that a graphic
             // drawn above sits clear of the tallest note of its row.
-            Int32[] my_min_top = new Int32[200];
-            for (Int32 m = 0; m < 200; m++)
+            Int32[] my_min_top = new Int32[MusicTalent.p_max_tracks_count];
+            for (Int32 m = 0; m < MusicTalent.p_max_tracks_count; m++)
             {
                 my_min_top[m] = 32767;
             }
@@ -734,7 +734,7 @@ namespace MusicTalent
                     }
                 }
             }
-            for (i = 0; i < 200; i++)
+            for (i = 0; i < MusicTalent.p_max_tracks_count; i++)
             {
                 String min_left_info, max_right_info;
 

@@ -1176,7 +1176,7 @@ namespace MusicTalent
 
             // Only the first 100 page entries are searched. If none contains the track,
             // p_page_count is unchanged and the raw maximum is returned.
-            for (i = 0; i < 100; i++)
+            for (i = 0; i < MusicTalent.p_max_page_count; i++)
             {
                 track_no = MusicTalent.tracks_info_in_page[i, 0];
                 track_end = MusicTalent.tracks_info_in_page[i, 1];
