@@ -406,7 +406,7 @@ namespace MusicTalent
                     接到上轨ToolStripMenuItem_Click(this, null);
                     return;
                 }
-                else if (MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name) == 1)
+                else if (MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name) == MusicTalent.p_const_type_sound)
                 {
                     op_key_in(s2);
                 }
@@ -535,7 +535,7 @@ namespace MusicTalent
             SetExtendPanel(null, false);//pc:pc_左侧加im_图片主工具
             // The extend panel is shown only for a single selected note whose left decoration type
             // is "YY", "DY", "DY0" or empty, and only when its box is displayed.
-            if (type_of_control == 1 && selected_controls_count == 1)
+            if (type_of_control == MusicTalent.p_const_type_sound && selected_controls_count == 1)
             {
                 userControl1x = (UserControl1)(panel1.Controls[ctl_Name]);
                 if (userControl1x.LeftDecoratedType == "YY" || userControl1x.LeftDecoratedType == "DY" || userControl1x.LeftDecoratedType == "DY0" || userControl1x.LeftDecoratedType == "")
@@ -548,7 +548,7 @@ namespace MusicTalent
             }
             // For note, instrument and section controls, column 0 of the Tag is the track number,
             // and it becomes the current track.
-            if (type_of_control == 1 || type_of_control == 2 || type_of_control == 3)
+            if (type_of_control == MusicTalent.p_const_type_sound || type_of_control == MusicTalent.p_const_type_instrument || type_of_control == MusicTalent.p_const_type_section)
             {
                 string nn;
                 nn = panel1.Controls[ctl_Name].Tag.ToString();
@@ -714,7 +714,7 @@ namespace MusicTalent
                         temp1.P_Top = control1x.Top + panel1.VerticalScroll.Value;
                         temp1.P_Width = control1x.Width;
                         temp1.P_Height = control1x.Height;
-                        if (MusicTalent.GetTypeOfControl(s_oneName) == 1)
+                        if (MusicTalent.GetTypeOfControl(s_oneName) == MusicTalent.p_const_type_sound)
                         {
                             // This reassigns the shared userControl1x field as a side effect, so
                             // callers that rely on it must not call this method between setting
@@ -766,7 +766,7 @@ namespace MusicTalent
                             temp1.P_Width = userControl1x.Width;
 
                         }
-                        else if (MusicTalent.GetTypeOfControl(s_oneName) == 2)
+                        else if (MusicTalent.GetTypeOfControl(s_oneName) == MusicTalent.p_const_type_instrument)
                         {
                             userControl2x = (UserControl2)(panel1.Controls[s_oneName]);
                             temp1.I_InstrumentNo = userControl2x.InstrumentNo;
@@ -777,7 +777,7 @@ namespace MusicTalent
                             temp1.P_DisplayBox = userControl2x.DisplayBox;
                             temp1.I_ForeColor_Word = userControl2x.ForeColor_Word;
                         }
-                        else if (MusicTalent.GetTypeOfControl(s_oneName) == 3)
+                        else if (MusicTalent.GetTypeOfControl(s_oneName) == MusicTalent.p_const_type_section)
                         {
                             userControl3x = (UserControl3)(panel1.Controls[s_oneName]);
                             temp1.S_SectionName = userControl3x.SectionName;
@@ -789,7 +789,7 @@ namespace MusicTalent
 
 
                         }
-                        else if (MusicTalent.GetTypeOfControl(s_oneName) == 4)
+                        else if (MusicTalent.GetTypeOfControl(s_oneName) == MusicTalent.p_const_type_graphic)
                         {
                             userControl4x = (UserControl4)(panel1.Controls[s_oneName]);
                             temp1.G_Graphic_Name = userControl4x.Graphic_Name;
@@ -799,7 +799,7 @@ namespace MusicTalent
                             temp1.P_DisplayBox = userControl4x.DisplayBox;
                             temp1.G_ForeColor_Word = userControl4x.ForeColor_Word;
                         }
-                        else if (MusicTalent.GetTypeOfControl(s_oneName) == 5)
+                        else if (MusicTalent.GetTypeOfControl(s_oneName) == MusicTalent.p_const_type_remark)
                         {
                             userControl5x = (UserControl5)(panel1.Controls[s_oneName]);
                             temp1.L_LabelFont = userControl5x.LabelFont;

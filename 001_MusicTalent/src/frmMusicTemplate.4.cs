@@ -471,7 +471,7 @@ namespace MusicTalent
                 // Each control gets its own undo record, taken before the change and committed
                 // after it.
                 SetUndoControls(my_name);
-                if (MusicTalent.GetTypeOfControl(my_name) == 1)
+                if (MusicTalent.GetTypeOfControl(my_name) == MusicTalent.p_const_type_sound)
                 {
                     userControl1x = (UserControl1)panel1.Controls[my_name];
                     if (seln_cnt == 0)
@@ -483,16 +483,16 @@ namespace MusicTalent
                         SetSoundInfo(userControl1x, true);
                     }
                 }
-                else if (MusicTalent.GetTypeOfControl(my_name) == 2)
+                else if (MusicTalent.GetTypeOfControl(my_name) == MusicTalent.p_const_type_instrument)
                 {
                     userControl2x = (UserControl2)panel1.Controls[my_name];
                     SetInstrumentInfo(userControl2x);
                 }
-                else if (MusicTalent.GetTypeOfControl(my_name) == 3)
+                else if (MusicTalent.GetTypeOfControl(my_name) == MusicTalent.p_const_type_section)
                 {
                     userControl3x = (UserControl3)panel1.Controls[my_name];
                 }
-                else if (MusicTalent.GetTypeOfControl(my_name) == 5 && count == 1)
+                else if (MusicTalent.GetTypeOfControl(my_name) == MusicTalent.p_const_type_remark && count == 1)
                 {
                     userControl5x = (UserControl5)panel1.Controls[my_name];
                     SetRemarkInfo(userControl5x);
@@ -514,21 +514,21 @@ namespace MusicTalent
                 if (MusicTalent.p_last_single_object_name != my_ctl_name)
                 {
                     MusicTalent.p_last_single_object_name = my_ctl_name;
-                    if (MusicTalent.GetTypeOfControl(my_ctl_name) == 1)
+                    if (MusicTalent.GetTypeOfControl(my_ctl_name) == MusicTalent.p_const_type_sound)
                     {
                         userControl1x = (UserControl1)panel1.Controls[my_ctl_name];
                         GetSoundInfo(userControl1x, true, false);
                     }
-                    else if (MusicTalent.GetTypeOfControl(my_ctl_name) == 2)
+                    else if (MusicTalent.GetTypeOfControl(my_ctl_name) == MusicTalent.p_const_type_instrument)
                     {
                         userControl2x = (UserControl2)panel1.Controls[my_ctl_name];
                         GetInstrumentInfo(userControl2x);
                     }
-                    else if (MusicTalent.GetTypeOfControl(my_ctl_name) == 3)  //段落名
+                    else if (MusicTalent.GetTypeOfControl(my_ctl_name) == MusicTalent.p_const_type_section)  //段落名
                     {
                         userControl3x = (UserControl3)panel1.Controls[my_ctl_name];
                     }
-                    else if (MusicTalent.GetTypeOfControl(my_ctl_name) == 5)
+                    else if (MusicTalent.GetTypeOfControl(my_ctl_name) == MusicTalent.p_const_type_remark)
                     {
                         userControl5x = (UserControl5)panel1.Controls[my_ctl_name];
                         GetRemarkInfo(userControl5x);
@@ -558,7 +558,7 @@ namespace MusicTalent
                 }
                 // Section controls store a top remark as ";TOP_REM=" after the name. An empty
                 // remark strips it; only "Z01", "A50" or an "S:" prefix is accepted.
-                if (MusicTalent.GetTypeOfControl(my_ctl_name) == 3)   //段落名
+                if (MusicTalent.GetTypeOfControl(my_ctl_name) == MusicTalent.p_const_type_section)   //段落名
                 {
                     userControl3x = (UserControl3)panel1.Controls[my_ctl_name];
                     String info;
@@ -574,7 +574,7 @@ namespace MusicTalent
                     }
                     continue;
                 }
-                if (MusicTalent.GetTypeOfControl(my_ctl_name) != 1)
+                if (MusicTalent.GetTypeOfControl(my_ctl_name) != MusicTalent.p_const_type_sound)
                 {
                     continue;
                 }
@@ -682,7 +682,7 @@ namespace MusicTalent
                 {
                     continue;
                 }
-                if (MusicTalent.GetTypeOfControl(my_ctl_info) != 1)
+                if (MusicTalent.GetTypeOfControl(my_ctl_info) != MusicTalent.p_const_type_sound)
                 {
                     continue;
                 }

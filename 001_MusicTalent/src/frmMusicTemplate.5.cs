@@ -188,7 +188,7 @@ namespace MusicTalent
                         SetUndoControls(MusicTalent.p_selected_ctl_names);
                         SetExtendPanel(null, false);
 
-                        if (MusicTalent.GetTypeOfControl(ctl_name) == 1)
+                        if (MusicTalent.GetTypeOfControl(ctl_name) == MusicTalent.p_const_type_sound)
                         {
                             userControl1x = (UserControl1)panel1.Controls[ctl_name];
                             // The extend panel is shown only for notes with these left decorations
@@ -949,7 +949,7 @@ namespace MusicTalent
                         total_beats96_before_me = 0;
                     }
 
-                    if (MusicTalent.GetTypeOfControl(ctl_name) == 2)
+                    if (MusicTalent.GetTypeOfControl(ctl_name) == MusicTalent.p_const_type_instrument)
                     {
                         userControl2x = (UserControl2)panel1.Controls[ctl_name];
                         MusicTalent.p_cur_beat_struct = userControl2x.BeatStruct;
@@ -957,7 +957,7 @@ namespace MusicTalent
                         total_beats96_before_me = 0;
                     }
 
-                    if (MusicTalent.GetTypeOfControl(ctl_name) == 1)
+                    if (MusicTalent.GetTypeOfControl(ctl_name) == MusicTalent.p_const_type_sound)
                     {
                         userControl1x = (UserControl1)panel1.Controls[ctl_name];
 
@@ -1035,7 +1035,7 @@ namespace MusicTalent
                     //两者的tracno应当在同一个轨才行
                 }
 
-                if (MusicTalent.GetTypeOfControl(ctl_name1) == 2)
+                if (MusicTalent.GetTypeOfControl(ctl_name1) == MusicTalent.p_const_type_instrument)
                 {
                     userControl2x = (UserControl2)panel1.Controls[ctl_name1];
                     // An instrument mark with this base tone never gets a separator behind it.
@@ -1054,7 +1054,7 @@ namespace MusicTalent
                 is_need_jgf1 = true;
             }
 
-            if (is_need_jgf1 == false && MusicTalent.GetTypeOfControl(ctl_name1) == 1)
+            if (is_need_jgf1 == false && MusicTalent.GetTypeOfControl(ctl_name1) == MusicTalent.p_const_type_sound)
             {
                 userControl1x = (UserControl1)panel1.Controls[ctl_name1];
                 if (userControl1x.DevidedBy <= 4)
@@ -1081,7 +1081,7 @@ namespace MusicTalent
                     //同一轨才行
                     if (str_neartrackno != "" && next_ctl_no == sTrackNo)
                     {
-                        if (MusicTalent.GetTypeOfControl(next_ctl_name2) == 1)
+                        if (MusicTalent.GetTypeOfControl(next_ctl_name2) == MusicTalent.p_const_type_sound)
                         {
                             UserControl1 userControl19x;
                             userControl19x = (UserControl1)panel1.Controls[next_ctl_name2];
@@ -1091,7 +1091,7 @@ namespace MusicTalent
                             }
                             else if (userControl19x.DevidedBy >= 8)
                             {
-                                if (MusicTalent.GetTypeOfControl(ctl_name1) == 3)
+                                if (MusicTalent.GetTypeOfControl(ctl_name1) == MusicTalent.p_const_type_section)
                                 {
                                     // Multiplying by 10 and taking % 10 == 5 tests for a half
                                     // beat. For example, 2.5 * 10 = 25 and 25 % 10 = 5.
@@ -1101,7 +1101,7 @@ namespace MusicTalent
                                     }
                                 }
 
-                                if (MusicTalent.GetTypeOfControl(ctl_name1) == 1 && ctl_name1.IndexOf("DECOR") < 0)
+                                if (MusicTalent.GetTypeOfControl(ctl_name1) == MusicTalent.p_const_type_sound && ctl_name1.IndexOf("DECOR") < 0)
                                 {
                                     if (is_86_mode)
                                     {

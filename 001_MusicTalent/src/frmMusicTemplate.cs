@@ -611,15 +611,15 @@ namespace MusicTalent
                     {
                         ret = 0;
                     }
-                    else if (iControlType == 5 || iControlType == 2)
+                    else if (iControlType == MusicTalent.p_const_type_remark || iControlType == MusicTalent.p_const_type_instrument)
                     {
                         ret = 1;
                     }
-                    else if (iControlType == 1)
+                    else if (iControlType == MusicTalent.p_const_type_sound)
                     {
                         ret = 2;
                     }
-                    else if (iControlType == 3)
+                    else if (iControlType == MusicTalent.p_const_type_section)
                     {
                         ret = 3;
                     }
@@ -637,7 +637,7 @@ namespace MusicTalent
                     {
                         // Controls whose markers match these tests are left out of the output,
                         // even though they are in the current pass.
-                        if (MusicTalent.GetTypeOfControl(a1) == 3)
+                        if (MusicTalent.GetTypeOfControl(a1) == MusicTalent.p_const_type_section)
                         {
                             userControl3x = (UserControl3)panel1.Controls[a1];
 
@@ -646,7 +646,7 @@ namespace MusicTalent
                                 is_ok_mod = false;
                             }
                         }
-                        else if (MusicTalent.GetTypeOfControl(a1) == 2)
+                        else if (MusicTalent.GetTypeOfControl(a1) == MusicTalent.p_const_type_instrument)
                         {
                             userControl2x = (UserControl2)panel1.Controls[a1];
                             s9 = userControl2x.BigBaseTone;
@@ -657,7 +657,7 @@ namespace MusicTalent
                                 is_ok_mod = false;
                             }
                         }
-                        else if (MusicTalent.GetTypeOfControl(a1) == 1)
+                        else if (MusicTalent.GetTypeOfControl(a1) == MusicTalent.p_const_type_sound)
                         {
                             userControl1x = (UserControl1)panel1.Controls[a1];
                             s9 = userControl1x.Top_Sound_Remark1;
@@ -698,7 +698,7 @@ namespace MusicTalent
 
                         // The sound-symbol offset is only used when the score is enlarged. It is
                         // added to the top here and subtracted again after scaling.
-                        if (itype == 1 && p2_enlarge_rate != 1.0f)
+                        if (itype == MusicTalent.p_const_type_sound && p2_enlarge_rate != 1.0f)
                         {
                             userControl1x = (UserControl1)panel1.Controls[a1];
                             tmp_sound_symbol_top = userControl1x.Sound_symbol_top;
@@ -843,12 +843,12 @@ namespace MusicTalent
                                     // control is rasterized with DrawToBitmap.
                                     if (MusicTalent.p_print_mode_is_ttf)
                                     {
-                                        if (iControlType == 1)
+                                        if (iControlType == MusicTalent.p_const_type_sound)
                                         {
                                             UserControl1 a3x1 = (UserControl1)panel1.Controls[a1];
                                             MyDrawUsercontrol1(mfg, a3x1, panelRectangleF);
                                         }
-                                        else if (iControlType == 3)
+                                        else if (iControlType == MusicTalent.p_const_type_section)
                                         {
 
                                             UserControl3 a3x = (UserControl3)panel1.Controls[a1];
