@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Timers;
-using System.Collections.Generic;
-using System.Media;
 using MyControls;
 
 namespace MusicTalent
