@@ -42,7 +42,7 @@ namespace MusicTalent
                     // which leaves this control's Tag unchanged below.
                     tmpstr2 = "";
 
-                    if (ctl_type == 4)
+                    if (ctl_type == MusicTalent.p_const_type_graphic)
                     {
                         left_extened = 0;
                         right_extened = 0;
@@ -254,7 +254,7 @@ namespace MusicTalent
                             me.DisplayBox = 1;
                         }
                     }
-                    else if (ctl_type == 5)
+                    else if (ctl_type == MusicTalent.p_const_type_remark)
                     {
                         lb = (UserControl5)ctl0;
                         // Titles and track or page remarks are placed freely and are never
@@ -609,7 +609,7 @@ namespace MusicTalent
         void SetDisplayBoxFlag1(Control ctl, int theFlag)
         {
             string ctl_nm = ctl.Name;
-            if (MusicTalent.GetTypeOfControl(ctl_nm) == 1)
+            if (MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_sound)
             {
                 // The new instance is discarded at once by the cast, and the cast throws if a
                 // control's name yields a type number that does not match its class.
@@ -621,7 +621,7 @@ namespace MusicTalent
                 }
                 me.BringToFront();
             }
-            else if (MusicTalent.GetTypeOfControl(ctl_nm) == 2)
+            else if (MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_instrument)
             {
                 UserControl2 me = new UserControl2();
                 me = (UserControl2)ctl;
@@ -631,7 +631,7 @@ namespace MusicTalent
                 }
                 me.BringToFront();
             }
-            else if (MusicTalent.GetTypeOfControl(ctl_nm) == 3 || MusicTalent.GetTypeOfControl(ctl_nm) == 37)
+            else if (MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_section || MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_group)
             {
                 UserControl3 me = new UserControl3();
                 me = (UserControl3)ctl;
@@ -641,7 +641,7 @@ namespace MusicTalent
                 }
                 me.BringToFront();
             }
-            else if (MusicTalent.GetTypeOfControl(ctl_nm) == 4)
+            else if (MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_graphic)
             {
                 UserControl4 me = new UserControl4();
                 me = (UserControl4)ctl;
@@ -651,7 +651,7 @@ namespace MusicTalent
                 }
                 me.BringToFront();
             }
-            else if (MusicTalent.GetTypeOfControl(ctl_nm) == 5)
+            else if (MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_remark)
             {
                 UserControl5 me = new UserControl5();
                 me = (UserControl5)ctl;

@@ -172,19 +172,19 @@ namespace MusicTalent
                         d = ctl.Name;
                         if (MusicTalent.GetTypeOfControl(d) == iTemp1 || iTemp1 == 0 || boolTemp2)
                         {
-                            if (MusicTalent.GetTypeOfControl(d) == 1)
+                            if (MusicTalent.GetTypeOfControl(d) == MusicTalent.p_const_type_sound)
                             {
                                 MyControls.UserControl1 UserControl11x = new MyControls.UserControl1();
                                 UserControl11x = (MyControls.UserControl1)ctl;
                                 UserControl11x.DisplayBox = 1;
                             }
-                            else if (MusicTalent.GetTypeOfControl(d) == 2)
+                            else if (MusicTalent.GetTypeOfControl(d) == MusicTalent.p_const_type_instrument)
                             {
                                 MyControls.UserControl2 UserControl21x = new MyControls.UserControl2();
                                 UserControl21x = (MyControls.UserControl2)ctl;
                                 UserControl21x.DisplayBox = 1;
                             }
-                            else if (MusicTalent.GetTypeOfControl(d) == 3)
+                            else if (MusicTalent.GetTypeOfControl(d) == MusicTalent.p_const_type_section)
                             {
                                 MyControls.UserControl3 UserControl31x = new MyControls.UserControl3();
                                 UserControl31x = (MyControls.UserControl3)ctl;
@@ -194,13 +194,13 @@ namespace MusicTalent
                                 if (s != "") { boolTemp1 = false; if (s == "A") { if (UserControl31x.sSectionName.IndexOf("DECOR=A50") >= 0) { boolTemp1 = true; } } else if (s == "B") { if (UserControl31x.sSectionName.IndexOf("DECOR=A51") >= 0) { boolTemp1 = true; } } }
                                 if (boolTemp1) { UserControl31x.DisplayBox = 1; }
                             }
-                            else if (MusicTalent.GetTypeOfControl(d) == 4)
+                            else if (MusicTalent.GetTypeOfControl(d) == MusicTalent.p_const_type_graphic)
                             {
                                 MyControls.UserControl4 UserControl41x = new MyControls.UserControl4();
                                 UserControl41x = (MyControls.UserControl4)ctl;
                                 UserControl41x.DisplayBox = 1;
                             }
-                            else if (MusicTalent.GetTypeOfControl(d) == 5)
+                            else if (MusicTalent.GetTypeOfControl(d) == MusicTalent.p_const_type_remark)
                             {
                                 MyControls.UserControl5 UserControl51x = new MyControls.UserControl5();
                                 UserControl51x = (MyControls.UserControl5)ctl;
@@ -257,7 +257,7 @@ namespace MusicTalent
                             // keeps its relative layout anchored at the cursor.
                             if (iTemp3 == 0) { iTemp7 = x - obj.P_Left; iTemp8 = y - obj.P_Top; }
                             s0 = ""; s1 = ""; boolTemp2 = false; newx = obj.P_Left + iTemp7; newy = obj.P_Top + iTemp8;
-                            if (MusicTalent.GetTypeOfControl(s) == 1)
+                            if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_sound)
                             {
                                 userControl1x = new MyControls.UserControl1();
                                 if (iTemp3 == 0)
@@ -308,7 +308,7 @@ namespace MusicTalent
                                     boolTemp2 = true;
                                 }
                             }
-                            else if (MusicTalent.GetTypeOfControl(s) == 2)
+                            else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_instrument)
                             {
                                 userControl2x = new MyControls.UserControl2();
                                 if (iTemp3 == 0)
@@ -345,7 +345,7 @@ namespace MusicTalent
                                     boolTemp2 = true;
                                 }
                             }
-                            else if (MusicTalent.GetTypeOfControl(s) == 3)
+                            else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_section)
                             {
                                 userControl3x = new MyControls.UserControl3();
                                 if (iTemp3 == 0)
@@ -379,7 +379,7 @@ namespace MusicTalent
                                     boolTemp2 = true;
                                 }
                             }
-                            else if (MusicTalent.GetTypeOfControl(s) == 4)
+                            else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_graphic)
                             {
                                 userControl4x = new MyControls.UserControl4();
                                 if (iTemp3 == 0)
@@ -413,7 +413,7 @@ namespace MusicTalent
                                     boolTemp2 = true;
                                 }
                             }
-                            else if (MusicTalent.GetTypeOfControl(s) == 5)
+                            else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_remark)
                             {
                                 userControl5x = new MyControls.UserControl5();
                                 if (iTemp3 == 0)
@@ -537,7 +537,7 @@ namespace MusicTalent
                                         obj_old = MusicTalent.p_undo_his_objs_old[iTemp2, iTemp1]; obj_new = MusicTalent.p_undo_his_objs_new[iTemp2, iTemp1];
                                         t = obj_new.P_Tag;
                                         b = obj_old.P_Tag;
-                                        if (MusicTalent.GetTypeOfControl(s) == 1)
+                                        if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_sound)
                                         {
                                             // The control is looked up on the current child form,
                                             // while positions use this form's scroll offsets; the
@@ -560,7 +560,7 @@ namespace MusicTalent
                                             // properties are restored.
                                             GetSoundInfo(userControl1x, true, false);
                                         }
-                                        else if (MusicTalent.GetTypeOfControl(s) == 2)
+                                        else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_instrument)
                                         {
                                             userControl2x = (MyControls.UserControl2)MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn]
                                                 .panel1.Controls[s];
@@ -573,7 +573,7 @@ namespace MusicTalent
                                             userControl2x.BaseTone = obj_old.I_BaseTone; userControl2x.BigBaseTone = obj_old.I_BigBaseTone; userControl2x.BeatStruct = obj_old.I_BeatStruct; userControl2x.BeatsPerMinute = obj_old.I_BeatsPerMinute;
                                             userControl2x.ForeColor_Word = obj_old.I_ForeColor_Word;
                                         }
-                                        else if (MusicTalent.GetTypeOfControl(s) == 3)
+                                        else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_section)
                                         {
                                             userControl3x = (MyControls.UserControl3)MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn]
                                                 .panel1.Controls[s];
@@ -585,7 +585,7 @@ namespace MusicTalent
                                             userControl3x.SectionName = obj_old.S_SectionName;
                                             userControl3x.RepeatTimes = obj_old.S_RepeatTimes; userControl3x.Width = obj_old.P_Width; userControl3x.MyWidth = obj_old.S_MyWidth; userControl3x.LineColor = obj_old.S_LineColor;
                                         }
-                                        else if (MusicTalent.GetTypeOfControl(s) == 4)
+                                        else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_graphic)
                                         {
                                             userControl4x = (MyControls.UserControl4)MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn]
                                                 .panel1.Controls[s];
@@ -598,7 +598,7 @@ namespace MusicTalent
                                             userControl4x.Left_Ctl_Name = obj_old.G_Left_Ctl_Name; userControl4x.Right_Ctl_Name = obj_old.G_Right_Ctl_Name; userControl4x.Width = obj_old.P_Width; userControl4x.Height = obj_old.P_Height; userControl4x.VerticalDistanceFromLeftCtl = obj_old.G_VerticalDistanceFromLeftCtl;
                                             userControl4x.ForeColor_Word = obj_old.G_ForeColor_Word;
                                         }
-                                        else if (MusicTalent.GetTypeOfControl(s) == 5)
+                                        else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_remark)
                                         {
                                             userControl5x = (MyControls.UserControl5)MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn]
                                                 .panel1.Controls[s];
@@ -647,7 +647,7 @@ namespace MusicTalent
                                         MyObject obj_old = new MyObject();
                                         obj_old = MusicTalent.p_undo_his_objs_old[iTemp2, iTemp1];
                                         b = obj_old.P_Tag;
-                                        if (MusicTalent.GetTypeOfControl(s) == 1)
+                                        if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_sound)
                                         {
                                             userControl1x = new MyControls.UserControl1();
                                             userControl1x.Left = obj_old.P_Left - panel1.HorizontalScroll.Value; userControl1x.Top = obj_old.P_Top - panel1.VerticalScroll.Value; userControl1x.Name = obj_old.P_Name; userControl1x.Tag = b; userControl1x.MusicSymbol = obj_old.D_MusicSymbol; userControl1x.Width = obj_old.P_Width; userControl1x.Height = obj_old.P_Height;
@@ -659,7 +659,7 @@ namespace MusicTalent
 
                                             GetSoundInfo(userControl1x, true, false);
                                         }
-                                        else if (MusicTalent.GetTypeOfControl(s) == 2)
+                                        else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_instrument)
                                         {
                                             userControl2x = new MyControls.UserControl2();
                                             userControl2x.Left = obj_old.P_Left - panel1.HorizontalScroll.Value;
@@ -670,20 +670,20 @@ namespace MusicTalent
                                             userControl2x.ForeColor_Word = obj_old.I_ForeColor_Word;
                                             AddObjectToPanel(userControl2x);
                                         }
-                                        else if (MusicTalent.GetTypeOfControl(s) == 3)
+                                        else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_section)
                                         {
                                             userControl3x = new MyControls.UserControl3();
                                             userControl3x.Left = obj_old.P_Left - panel1.HorizontalScroll.Value; userControl3x.Top = obj_old.P_Top - panel1.VerticalScroll.Value; userControl3x.Name = obj_old.P_Name; userControl3x.Tag = b; userControl3x.SectionName = obj_old.S_SectionName; userControl3x.RepeatTimes = obj_old.S_RepeatTimes; userControl3x.Width = obj_old.P_Width; userControl3x.MyWidth = obj_old.S_MyWidth; userControl3x.LineColor = obj_old.S_LineColor;
                                             AddObjectToPanel(userControl3x);
                                         }
-                                        else if (MusicTalent.GetTypeOfControl(s) == 4)
+                                        else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_graphic)
                                         {
                                             userControl4x = new MyControls.UserControl4();
                                             userControl4x.Left = obj_old.P_Left - panel1.HorizontalScroll.Value; userControl4x.Top = obj_old.P_Top - panel1.VerticalScroll.Value; userControl4x.Name = obj_old.P_Name; userControl4x.Tag = b; userControl4x.Graphic_Name = obj_old.G_Graphic_Name; userControl4x.Left_Ctl_Name = obj_old.G_Left_Ctl_Name; userControl4x.Right_Ctl_Name = obj_old.G_Right_Ctl_Name; userControl4x.Width = obj_old.P_Width; userControl4x.Height = obj_old.P_Height; userControl4x.VerticalDistanceFromLeftCtl = obj_old.G_VerticalDistanceFromLeftCtl;
                                             userControl4x.ForeColor_Word = obj_old.G_ForeColor_Word;
                                             AddObjectToPanel(userControl4x);
                                         }
-                                        else if (MusicTalent.GetTypeOfControl(s) == 5)
+                                        else if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_remark)
                                         {
                                             userControl5x = new MyControls.UserControl5();
                                             userControl5x.Left = obj_old.P_Left - panel1.HorizontalScroll.Value; userControl5x.Top = obj_old.P_Top - panel1.VerticalScroll.Value; userControl5x.Name = obj_old.P_Name; userControl5x.Tag = b; userControl5x.Width = obj_old.P_Width; userControl5x.Height = obj_old.P_Height;

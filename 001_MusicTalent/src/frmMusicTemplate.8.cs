@@ -59,7 +59,7 @@ namespace MusicTalent
                         my_obj.P_Width = panel1.Controls[ctl_name1].Width;
                         my_obj.P_Height = panel1.Controls[ctl_name1].Height;
 
-                        if (MusicTalent.GetTypeOfControl(ctl_name1) == 1)  
+                        if (MusicTalent.GetTypeOfControl(ctl_name1) == MusicTalent.p_const_type_sound)  
                         {
                             this.userControl1x = (UserControl1)panel1.Controls[ctl_name1];
 
@@ -111,7 +111,7 @@ namespace MusicTalent
 
                             my_obj.P_DisplayBox = this.userControl1x.DisplayBox;
                         }
-                        else if (MusicTalent.GetTypeOfControl(ctl_name1) == 2)
+                        else if (MusicTalent.GetTypeOfControl(ctl_name1) == MusicTalent.p_const_type_instrument)
                         {
                             this.userControl2x = (UserControl2)panel1.Controls[ctl_name1];
 
@@ -124,7 +124,7 @@ namespace MusicTalent
 
                             my_obj.P_DisplayBox = this.userControl2x.DisplayBox;
                         }
-                        else if (MusicTalent.GetTypeOfControl(ctl_name1) == 3)
+                        else if (MusicTalent.GetTypeOfControl(ctl_name1) == MusicTalent.p_const_type_section)
                         {
                             this.userControl3x = (UserControl3)panel1.Controls[ctl_name1];
 
@@ -138,7 +138,7 @@ namespace MusicTalent
 
                             my_obj.P_DisplayBox = this.userControl3x.DisplayBox;
                         }
-                        else if (MusicTalent.GetTypeOfControl(ctl_name1) == 4)
+                        else if (MusicTalent.GetTypeOfControl(ctl_name1) == MusicTalent.p_const_type_graphic)
                         {
                             this.userControl4x = (UserControl4)panel1.Controls[ctl_name1];
                             my_obj.G_Graphic_Name = this.userControl4x.Graphic_Name;
@@ -148,7 +148,7 @@ namespace MusicTalent
                             my_obj.G_ForeColor_Word = this.userControl4x.ForeColor_Word;
                             my_obj.P_DisplayBox = this.userControl4x.DisplayBox;
                         }
-                        else if (MusicTalent.GetTypeOfControl(ctl_name1) == 5)
+                        else if (MusicTalent.GetTypeOfControl(ctl_name1) == MusicTalent.p_const_type_remark)
                         {
                             this.userControl5x = (UserControl5)panel1.Controls[ctl_name1];
                             my_obj.L_LabelFont = this.userControl5x.LabelFont;
@@ -276,7 +276,7 @@ namespace MusicTalent
                     y_pos = dlt_y2;
                 }
                  
-                if (MusicTalent.GetTypeOfControl(old_ctl_name) == 5)
+                if (MusicTalent.GetTypeOfControl(old_ctl_name) == MusicTalent.p_const_type_remark)
                 {
                     n_text_label++;
                 }
@@ -287,7 +287,7 @@ namespace MusicTalent
             if (str_selected_controls.IndexOf(MusicTalent.p_cur_control_name + MusicTalent.p_sReturn) >= 0)
             {
                 old_ctl_name = MusicTalent.p_cur_control_name;
-                if (MusicTalent.GetTypeOfControl(old_ctl_name) != 5)
+                if (MusicTalent.GetTypeOfControl(old_ctl_name) != MusicTalent.p_const_type_remark)
                 {
                     n_text_label = 0;//* 按住的控件不为文本则需清除。
                 }
@@ -317,12 +317,12 @@ namespace MusicTalent
                     old_ctl_name = MusicTalent.p_cur_control_name;
                     int y2 = panel1.Controls[old_ctl_name].Height / 2;
                      
-                    if (MusicTalent.GetTypeOfControl(old_ctl_name) == 1) //* 考虑音符物件
+                    if (MusicTalent.GetTypeOfControl(old_ctl_name) == MusicTalent.p_const_type_sound) //* 考虑音符物件
                     {
                         this.userControl1x = (UserControl1)panel1.Controls[old_ctl_name];
                         y2 = userControl1x.Sound_symbol_top;
                     }
-                    else if (MusicTalent.GetTypeOfControl(old_ctl_name) == 3)
+                    else if (MusicTalent.GetTypeOfControl(old_ctl_name) == MusicTalent.p_const_type_section)
                     {
                         y2 = panel1.Controls[old_ctl_name].Height / 4;
                         userControl3x = (MyControls.UserControl3)panel1.Controls[old_ctl_name];
@@ -336,7 +336,7 @@ namespace MusicTalent
                                 y2 = y2 + 8;
                         }
                     }
-                    else if(MusicTalent.GetTypeOfControl(old_ctl_name) == 37)
+                    else if(MusicTalent.GetTypeOfControl(old_ctl_name) == MusicTalent.p_const_type_group)
                     { 
                         is_is_usercontrol37 = true;
                     }
@@ -357,7 +357,7 @@ namespace MusicTalent
                     y_pos = dlt_y2 + e.Y - MusicTalent.p_dlt_y2; 
 
                     //* 节线和音符要分别对待
-                    if (MusicTalent.GetTypeOfControl(old_ctl_name) != 5)
+                    if (MusicTalent.GetTypeOfControl(old_ctl_name) != MusicTalent.p_const_type_remark)
                     {
                         // The control's anchor point (the note symbol top, a quarter of a
                         // section's height, or half the height otherwise) is added before
@@ -456,7 +456,7 @@ namespace MusicTalent
 
                         // The guide line appears only when a single plain section line is dragged.
                         // Decoration and text sections get no guide.
-                        if (n_row_information == 1 && MusicTalent.GetTypeOfControl(old_ctl_name) == 3)
+                        if (n_row_information == 1 && MusicTalent.GetTypeOfControl(old_ctl_name) == MusicTalent.p_const_type_section)
                         {
                             this.userControl3x = (MyControls.UserControl3)panel1.Controls[old_ctl_name];
 
@@ -597,12 +597,12 @@ namespace MusicTalent
             panel1.Controls[ctl_name].Top = y_pos;
 
             int y2 = panel1.Controls[ctl_name].Height / 2;
-            if (MusicTalent.GetTypeOfControl(ctl_name) == 1)
+            if (MusicTalent.GetTypeOfControl(ctl_name) == MusicTalent.p_const_type_sound)
             {
                 this.userControl1x = (MyControls.UserControl1)panel1.Controls[ctl_name];
                 y2 =  userControl1x.Sound_symbol_top;
             }
-            else if (MusicTalent.GetTypeOfControl(ctl_name) == 3)
+            else if (MusicTalent.GetTypeOfControl(ctl_name) == MusicTalent.p_const_type_section)
             {
                 y2 = panel1.Controls[ctl_name].Height / 4;
             }
@@ -813,7 +813,7 @@ namespace MusicTalent
 
 
                     // 拖动结束后,判断属于哪一组轨道,然后计算新的水平偏移值.
-                    if (MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name) == 37)
+                    if (MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name) == MusicTalent.p_const_type_group)
                     { 
                         string org_y_value, all_org_sections_tag, belong_to_sections_info, org_track_section_groups_relation_info, org_new_config;
                         int n1, z, n_org_y_value, n_dlt_x;

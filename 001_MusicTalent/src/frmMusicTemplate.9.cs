@@ -168,31 +168,31 @@ namespace MusicTalent
                                 m_sCtl_Name = cc.Name;
                                 // Only the six known control types are marked and collected. Any
                                 // other control that touches the box is skipped.
-                                if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == 1)
+                                if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == MusicTalent.p_const_type_sound)
                                 {
                                     MyControls.UserControl1 userControl1x = new MyControls.UserControl1();
                                     userControl1x = (MyControls.UserControl1)cc;
                                     userControl1x.DisplayBox = 1;
                                 }
-                                else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == 2)
+                                else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == MusicTalent.p_const_type_instrument)
                                 {
                                     MyControls.UserControl2 userControl2x = new MyControls.UserControl2();
                                     userControl2x = (MyControls.UserControl2)cc;
                                     userControl2x.DisplayBox = 1;
                                 }
-                                else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == 3)
+                                else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == MusicTalent.p_const_type_section)
                                 {
                                     MyControls.UserControl3 userControl3x = new MyControls.UserControl3();
                                     userControl3x = (MyControls.UserControl3)cc;
                                     userControl3x.DisplayBox = 1;
                                 }
-                                else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == 4)
+                                else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == MusicTalent.p_const_type_graphic)
                                 {
                                     MyControls.UserControl4 userControl4x = new MyControls.UserControl4();
                                     userControl4x = (MyControls.UserControl4)cc;
                                     userControl4x.DisplayBox = 1;
                                 }
-                                else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == 5)
+                                else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == MusicTalent.p_const_type_remark)
                                 {
                                     MyControls.UserControl5 userControl5x = new MyControls.UserControl5();
                                     userControl5x = (MyControls.UserControl5)cc;
@@ -426,7 +426,7 @@ namespace MusicTalent
                     m_ctl_name = MusicTalent.GetColumn(MusicTalent.p_selected_ctl_names, ii, MusicTalent.p_sReturn);
                     // Other selected TITLE labels follow the drag. The sender is left out so it is
                     // not moved twice.
-                    if (MusicTalent.GetTypeOfControl(m_ctl_name) == 5)
+                    if (MusicTalent.GetTypeOfControl(m_ctl_name) == MusicTalent.p_const_type_remark)
                     {
                         userControl5x = (MyControls.UserControl5)panel1.Controls[m_ctl_name];
                         if (userControl5x.LabelType.IndexOf("TITLE") >= 0)
@@ -769,7 +769,7 @@ namespace MusicTalent
                     // refreshes the track numbers. No link is changed.
                     if (p2_is_moved_with_ctrl_key_down)
                     {
-                        if (MusicTalent.GetTypeOfControl(m_near_ctl_name) == 1)
+                        if (MusicTalent.GetTypeOfControl(m_near_ctl_name) == MusicTalent.p_const_type_sound)
                         {
                             userControl1x = (MyControls.UserControl1)panel1.Controls[m_near_ctl_name];
                             userControl1x.DisplayBox = 0;
@@ -820,7 +820,7 @@ namespace MusicTalent
             if (MusicTalent.CountOfString(MusicTalent.p_selected_ctl_names, MusicTalent.p_sReturn) == 1)//如果只选择了一个项目
             {
                 m_ctl_name1 = MusicTalent.GetColumn(MusicTalent.p_selected_ctl_names, 0, MusicTalent.p_sReturn);
-                if (MusicTalent.GetTypeOfControl(m_ctl_name1) == 1) //歌词
+                if (MusicTalent.GetTypeOfControl(m_ctl_name1) == MusicTalent.p_const_type_sound) //歌词
                 {
                     userControl1x = (MyControls.UserControl1)panel1.Controls[m_ctl_name1]; 
                     int nx1, ny1;
@@ -857,7 +857,7 @@ namespace MusicTalent
                         userControl1x.Word5 = MusicTalent.GetColumn(m_sNewInfo, 4, "\n").Trim();
                     }
                 }
-                else if (MusicTalent.GetTypeOfControl(m_ctl_name1) == 5)  //文本
+                else if (MusicTalent.GetTypeOfControl(m_ctl_name1) == MusicTalent.p_const_type_remark)  //文本
                 {
                     userControl5x = (MyControls.UserControl5)panel1.Controls[m_ctl_name1];
                     // Track remarks are not edited here; only a message is shown.
@@ -893,7 +893,7 @@ namespace MusicTalent
                         MessageBox.Show("轨道备注请在轨道号处按右键后编辑!");
                     }
                 }
-                else if (MusicTalent.GetTypeOfControl(m_ctl_name1) == 3)   //练习文本框
+                else if (MusicTalent.GetTypeOfControl(m_ctl_name1) == MusicTalent.p_const_type_section)   //练习文本框
                 {
                     userControl3x = (MyControls.UserControl3)panel1.Controls[m_ctl_name1];
                     if (userControl3x.SectionName.IndexOf("TEXT=") == 0)
@@ -942,7 +942,7 @@ namespace MusicTalent
             if (mCount == 1)
             {
                 nountype_nkeyval = MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name);
-                if (nountype_nkeyval == 1) { m_bNoteIsSelected = true; }
+                if (nountype_nkeyval == MusicTalent.p_const_type_sound) { m_bNoteIsSelected = true; }
              }
              MusicTalent.p_s = "";
              frmMyInputBox i01 = new frmMyInputBox("请输入文本信息后按回车", "");
