@@ -248,8 +248,6 @@ namespace MusicTalent
 
             int len;
 
-            int child_form_seqn;
-
             bool b_huge_amount;
 
             if (MusicTalent.p_is_playing) return;
@@ -335,9 +333,7 @@ namespace MusicTalent
             MusicTalent.p_is_need_check_controls_top = true;
             SetUndoChanges();
 
-            child_form_seqn = MusicTalent.p_cur_child_form_seqn;
-
-            ArrangeGraphics(child_form_seqn, false, "456");
+            ArrangeGraphics(MusicTalent.p_cur_child_form_seqn, false, "456");
 
             // The bottom prompt is cleared even when it was never shown.
             MusicTalent.MyBottomPrompt("");

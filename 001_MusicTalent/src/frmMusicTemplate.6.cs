@@ -199,18 +199,15 @@ namespace MusicTalent
                             if (me.VerticalDistanceFromLeftCtl != 0)
                             {
                                 Control me_lt = null;
-                                Control ctl4;
                                 try
                                 {
                                     if (left_ctl_name != "")
                                     {
-                                        ctl4 = MusicTalent.p_child_form_names[seqn].panel1.Controls[left_ctl_name];
-                                        me_lt = ctl4;
+                                        me_lt = MusicTalent.p_child_form_names[seqn].panel1.Controls[left_ctl_name];
                                     }
                                     else if (right_ctl_name != "")
                                     {
-                                        ctl4 = MusicTalent.p_child_form_names[seqn].panel1.Controls[right_ctl_name];
-                                        me_lt = ctl4;
+                                        me_lt = MusicTalent.p_child_form_names[seqn].panel1.Controls[right_ctl_name];
                                     }
                                 }
                                 catch
@@ -347,18 +344,15 @@ namespace MusicTalent
                                 if (lb.VerticalDistanceFromLeftCtl != 0)
                                 {
                                     Control me_lt = null;
-                                    Control ctl5;
                                     try
                                     {
                                         if (left_ctl_name != "")
                                         {
-                                            ctl5 = MusicTalent.p_child_form_names[seqn].panel1.Controls[left_ctl_name];
-                                            me_lt = ctl5;
+                                            me_lt = MusicTalent.p_child_form_names[seqn].panel1.Controls[left_ctl_name];
                                         }
                                         else if (right_ctl_name != "")
                                         {
-                                            ctl5 = MusicTalent.p_child_form_names[seqn].panel1.Controls[right_ctl_name];
-                                            me_lt = ctl5;
+                                            me_lt = MusicTalent.p_child_form_names[seqn].panel1.Controls[right_ctl_name];
                                         }
                                     }
                                     catch
@@ -503,18 +497,15 @@ namespace MusicTalent
                                 {
                                     Control me_lt = null;
 
-                                    Control ctl5;
                                     try
                                     {
                                         if (left_ctl_name != "")
                                         {
-                                            ctl5 = MusicTalent.p_child_form_names[seqn].panel1.Controls[left_ctl_name];
-                                            me_lt = ctl5;
+                                            me_lt = MusicTalent.p_child_form_names[seqn].panel1.Controls[left_ctl_name];
                                         }
                                         else if (right_ctl_name != "")
                                         {
-                                            ctl5 = MusicTalent.p_child_form_names[seqn].panel1.Controls[right_ctl_name];
-                                            me_lt = ctl5;
+                                            me_lt = MusicTalent.p_child_form_names[seqn].panel1.Controls[right_ctl_name];
                                         }
                                     }
                                     catch
@@ -611,10 +602,9 @@ namespace MusicTalent
             string ctl_nm = ctl.Name;
             if (MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_sound)
             {
-                // The new instance is discarded at once by the cast, and the cast throws if a
-                // control's name yields a type number that does not match its class.
-                UserControl1 me = new UserControl1();
-                me = (UserControl1)ctl;
+                // The cast throws if a control's name yields a type number that does not match
+                // its class.
+                UserControl1 me = (UserControl1)ctl;
                 if (me.DisplayBox != theFlag)
                 {
                     me.DisplayBox = theFlag;
@@ -623,8 +613,7 @@ namespace MusicTalent
             }
             else if (MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_instrument)
             {
-                UserControl2 me = new UserControl2();
-                me = (UserControl2)ctl;
+                UserControl2 me = (UserControl2)ctl;
                 if (me.DisplayBox != theFlag)
                 {
                     me.DisplayBox = theFlag;
@@ -633,8 +622,7 @@ namespace MusicTalent
             }
             else if (MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_section || MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_group)
             {
-                UserControl3 me = new UserControl3();
-                me = (UserControl3)ctl;
+                UserControl3 me = (UserControl3)ctl;
                 if (me.DisplayBox != theFlag)
                 {
                     me.DisplayBox = theFlag;
@@ -643,8 +631,7 @@ namespace MusicTalent
             }
             else if (MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_graphic)
             {
-                UserControl4 me = new UserControl4();
-                me = (UserControl4)ctl;
+                UserControl4 me = (UserControl4)ctl;
                 if (me.DisplayBox != theFlag)
                 {
                     me.DisplayBox = theFlag;
@@ -653,8 +640,7 @@ namespace MusicTalent
             }
             else if (MusicTalent.GetTypeOfControl(ctl_nm) == MusicTalent.p_const_type_remark)
             {
-                UserControl5 me = new UserControl5();
-                me = (UserControl5)ctl;
+                UserControl5 me = (UserControl5)ctl;
                 if (me.DisplayBox != theFlag)
                 {
                     me.DisplayBox = theFlag;
@@ -663,8 +649,7 @@ namespace MusicTalent
             }
             else if (MusicTalent.GetTypeOfControl(ctl_nm) == 6)
             {
-                UserControl6 me = new UserControl6();
-                me = (UserControl6)ctl;
+                UserControl6 me = (UserControl6)ctl;
                 if (me.DisplayBox != theFlag)
                 {
                     me.DisplayBox = theFlag;

@@ -174,20 +174,17 @@ namespace MusicTalent
                         {
                             if (MusicTalent.GetTypeOfControl(d) == MusicTalent.p_const_type_sound)
                             {
-                                MyControls.UserControl1 UserControl11x = new MyControls.UserControl1();
-                                UserControl11x = (MyControls.UserControl1)ctl;
+                                MyControls.UserControl1 UserControl11x = (MyControls.UserControl1)ctl;
                                 UserControl11x.DisplayBox = 1;
                             }
                             else if (MusicTalent.GetTypeOfControl(d) == MusicTalent.p_const_type_instrument)
                             {
-                                MyControls.UserControl2 UserControl21x = new MyControls.UserControl2();
-                                UserControl21x = (MyControls.UserControl2)ctl;
+                                MyControls.UserControl2 UserControl21x = (MyControls.UserControl2)ctl;
                                 UserControl21x.DisplayBox = 1;
                             }
                             else if (MusicTalent.GetTypeOfControl(d) == MusicTalent.p_const_type_section)
                             {
-                                MyControls.UserControl3 UserControl31x = new MyControls.UserControl3();
-                                UserControl31x = (MyControls.UserControl3)ctl;
+                                MyControls.UserControl3 UserControl31x = (MyControls.UserControl3)ctl;
                                 // For section controls, A keeps only those with DECOR=A50 and B
                                 // keeps only those with DECOR=A51; other sections are left
                                 // unselected.
@@ -196,20 +193,17 @@ namespace MusicTalent
                             }
                             else if (MusicTalent.GetTypeOfControl(d) == MusicTalent.p_const_type_graphic)
                             {
-                                MyControls.UserControl4 UserControl41x = new MyControls.UserControl4();
-                                UserControl41x = (MyControls.UserControl4)ctl;
+                                MyControls.UserControl4 UserControl41x = (MyControls.UserControl4)ctl;
                                 UserControl41x.DisplayBox = 1;
                             }
                             else if (MusicTalent.GetTypeOfControl(d) == MusicTalent.p_const_type_remark)
                             {
-                                MyControls.UserControl5 UserControl51x = new MyControls.UserControl5();
-                                UserControl51x = (MyControls.UserControl5)ctl;
+                                MyControls.UserControl5 UserControl51x = (MyControls.UserControl5)ctl;
                                 UserControl51x.DisplayBox = 1;
                             }
                             else if (MusicTalent.GetTypeOfControl(d) == 6)
                             {
-                                MyControls.UserControl6 UserControl61x = new MyControls.UserControl6();
-                                UserControl61x = (MyControls.UserControl6)ctl;
+                                MyControls.UserControl6 UserControl61x = (MyControls.UserControl6)ctl;
                                 UserControl61x.DisplayBox = 1;
                             }
                             else { boolTemp1 = false; }
@@ -250,7 +244,7 @@ namespace MusicTalent
                             mms = ""; do { mms = MusicTalent.GetYYMMDD_HHMMSSMS(); } while (smms_list.IndexOf(mms + ",") >= 0); smms_list += mms + ",";
                             mms = "_" + mms;
                             s = MusicTalent.GetColumn(MusicTalent.p_ClipBoard_objs_name, iTemp3, MusicTalent.p_sReturn);
-                            MyObject obj = new MyObject(); obj = MusicTalent.p_ClipBoard_objs_old[iTemp3];
+                            MyObject obj = MusicTalent.p_ClipBoard_objs_old[iTemp3];
                             obj.P_DisplayBox = 0;
                             t = obj.P_Tag; iTemp6 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(t, 0, ",")); iTemp2 = obj.P_Top;
                             // The offset is taken from the first object only, so the whole group
@@ -533,8 +527,7 @@ namespace MusicTalent
                                     for (iTemp1 = 0; iTemp1 < MusicTalent.p_undo_his_objs_count[iTemp2]; iTemp1++)
                                     {
                                         s = MusicTalent.GetColumn(MusicTalent.p_undo_his_objs_name[iTemp2], iTemp1, MusicTalent.p_sReturn);
-                                        MyObject obj_old = new MyObject(), obj_new = new MyObject();
-                                        obj_old = MusicTalent.p_undo_his_objs_old[iTemp2, iTemp1]; obj_new = MusicTalent.p_undo_his_objs_new[iTemp2, iTemp1];
+                                        MyObject obj_old = MusicTalent.p_undo_his_objs_old[iTemp2, iTemp1], obj_new = MusicTalent.p_undo_his_objs_new[iTemp2, iTemp1];
                                         t = obj_new.P_Tag;
                                         b = obj_old.P_Tag;
                                         if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_sound)
@@ -644,8 +637,7 @@ namespace MusicTalent
                                     for (iTemp1 = 0; iTemp1 < MusicTalent.p_undo_his_objs_count[iTemp2]; iTemp1++)
                                     {
                                         s = MusicTalent.GetColumn(MusicTalent.p_undo_his_objs_name[iTemp2], iTemp1, MusicTalent.p_sReturn);
-                                        MyObject obj_old = new MyObject();
-                                        obj_old = MusicTalent.p_undo_his_objs_old[iTemp2, iTemp1];
+                                        MyObject obj_old = MusicTalent.p_undo_his_objs_old[iTemp2, iTemp1];
                                         b = obj_old.P_Tag;
                                         if (MusicTalent.GetTypeOfControl(s) == MusicTalent.p_const_type_sound)
                                         {
@@ -713,8 +705,7 @@ namespace MusicTalent
                                     for (iTemp1 = 0; iTemp1 < MusicTalent.p_undo_his_objs_count[iTemp2]; iTemp1++)
                                     {
                                         s = MusicTalent.GetColumn(MusicTalent.p_undo_his_objs_name[iTemp2], iTemp1, MusicTalent.p_sReturn);
-                                        MyObject obj_new = new MyObject();
-                                        obj_new = MusicTalent.p_undo_his_objs_new[iTemp2, iTemp1];
+                                        MyObject obj_new = MusicTalent.p_undo_his_objs_new[iTemp2, iTemp1];
                                         t = obj_new.P_Tag;
                                         panel1.Controls.Remove(panel1.Controls[s]);
                                         MyRemoveCtlFromList(Convert.ToInt16(MusicTalent.GetColumn(t, 0, ",")), s, t);
@@ -735,7 +726,7 @@ namespace MusicTalent
                         // restored notes.
                         if (!MusicTalent.p_is_hide_words)
                         {
-                            MyControls.UserControl1 UserControl11x = new MyControls.UserControl1();
+                            MyControls.UserControl1 UserControl11x;
                             for (iTemp4 = 0; iTemp4 < MusicTalent.p_curr_tracks_count; iTemp4++)
                             {
                                 try

@@ -187,10 +187,7 @@ namespace MusicTalent
             {
                 MusicTalent.p_is_mouse_down = true;
                 
-                MyControls.UserControl3 myctl;
-                myctl = new MyControls.UserControl3();
-
-                myctl = (MyControls.UserControl3)sender; //* sender
+                MyControls.UserControl3 myctl = (MyControls.UserControl3)sender; //* sender
                 this.userControl3x = myctl;
                 userControl3x.Focus();
 

@@ -170,38 +170,32 @@ namespace MusicTalent
                                 // other control that touches the box is skipped.
                                 if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == MusicTalent.p_const_type_sound)
                                 {
-                                    MyControls.UserControl1 userControl1x = new MyControls.UserControl1();
-                                    userControl1x = (MyControls.UserControl1)cc;
+                                    MyControls.UserControl1 userControl1x = (MyControls.UserControl1)cc;
                                     userControl1x.DisplayBox = 1;
                                 }
                                 else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == MusicTalent.p_const_type_instrument)
                                 {
-                                    MyControls.UserControl2 userControl2x = new MyControls.UserControl2();
-                                    userControl2x = (MyControls.UserControl2)cc;
+                                    MyControls.UserControl2 userControl2x = (MyControls.UserControl2)cc;
                                     userControl2x.DisplayBox = 1;
                                 }
                                 else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == MusicTalent.p_const_type_section)
                                 {
-                                    MyControls.UserControl3 userControl3x = new MyControls.UserControl3();
-                                    userControl3x = (MyControls.UserControl3)cc;
+                                    MyControls.UserControl3 userControl3x = (MyControls.UserControl3)cc;
                                     userControl3x.DisplayBox = 1;
                                 }
                                 else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == MusicTalent.p_const_type_graphic)
                                 {
-                                    MyControls.UserControl4 userControl4x = new MyControls.UserControl4();
-                                    userControl4x = (MyControls.UserControl4)cc;
+                                    MyControls.UserControl4 userControl4x = (MyControls.UserControl4)cc;
                                     userControl4x.DisplayBox = 1;
                                 }
                                 else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == MusicTalent.p_const_type_remark)
                                 {
-                                    MyControls.UserControl5 userControl5x = new MyControls.UserControl5();
-                                    userControl5x = (MyControls.UserControl5)cc;
+                                    MyControls.UserControl5 userControl5x = (MyControls.UserControl5)cc;
                                     userControl5x.DisplayBox = 1;
                                 }
                                 else if (MusicTalent.GetTypeOfControl(m_sCtl_Name) == 6)
                                 {
-                                    MyControls.UserControl6 userControl6x = new MyControls.UserControl6();
-                                    userControl6x = (MyControls.UserControl6)cc;
+                                    MyControls.UserControl6 userControl6x = (MyControls.UserControl6)cc;
                                     userControl6x.DisplayBox = 1;
                                 }
                                 else
@@ -307,27 +301,19 @@ namespace MusicTalent
                 {
                     if (MusicTalent.p_cur_graphic_name == "常用1_连音0")
                     {
-                        int ncchildfrm;
-                        ncchildfrm = MusicTalent.p_cur_child_form_seqn;
-                        MusicTalent.p_child_form_names[ncchildfrm].textBox1.Text = "CMD_GRAPHIC=ARC_N";
+                        MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].textBox1.Text = "CMD_GRAPHIC=ARC_N";
                     }
                     else if (MusicTalent.p_cur_graphic_name == "常用1_连音1")
                     {
-                        int ncchildfrm;
-                        ncchildfrm = MusicTalent.p_cur_child_form_seqn;
-                        MusicTalent.p_child_form_names[ncchildfrm].textBox1.Text = "CMD_GRAPHIC=ARC1_N";
+                        MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].textBox1.Text = "CMD_GRAPHIC=ARC1_N";
                     }
                     else if (MusicTalent.p_cur_graphic_name == "常用1_连音2")
                     {
-                        int ncchildfrm;
-                        ncchildfrm = MusicTalent.p_cur_child_form_seqn;
-                        MusicTalent.p_child_form_names[ncchildfrm].textBox1.Text = "CMD_GRAPHIC=ARC2_N";
+                        MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].textBox1.Text = "CMD_GRAPHIC=ARC2_N";
                     }
                     else if (MusicTalent.p_cur_graphic_name == "常用1_连音3")
                     {
-                        int ncchildfrm;
-                        ncchildfrm = MusicTalent.p_cur_child_form_seqn;
-                        MusicTalent.p_child_form_names[ncchildfrm].textBox1.Text = "CMD_GRAPHIC=ARC3_N";
+                        MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].textBox1.Text = "CMD_GRAPHIC=ARC3_N";
                     }  
                 }
             }
@@ -348,8 +334,7 @@ namespace MusicTalent
                 if (MusicTalent.p_is_in_cursor_mode)
                 {
                     MusicTalent.p_is_mouse_down = true;
-                    MyControls.UserControl5 m_userControl5x = new MyControls.UserControl5();
-                    m_userControl5x = (MyControls.UserControl5)sender;
+                    MyControls.UserControl5 m_userControl5x = (MyControls.UserControl5)sender;
                     userControl5x = m_userControl5x;
                     userControl5x.Focus();
                     Rectangle r1 = new Rectangle(m_userControl5x.Left, m_userControl5x.Top,
@@ -583,8 +568,7 @@ namespace MusicTalent
                         {
                             if (MusicTalent.p_nearly_ctl_name.IndexOf("TRACK_NO") < 0)
                             {
-                                MyControls.UserControl1 m_userControl51 = new MyControls.UserControl1();
-                                m_userControl51 = (MyControls.UserControl1)panel1.Controls[MusicTalent.p_nearly_ctl_name];
+                                MyControls.UserControl1 m_userControl51 = (MyControls.UserControl1)panel1.Controls[MusicTalent.p_nearly_ctl_name];
                                 m_userControl51.DisplayBox = 0;
                             }                               
                         }
@@ -593,8 +577,7 @@ namespace MusicTalent
                         {
                             if (MusicTalent.p_nearly_ctl_name.IndexOf("TRACK_NO") < 0)
                             {
-                                MyControls.UserControl1 m_userControl51 = new MyControls.UserControl1();
-                                m_userControl51 = (MyControls.UserControl1)panel1.Controls[MusicTalent.p_nearly_ctl_name];
+                                MyControls.UserControl1 m_userControl51 = (MyControls.UserControl1)panel1.Controls[MusicTalent.p_nearly_ctl_name];
                                 m_userControl51.DisplayBox = 2;
                             }
                         }
