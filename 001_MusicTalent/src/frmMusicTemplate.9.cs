@@ -128,7 +128,7 @@ namespace MusicTalent
                             // The child form is driven through its textBox1 command text. A bad
                             // sequence number or missing form is ignored, and capture mode is
                             // still switched off below.
-                            MusicTalent.p_child_form_names[Convert.ToInt32(MusicTalent.p_cur_child_form_seqn)].textBox1.Text = "CMD_COPY_AS_PICTURE";
+                            MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].textBox1.Text = "CMD_COPY_AS_PICTURE";
                         }
                         catch
                         {
