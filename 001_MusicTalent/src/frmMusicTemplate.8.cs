@@ -533,7 +533,7 @@ namespace MusicTalent
                         tag_pos_x = MusicTalent.GetColumn(MusicTalent.p_track_nos_which_have_diff_word_lines, 1, tag_pos_x + "=");
 
                         tag_pos_x = MusicTalent.GetColumn(tag_pos_x, 0, ",");
-                        y2n1 = y2n1 + (MusicTalent.p_word_lines - MusicTalent.MyConvertToInt32(tag_pos_x)) * 12;
+                        y2n1 = y2n1 + (MusicTalent.p_word_lines - MusicTalent.MyConvertToInt32(tag_pos_x)) * UserControl1.p_word_line_height;
                     }
                 }
 
