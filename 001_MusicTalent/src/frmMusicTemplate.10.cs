@@ -28,7 +28,7 @@ namespace MusicTalent
 			
 			if(MusicTalent.p_is_in_cursor_mode)
 			{
-                int def_width_and_height = (-4);
+                int vertical_distance = (-4);
                 userControl5x = new MyControls.UserControl5();
 
 				new_remark=remark_text;
@@ -47,9 +47,9 @@ namespace MusicTalent
 				{		
                     // Types without "<>" get an offset of font height + 13, since -4 is
                     // subtracted. For example, font height 12 gives 25. "<>" types keep -4.
-                    def_width_and_height = label_font.Height + 9 - def_width_and_height;                            
+                    vertical_distance = label_font.Height + 9 - vertical_distance;                            
 				}//if(label_type.IndexOf("<>")<0)
-                userControl5x.VerticalDistanceFromLeftCtl = def_width_and_height;
+                userControl5x.VerticalDistanceFromLeftCtl = vertical_distance;
 				
                 userControl5x.LabelForeColor = MusicTalent.p_def5_cLabelForeColor;
 
@@ -236,9 +236,9 @@ namespace MusicTalent
 
         private void insertBlank(string cur_ctl_name, int cur_distance, string exclude_ctl_name)
         {
-            int nFirstIndex = -1, i;
+            int nEndIndex = -1, i;
 
-            int nSec;
+            int nTrackNo;
 
             int nStart_x;
 
@@ -256,17 +256,17 @@ namespace MusicTalent
 
             if (cur_distance == 0) return;
 
-            // The section number is the first comma column of the Tag. Convert.ToInt16 throws if
+            // The track number is the first comma column of the Tag. Convert.ToInt16 throws if
             // that column is not numeric or is outside the short range.
             s = panel1.Controls[cur_ctl_name].Tag.ToString();
-            nSec = System.Convert.ToInt16(MusicTalent.GetColumn(s, 0, ","));
+            nTrackNo = System.Convert.ToInt16(MusicTalent.GetColumn(s, 0, ","));
 
             // This is the centre X of the control in scrolled panel coordinates, so controls are
             // compared regardless of scroll position.
             nStart_x = panel1.Controls[cur_ctl_name].Left + panel1.Controls[cur_ctl_name].Width / 2 + panel1.HorizontalScroll.Value;
 
             sorted_snd_ctl_names = MusicTalent.GetSortedSoundControlNames("SOUND,INSTRUMENT,SECTION",
-                                                                    nSec.ToString(),
+                                                                    nTrackNo.ToString(),
                                                                     nStart_x, 0, 
                                                                     false,false, false, MusicTalent.p_nCur_track_no);
             len = sorted_snd_ctl_names.Length;
@@ -284,13 +284,13 @@ namespace MusicTalent
                 Application.DoEvents();
             }//if (b_huge_amount)
 
-            // Walk from the end to find the last non-null slot: nFirstIndex becomes one past it,
+            // Walk from the end to find the last non-null slot: nEndIndex becomes one past it,
             // so the move loops below skip the trailing nulls. The undo list is built here, before
             // any control moves, so it holds the positions from before the push.
             for (i = sorted_snd_ctl_names.Length - 1; i >= 0; i--)
             {
                 if (sorted_snd_ctl_names[i] == null) continue;
-                if (nFirstIndex == -1) nFirstIndex = i + 1;
+                if (nEndIndex == -1) nEndIndex = i + 1;
                 ctl_name = MusicTalent.GetColumn(sorted_snd_ctl_names[i], 2, "@");
                 if (ctl_name == exclude_ctl_name) continue;
                 s = s + ctl_name + MusicTalent.p_sReturn;                
@@ -304,27 +304,27 @@ namespace MusicTalent
 
                 // Moves run from the far end of the sorted list back toward the start point, the
                 // same order in which names were added to the undo list.
-                for (i = nFirstIndex - 1; i >= 0; i--)
+                for (i = nEndIndex - 1; i >= 0; i--)
                 {
                     // The bar steps before the null check, so every slot counts. The loop starts
-                    // at nFirstIndex-1, which is below len, so Value never goes past Maximum.
+                    // at nEndIndex-1, which is below len, so Value never goes past Maximum.
                     MusicTalent.frmMain.toolStripProgressBar1.Value++;
                     if (sorted_snd_ctl_names[i] == null) continue;
                     ctl_name = MusicTalent.GetColumn(sorted_snd_ctl_names[i], 2, "@");
                     if (ctl_name == exclude_ctl_name) continue;
                     MyMovingForOneCtl(ctl_name, cur_distance, 0);
-                }//for(i=nFirstIndex-1;i>=0;i--)
+                }//for(i=nEndIndex-1;i>=0;i--)
                 MusicTalent.frmMain.toolStripProgressBar1.Value = 0;                             
             }//if (b_huge_amount)
             else
             {
-                for (i = nFirstIndex - 1; i >= 0; i--)
+                for (i = nEndIndex - 1; i >= 0; i--)
                 {
                     if (sorted_snd_ctl_names[i] == null) continue;
                     ctl_name = MusicTalent.GetColumn(sorted_snd_ctl_names[i], 2, "@");
                     if (ctl_name == exclude_ctl_name) continue;
                     MyMovingForOneCtl(ctl_name, cur_distance, 0);             
-                }//for(i=nFirstIndex-1;i>=0;i--)
+                }//for(i=nEndIndex-1;i>=0;i--)
             }//else if
 
             panel1.Controls[cur_ctl_name].IsAccessible = true;

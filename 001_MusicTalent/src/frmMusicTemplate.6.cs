@@ -14,10 +14,10 @@ namespace MusicTalent
         /// </summary>
         public static void ArrangeGraphics(int seqn, bool is_forced, string sTypes)
         {
-            int seqn_temp, k, width_me, left, right, left_extened, right_extened, string_lengh;
+            int seqn_temp, k, width_me, left, right, left_extened, right_extened, line_length;
             int distance_me_left_to_lt, lt_right, lt_left, lt_width;
             string left_ctl_name, right_ctl_name;
-            string sTmpName, sTmp, existed_master_treble_staff_ctl_names, tmpstr1, tmpstr2;
+            string sTmpName, sTmp, old_tag, tmpstr1, tmpstr2;
             bool is_panel_attribute_been_changed, ltctl_is_exist;
             UserControl4 me;
             UserControl5 lb;
@@ -37,7 +37,7 @@ namespace MusicTalent
                 if (sTypes.IndexOf(ctl_type.ToString()) >= 0)
                 {
 
-                    existed_master_treble_staff_ctl_names = ctl0.Tag.ToString();
+                    old_tag = ctl0.Tag.ToString();
                     // tmpstr2 receives the anchor's Tag and stays empty when no anchor is found,
                     // which leaves this control's Tag unchanged below.
                     tmpstr2 = "";
@@ -127,12 +127,12 @@ namespace MusicTalent
                             }
 
                             // Worked example: left anchor at Left 100, width 20, no extension;
-                            // right anchor at Left 200, width 20. Then string_lengh = 200 - 100 +
+                            // right anchor at Left 200, width 20. Then line_length = 200 - 100 +
                             // 20 = 120 before trimming.
                             left = width_me;
 
-                            string_lengh = right - width_me;
-                            string_lengh = string_lengh + lt_right;
+                            line_length = right - width_me;
+                            line_length = line_length + lt_right;
 
                             // An arc starts and ends at the centres of the two anchors. In the
                             // example, left becomes 110 and the length becomes 120 - 10 - 10 =
@@ -140,8 +140,8 @@ namespace MusicTalent
                             if (me.Graphic_Name.IndexOf("ARC=") >= 0)
                             {
                                 left = left + lt_width / 2;
-                                string_lengh = string_lengh - lt_width / 2;
-                                string_lengh = string_lengh - lt_right / 2;
+                                line_length = line_length - lt_width / 2;
+                                line_length = line_length - lt_right / 2;
                             }
                             else
                             {
@@ -149,8 +149,8 @@ namespace MusicTalent
                                 // pixel. In the example, left becomes 103 and the length becomes
                                 // 120 - 3 - 3 = 114.
                                 left = left + lt_width / 8 + 1;
-                                string_lengh = string_lengh - lt_width / 8 - 1;
-                                string_lengh = string_lengh - lt_right / 8 - 1;
+                                line_length = line_length - lt_width / 8 - 1;
+                                line_length = line_length - lt_right / 8 - 1;
 
                             }
 
@@ -175,16 +175,16 @@ namespace MusicTalent
                             }
 
                             //v3.1.8j 為了1D上來時2D未移動造成UC4切不斷的情況添加必要判斷條件
-                            //  of string_lengh > 10 是 3Y 或 3z_27 或 5Y0A:-8 時 string_lengh 為 6,如沒這條件會造成錯誤
-                            if (string_lengh >= 6)
+                            //  of line_length > 10 是 3Y 或 3z_27 或 5Y0A:-8 時 line_length 為 6,如沒這條件會造成錯誤
+                            if (line_length >= 6)
                             {
-                                if (ctl0.Width != string_lengh)
+                                if (ctl0.Width != line_length)
                                 {
                                     // The width is stretched only when both ends are anchored. A
                                     // single anchor moves the mark but never resizes it.
                                     if (left_ctl_name != "" && right_ctl_name != "")
                                     {
-                                        ctl0.Width = string_lengh;
+                                        ctl0.Width = line_length;
                                         is_panel_attribute_been_changed = true;
                                     }
                                 }
@@ -566,16 +566,16 @@ namespace MusicTalent
                     // Tag rewrite example: Tag "A,B,C" with anchor Tag "X,Y" becomes "X,B,C".
                     // Empty entries after the first are dropped, and nothing changes when the
                     // first entries already match or no anchor was found.
-                    left_ctl_name= MusicTalent.GetColumn ( existed_master_treble_staff_ctl_names,0,",");
+                    left_ctl_name= MusicTalent.GetColumn ( old_tag,0,",");
                     right_ctl_name = MusicTalent.GetColumn(tmpstr2, 0, ",");
 
                     if (left_ctl_name != right_ctl_name && right_ctl_name !="")
                     {
-                        k = MusicTalent.CountOfString(existed_master_treble_staff_ctl_names, ",") + 1;
+                        k = MusicTalent.CountOfString(old_tag, ",") + 1;
                         tmpstr1 = right_ctl_name;
                         for (j = 1; j < k; j++)
                         {
-                            left_ctl_name = MusicTalent.GetColumn(existed_master_treble_staff_ctl_names, j, ",");
+                            left_ctl_name = MusicTalent.GetColumn(old_tag, j, ",");
                             if (left_ctl_name != "")
                             {
                                 tmpstr1 = tmpstr1 + "," + left_ctl_name;
@@ -750,10 +750,10 @@ namespace MusicTalent
         {
             string ns, sTo;
             // Both tables have three-character entries at the same offsets, so the index of a key
-            // in sBaseTone is the index of its code in sPatch. For example, "#F," sits at 18,
-            // giving "06", and "BB," sits at 39, giving "FE".
+            // in sBaseTone is the index of its code in sKeySignatureCodes. For example, "#F," sits
+            // at 18, giving "06", and "BB," sits at 39, giving "FE".
             string sBaseTone = "0C,0G,0D,0A,0E,0B,#F,#C,BC,BG,BD,BA,BE,BB,0F,";
-            string sPatch = "00,01,02,03,04,05,06,07,F9,FA,FB,FC,FD,FE,FF,";
+            string sKeySignatureCodes = "00,01,02,03,04,05,06,07,F9,FA,FB,FC,FD,FE,FF,";
 
             //v2.5.0
             sTo = sToneBase.Trim().ToUpper();
@@ -775,7 +775,7 @@ namespace MusicTalent
                 nn = 0;
             }
 
-            ns = sPatch.Substring(nn, 2);
+            ns = sKeySignatureCodes.Substring(nn, 2);
 
             return ns;
         }
@@ -841,21 +841,21 @@ namespace MusicTalent
             string sTmp1, sTmp2, sReturn;
             bool is_rslv_loop, it_is_begin;
 
-            string[] allSectionSections = new string[s.Length];
+            string[] sections = new string[s.Length];
             // The input array is copied, so the caller's array is never modified.
-            s.CopyTo(allSectionSections, 0);
+            s.CopyTo(sections, 0);
 
-            len = allSectionSections.Length;
+            len = sections.Length;
 
-            sTmp1 = allSectionSections[0].ToUpper();
+            sTmp1 = sections[0].ToUpper();
             it_is_begin = true;
 
-            sTmp1 = allSectionSections[allSectionSections.Length - 1];
+            sTmp1 = sections[sections.Length - 1];
             if (it_is_begin)
             {
                 do
                 {
-                    len = allSectionSections.Length;
+                    len = sections.Length;
                     is_rslv_loop = false;
 
                     start0 = -1;
@@ -866,7 +866,7 @@ namespace MusicTalent
                     // innermost first. Each pass rebuilds the array and starts the search again.
                     for (j = len - 1; j >= 0; j--)
                     {
-                        sTmp1 = allSectionSections[j].ToUpper();
+                        sTmp1 = sections[j].ToUpper();
                         sTmp2 = "#SEC=BEGIN";
                         if (sTmp1.IndexOf(sTmp2) >= 0)
                         {
@@ -879,7 +879,7 @@ namespace MusicTalent
                             sTmp2 = "#SEC=END:" + loop_end.ToString();
                             for (i = start0 + 1; i < len; i++)
                             {
-                                sTmp1 = allSectionSections[i].ToUpper();
+                                sTmp1 = sections[i].ToUpper();
                                 if (sTmp1.IndexOf(sTmp2) >= 0)
                                 {
                                     end0 = i;
@@ -898,7 +898,7 @@ namespace MusicTalent
                         sReturn = "";
                         for (j = 0; j < start0; j++)
                         {
-                            sTmp1 = allSectionSections[j].ToUpper();
+                            sTmp1 = sections[j].ToUpper();
                             sReturn = sReturn + sTmp1 + jgf;
                         }
 
@@ -908,14 +908,14 @@ namespace MusicTalent
                         {
                             for (i = start0 + 1; i <= end0 - 1; i++)
                             {
-                                sTmp1 = allSectionSections[i].ToUpper();
+                                sTmp1 = sections[i].ToUpper();
                                 sReturn = sReturn + sTmp1 + jgf;
                             }
                         }
 
                         for (j = end0 + 1; j < len; j++)
                         {
-                            sTmp1 = allSectionSections[j].ToUpper();
+                            sTmp1 = sections[j].ToUpper();
                             sReturn = sReturn + sTmp1 + jgf;
                         }
 
@@ -923,11 +923,11 @@ namespace MusicTalent
                         // last element, and that element is carried through later passes.
                         if (jgf == ",")
                         {
-                            allSectionSections = sReturn.Split(',');
+                            sections = sReturn.Split(',');
                         }
                         else if (jgf == "~")
                         {
-                            allSectionSections = sReturn.Split('~');
+                            sections = sReturn.Split('~');
                         }
                     }
                     else if (start0 == -1 && end0 == -1)
@@ -944,7 +944,7 @@ namespace MusicTalent
                 } while (is_rslv_loop);
             }
 
-            return allSectionSections;
+            return sections;
         }
 
     }

@@ -861,10 +861,10 @@ namespace MusicTalent
                     panel1.HorizontalScroll.Value = 0; panel1.VerticalScroll.Value = 0;
                     System.Windows.Forms.Application.DoEvents(); userControl34.Left = 10; userControl34.Focus();
                     iTemp2 = MusicTalent.p_cur_child_form_seqn;
-                    s2 = MusicTalent.p_temp_midi_fname; SaveFileDialog opendlg = new SaveFileDialog(); opendlg.InitialDirectory = MusicTalent.p_cur_work_path; opendlg.FileName = MusicTalent.GetColumn(MusicTalent.p_cur_doc_full_name, 0, ".") + ".MID"; opendlg.Filter = "MIDI文件(*.MID)|*.MID|所有文件(*.*)|*.*";
-                    if (opendlg.ShowDialog(this) == DialogResult.OK)
+                    s2 = MusicTalent.p_temp_midi_fname; SaveFileDialog savedlg = new SaveFileDialog(); savedlg.InitialDirectory = MusicTalent.p_cur_work_path; savedlg.FileName = MusicTalent.GetColumn(MusicTalent.p_cur_doc_full_name, 0, ".") + ".MID"; savedlg.Filter = "MIDI文件(*.MID)|*.MID|所有文件(*.*)|*.*";
+                    if (savedlg.ShowDialog(this) == DialogResult.OK)
                     {
-                        s = opendlg.FileName; s2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(s), System.IO.Path.GetFileName(s).ToUpper().Trim());
+                        s = savedlg.FileName; s2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(s), System.IO.Path.GetFileName(s).ToUpper().Trim());
                         // The ".MID" extension is added when missing. The file name is uppercased;
                         // the folder keeps its case, which matters where paths are case-sensitive.
                         iTemp4 = s2.Length; if (iTemp4 > 4) { if (s2.Substring(iTemp4 - 4, 4) != ".MID") { s2 += ".MID"; } } else { s2 += ".MID"; }

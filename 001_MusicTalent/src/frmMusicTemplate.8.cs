@@ -232,7 +232,7 @@ namespace MusicTalent
             string old_ctl_name = "";
             string str_selected_controls, str1, new_pos_y_info, new_tag1, tag_pos_x, ctl_name_tmp;
            
-            string tag_pos_x_for_left_control = "", tag_pos_x_for_top_control = "";
+            string leftmost_ctl_name = "", topmost_ctl_name = "";
 
             bool is_good_for_move;
             int n_text_label = 0; //* 文本框的个数 为0说明文本框不存在.
@@ -263,13 +263,13 @@ namespace MusicTalent
 
                 if (x_pos > dlt_x2)
                 {
-                    tag_pos_x_for_left_control = old_ctl_name;
+                    leftmost_ctl_name = old_ctl_name;
                     x_pos = dlt_x2;
                 }
 
                 if (y_pos > dlt_y2)
                 {
-                    tag_pos_x_for_top_control = old_ctl_name;
+                    topmost_ctl_name = old_ctl_name;
                     y_pos = dlt_y2;
                 }
                  
@@ -309,7 +309,7 @@ namespace MusicTalent
             {
                 try
                 { 
-                    bool is_is_usercontrol37 = false;
+                    bool is_usercontrol37 = false;
 
                     old_ctl_name = MusicTalent.p_cur_control_name;
                     int y2 = panel1.Controls[old_ctl_name].Height / 2;
@@ -335,7 +335,7 @@ namespace MusicTalent
                     }
                     else if(MusicTalent.GetTypeOfControl(old_ctl_name) == MusicTalent.p_const_type_group)
                     { 
-                        is_is_usercontrol37 = true;
+                        is_usercontrol37 = true;
                     }
 
                     dlt_x2 = panel1.Controls[old_ctl_name].Left;
@@ -343,7 +343,7 @@ namespace MusicTalent
 
                     // Type 37 controls may go as far left as the bare left margin. Every other
                     // type must stay right of both extra left margins as well.
-                    int n2 = is_is_usercontrol37 ? MusicTalent.p_margin_left : MusicTalent.p_margin_left + MusicTalent.p_ext_margin_left2 + MusicTalent.p_ext_margin_left1;
+                    int n2 = is_usercontrol37 ? MusicTalent.p_margin_left : MusicTalent.p_margin_left + MusicTalent.p_ext_margin_left2 + MusicTalent.p_ext_margin_left1;
 
                     x_pos = dlt_x2 + e.X - MusicTalent.p_dlt_x2;
 
@@ -363,7 +363,7 @@ namespace MusicTalent
                         y_pos = y_pos + y2;
                         // Type 37 keeps its original Top both before and after snapping. Only the
                         // row number is taken from the snap.
-                        if (is_is_usercontrol37)
+                        if (is_usercontrol37)
                         {
                             y_pos = dlt_y2;
                         }
@@ -373,7 +373,7 @@ namespace MusicTalent
                         n_row = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(new_pos_y_info, 1, ","));
                         y_pos = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(new_pos_y_info, 2, ","));
 
-                        if (is_is_usercontrol37)
+                        if (is_usercontrol37)
                         {
                             y_pos = dlt_y2;
                         }
@@ -396,12 +396,12 @@ namespace MusicTalent
                     // The delta is checked against the extreme controls, not the grabbed one. If
                     // it would push any member past the left margin or above the title area, the
                     // whole move is refused.
-                    if (panel1.Controls[tag_pos_x_for_left_control].Left + dlt_x2 < n2)
+                    if (panel1.Controls[leftmost_ctl_name].Left + dlt_x2 < n2)
                     {
                         is_good_for_move = false;
                     }
 
-                    if (panel1.Controls[tag_pos_x_for_top_control].Top + dlt_y2 < MusicTalent.p_margin_top + MusicTalent.p_title_height)
+                    if (panel1.Controls[topmost_ctl_name].Top + dlt_y2 < MusicTalent.p_margin_top + MusicTalent.p_title_height)
                     {
                         is_good_for_move = false;
                     }
@@ -693,7 +693,7 @@ namespace MusicTalent
        
             MusicTalent.p_is_in_cursor_mode = true;
        
-            bool bg_1 = true;
+            bool bCanBeAdded = true;
 
             foreach (System.Windows.Forms.Control cltemp in panel1.Controls) 
             { 
@@ -701,26 +701,26 @@ namespace MusicTalent
                 {
                     if (cltemp.Name != userControl3x.Name)
                     {
-                        bg_1 = false;
+                        bCanBeAdded = false;
                         break;
                     }
                 }
             }
 
-            if (bg_1)
+            if (bCanBeAdded)
             { 
-                int ctl_section_half_width, ctl_section_half_height;
+                int ctl_section_half_width, ctl_section_quarter_height;
 
                 //* 创建一个对象
                 ctl_section_half_width = userControl3x.Width / 2;
-                ctl_section_half_height = userControl3x.Height / 4;
+                ctl_section_quarter_height = userControl3x.Height / 4;
 
                 x_pos = x_pos + ctl_section_half_width;
                 x_pos = x_pos + panel1.HorizontalScroll.Value;
 
                 // Snapping uses a quarter of the height as the anchor, the same value
                 // SelectedControlsMoving uses for sections.
-                string str2 = MyGetPosYInfoAfterMultiPage(y_pos, (-ctl_section_half_height - 4), false);
+                string str2 = MyGetPosYInfoAfterMultiPage(y_pos, (-ctl_section_quarter_height - 4), false);
 
                 int n1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(str2, 1, ",")); //* 节号
                 y_pos = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(str2, 2, ","));
@@ -812,20 +812,20 @@ namespace MusicTalent
                     // 拖动结束后,判断属于哪一组轨道,然后计算新的水平偏移值.
                     if (MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name) == MusicTalent.p_const_type_group)
                     { 
-                        string org_y_value, all_org_sections_tag, belong_to_sections_info, org_track_section_groups_relation_info, org_new_config;
-                        int n1, z, n_org_y_value, n_dlt_x;
+                        string group_index, all_org_sections_tag, belong_to_sections_info, org_track_section_groups_relation_info, org_new_config;
+                        int n1, z, n_track_no, n_dlt_x;
 
                         all_org_sections_tag = userControl3x.Tag.ToString();
                         all_org_sections_tag = MusicTalent.GetColumn(all_org_sections_tag, 0, ",");
-                        n_org_y_value = MusicTalent.MyConvertToInt32(all_org_sections_tag); //* 原始位置y
+                        n_track_no = MusicTalent.MyConvertToInt32(all_org_sections_tag); //* 原始轨道号
 
                         all_org_sections_tag = MusicTalent.get_seperated_track_group_info(MusicTalent.p_track_groups_that_section_should_in_same_time);
 
                         org_track_section_groups_relation_info = MusicTalent.GetColumn(all_org_sections_tag, 0, "=>");
                         belong_to_sections_info = MusicTalent.GetColumn(all_org_sections_tag, 1, "=>");
 
-                        all_org_sections_tag = get_belong_to_track_groups(n_org_y_value, n_org_y_value, org_track_section_groups_relation_info);
-                        org_y_value = MusicTalent.GetColumn(all_org_sections_tag, 0, "=");
+                        all_org_sections_tag = get_belong_to_track_groups(n_track_no, n_track_no, org_track_section_groups_relation_info);
+                        group_index = MusicTalent.GetColumn(all_org_sections_tag, 0, "=");
                         all_org_sections_tag = MusicTalent.GetColumn(all_org_sections_tag, 1, "=");
 
                         if (all_org_sections_tag != "")
@@ -837,9 +837,9 @@ namespace MusicTalent
 
                             // A group with no entry is first added with offset 0, so the rebuild
                             // loop below finds and replaces it.
-                            if(("," + MusicTalent.p_track_groups_dlt_x_values).IndexOf("," + org_y_value + "=") < 0)
+                            if(("," + MusicTalent.p_track_groups_dlt_x_values).IndexOf("," + group_index + "=") < 0)
                             {
-                                MusicTalent.p_track_groups_dlt_x_values = MusicTalent.p_track_groups_dlt_x_values + org_y_value + "=0,";
+                                MusicTalent.p_track_groups_dlt_x_values = MusicTalent.p_track_groups_dlt_x_values + group_index + "=0,";
                             }
 
                             z = MusicTalent.CountOfString(MusicTalent.p_track_groups_dlt_x_values, ",");
@@ -849,7 +849,7 @@ namespace MusicTalent
                                 str2 = MusicTalent.GetColumn(MusicTalent.p_track_groups_dlt_x_values, n1, ",");
                                 str3 = MusicTalent.GetColumn(str2, 0, "=");
                                 belong_to_sections_info = MusicTalent.GetColumn(str2, 1, "=");
-                                if (str3 == org_y_value)
+                                if (str3 == group_index)
                                 {
                                     // The offset is measured from the left margin plus the first
                                     // extra margin, adjusted for horizontal scroll.

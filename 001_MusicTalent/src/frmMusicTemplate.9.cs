@@ -63,28 +63,28 @@ namespace MusicTalent
                             userControl34.Left = e.X;
                             MusicTalent.p_old_control_name = "";
                             MusicTalent.p_cur_control_name = "";
-                            int softener_left, softner_top, halfWidth, halfHeight;
+                            int cursor_left, cursor_top, halfWidth, halfHeight;
                             string info;
-                            softener_left = e.X;
-                            softner_top = e.Y;
+                            cursor_left = e.X;
+                            cursor_top = e.Y;
                             halfWidth = textBox2.Width / 2;
                             halfHeight = textBox2.Height / 4;
-                            softener_left = softener_left + halfWidth;
+                            cursor_left = cursor_left + halfWidth;
                             // The position info comes back as a comma list. Column 1 is the track
                             // number and column 2 is the top snapped to that track.
-                            info = MyGetPosYInfoAfterMultiPage(softner_top, -textBox2.Height / 3, false);
+                            info = MyGetPosYInfoAfterMultiPage(cursor_top, -textBox2.Height / 3, false);
                             int nTrackNo = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(info, 1, ","));
-                            softner_top = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(info, 2, ","));
+                            cursor_top = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(info, 2, ","));
                             // The cursor is never placed left of the combined left margins, so it
                             // cannot land over the track header area.
-                            if (softener_left < MusicTalent.p_margin_left+MusicTalent.p_ext_margin_left2+MusicTalent.p_ext_margin_left1)
+                            if (cursor_left < MusicTalent.p_margin_left+MusicTalent.p_ext_margin_left2+MusicTalent.p_ext_margin_left1)
                             {
-                                softener_left = MusicTalent.p_margin_left+MusicTalent.p_ext_margin_left2+MusicTalent.p_ext_margin_left1;
+                                cursor_left = MusicTalent.p_margin_left+MusicTalent.p_ext_margin_left2+MusicTalent.p_ext_margin_left1;
                             }
                             string sCurTrackNo = Convert.ToString(nTrackNo);
                             sCurTrackNo = sCurTrackNo.PadLeft(2, '0');
-                            textBox2.Left = softener_left;
-                            textBox2.Top = softner_top;
+                            textBox2.Left = cursor_left;
+                            textBox2.Top = cursor_top;
                             textBox2.Width = 5;
                             textBox2.Visible = true;
                             MusicTalent.p_cur_control_name = "";
@@ -397,7 +397,7 @@ namespace MusicTalent
             }
             int nx, ny, dm_x, dm_y;
             int nx1, ny1;
-            String dont_care_info = "";
+            String anchor_tag = "";
             String cur_ctl_name;
             String m_sSelected_Ctl_Names = "";
             cur_ctl_name = "";
@@ -478,7 +478,7 @@ namespace MusicTalent
                             }
                             // The anchor's tag is kept so the label takes its track number, column
                             // 0, instead of one computed from its own height.
-                            dont_care_info = panel1.Controls[cur_ctl_name].Tag.ToString();
+                            anchor_tag = panel1.Controls[cur_ctl_name].Tag.ToString();
                         }
                         catch
                         {
@@ -568,8 +568,8 @@ namespace MusicTalent
                         {
                             if (MusicTalent.p_nearly_ctl_name.IndexOf("TRACK_NO") < 0)
                             {
-                                MyControls.UserControl1 m_userControl51 = (MyControls.UserControl1)panel1.Controls[MusicTalent.p_nearly_ctl_name];
-                                m_userControl51.DisplayBox = 0;
+                                MyControls.UserControl1 m_userControl1 = (MyControls.UserControl1)panel1.Controls[MusicTalent.p_nearly_ctl_name];
+                                m_userControl1.DisplayBox = 0;
                             }                               
                         }
                         MusicTalent.p_nearly_ctl_name = cur_ctl_name;
@@ -577,8 +577,8 @@ namespace MusicTalent
                         {
                             if (MusicTalent.p_nearly_ctl_name.IndexOf("TRACK_NO") < 0)
                             {
-                                MyControls.UserControl1 m_userControl51 = (MyControls.UserControl1)panel1.Controls[MusicTalent.p_nearly_ctl_name];
-                                m_userControl51.DisplayBox = 2;
+                                MyControls.UserControl1 m_userControl1 = (MyControls.UserControl1)panel1.Controls[MusicTalent.p_nearly_ctl_name];
+                                m_userControl1.DisplayBox = 2;
                             }
                         }
                     }
@@ -608,9 +608,9 @@ namespace MusicTalent
                     string qText = Convert.ToString(Math.Round(1.0 * (ny1 + d0_1) / MusicTalent.p_pos_y_mod_by, 0));
                     qText = qText.PadLeft(2, '0');
                     
-                    if (dont_care_info != "")
+                    if (anchor_tag != "")
                     {
-                        qText = MusicTalent.GetColumn(dont_care_info, 0, ",");
+                        qText = MusicTalent.GetColumn(anchor_tag, 0, ",");
                     }
                     userControl5x.Tag = qText + "," + MusicTalent.GetFixedNumeric(nx1, MusicTalent.p_xy_fixed_len) + "," + MusicTalent.GetFixedNumeric(ny1, MusicTalent.p_xy_fixed_len);
                     MusicTalent.p_is_draged = true;
@@ -920,12 +920,12 @@ namespace MusicTalent
         /// </summary>
         private void insert_text_info()
         {
-            int nountype_nkeyval,mCount; bool m_bNoteIsSelected=false;
+            int nCtlType,mCount; bool m_bNoteIsSelected=false;
             mCount = MusicTalent.CountOfString(MusicTalent.p_selected_ctl_names, MusicTalent.p_sReturn);
             if (mCount == 1)
             {
-                nountype_nkeyval = MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name);
-                if (nountype_nkeyval == MusicTalent.p_const_type_sound) { m_bNoteIsSelected = true; }
+                nCtlType = MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name);
+                if (nCtlType == MusicTalent.p_const_type_sound) { m_bNoteIsSelected = true; }
              }
              MusicTalent.p_s = "";
              frmMyInputBox i01 = new frmMyInputBox("请输入文本信息后按回车", "");
