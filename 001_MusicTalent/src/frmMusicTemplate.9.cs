@@ -434,7 +434,6 @@ namespace MusicTalent
                 String m_left_ctl_name = userControl5x.Left_Ctl_Name;
                 String m_right_ctl_name = userControl5x.Right_Ctl_Name;
                 int d0_1 = userControl5x.Height / 2;
-                int d1_1 = panel1.VerticalScroll.Value;
 
                 // The offset is measured from the stored press point, in the label's own
                 // coordinates. While the label follows the mouse, this delta stays close to the
@@ -595,7 +594,6 @@ namespace MusicTalent
                         }
                     }
                     d0_1 = userControl5x.Height / 2;
-                    d1_1 = panel1.VerticalScroll.Value;
                     nx1 = userControl5x.Left;
                     ny1 = userControl5x.Top;
                     // Adding the scroll offsets turns panel coordinates into document coordinates,
@@ -630,11 +628,8 @@ namespace MusicTalent
         //-----------------------------------------
         public void userControl51_MouseUp02()
         {
-            int headpic_x0, headpic_y0;
             int nx, ny;
             Boolean bCanBeAdded;
-            headpic_x0 = this.Left;
-            headpic_y0 = this.Top;
             nx = userControl5x.Left;
             ny = userControl5x.Top;
             {
@@ -709,10 +704,7 @@ namespace MusicTalent
                 SetUndoControls(MusicTalent.p_cur_control_name);
             }
 
-            int headpic_x0, headpic_y0;
             int nd1, nd2;
-            headpic_x0 = this.Left;
-            headpic_y0 = this.Top;
             nd1 = userControl5x.Left;
             nd2 = userControl5x.Top;
 
