@@ -1,11 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
 
 namespace MusicTalent
 {

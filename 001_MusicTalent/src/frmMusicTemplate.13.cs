@@ -1,10 +1,5 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
-
-
-using System.Data.OleDb;
-
 
 using static MusicTalent.MusicTalent;
 
