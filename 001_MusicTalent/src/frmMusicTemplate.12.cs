@@ -248,18 +248,18 @@ namespace MusicTalent
             string sname = MusicTalent.GetColumn(MusicTalent.p_selected_ctl_names, 0, MusicTalent.p_sReturn);
             // The first selected control supplies the font the dialog opens with; type 1 also sets
             // the default sound font.
-            if (MusicTalent.GetTypeOfControl(sname) == 1)
+            if (MusicTalent.GetTypeOfControl(sname) == MusicTalent.p_const_type_sound)
             {
                 userControl1x = (MyControls.UserControl1)panel1.Controls[sname];
                 MusicTalent.p_def_sound_font = userControl1x.LabelFont;
                 MusicTalent.p_def_remark_font = userControl1x.LabelFont;
             }
-            if (MusicTalent.GetTypeOfControl(sname) == 3)
+            if (MusicTalent.GetTypeOfControl(sname) == MusicTalent.p_const_type_section)
             {
                 userControl3x = (MyControls.UserControl3)panel1.Controls[sname];
                 MusicTalent.p_def_remark_font = userControl3x.LabelFont;
             }
-            else if (MusicTalent.GetTypeOfControl(sname) == 5)
+            else if (MusicTalent.GetTypeOfControl(sname) == MusicTalent.p_const_type_remark)
             {
                 userControl5x = (MyControls.UserControl5)panel1.Controls[sname];
                 MusicTalent.p_def_remark_font = userControl5x.LabelFont;
@@ -280,18 +280,18 @@ namespace MusicTalent
             for (i = 0; i < cnt; i++)
             {
                 sname = MusicTalent.GetColumn(MusicTalent.p_selected_ctl_names, i, MusicTalent.p_sReturn);
-                if (MusicTalent.GetTypeOfControl(sname) == 1)
+                if (MusicTalent.GetTypeOfControl(sname) == MusicTalent.p_const_type_sound)
                 {
                     userControl1x = (MyControls.UserControl1)panel1.Controls[sname];
                     userControl1x.LabelFont = f;
                     MusicTalent.p_def_sound_font = f;
                 }
-                if (MusicTalent.GetTypeOfControl(sname) == 3)
+                if (MusicTalent.GetTypeOfControl(sname) == MusicTalent.p_const_type_section)
                 {
                     userControl3x = (MyControls.UserControl3)panel1.Controls[sname];
                     userControl3x.LabelFont = f;
                 }
-                else if (MusicTalent.GetTypeOfControl(sname) == 5)
+                else if (MusicTalent.GetTypeOfControl(sname) == MusicTalent.p_const_type_remark)
                 {
                     userControl5x = (MyControls.UserControl5)panel1.Controls[sname];
                     userControl5x.LabelFont = f;
@@ -371,7 +371,7 @@ namespace MusicTalent
         {
             // Only type 1 controls carry left/right ornament notes; other types are ignored.
             string sname = MusicTalent.p_cur_control_name;
-            if (MusicTalent.GetTypeOfControl(sname) != 1)
+            if (MusicTalent.GetTypeOfControl(sname) != MusicTalent.p_const_type_sound)
             {
                 return;
             }
@@ -411,7 +411,7 @@ namespace MusicTalent
             for (i = 0; i < cnt; i++)
             {
                 sname = MusicTalent.GetColumn(MusicTalent.p_selected_ctl_names, i, MusicTalent.p_sReturn);
-                if (MusicTalent.GetTypeOfControl(sname) == 1)
+                if (MusicTalent.GetTypeOfControl(sname) == MusicTalent.p_const_type_sound)
                 {
                     soneControls = soneControls + sname + MusicTalent.p_sReturn;
                     lYinXiangCnt++;
@@ -469,7 +469,7 @@ namespace MusicTalent
             string sname, sSoundSymbols, sSoundLevels, sHalf_Up_Downs;
 
             sname = MusicTalent.p_cur_control_name;
-            if (MusicTalent.GetTypeOfControl(sname) != 1)
+            if (MusicTalent.GetTypeOfControl(sname) != MusicTalent.p_const_type_sound)
             {
                 return;
             }
@@ -484,7 +484,7 @@ namespace MusicTalent
             for (i = 0; i < cnt; i++)
             {
                 sname = MusicTalent.GetColumn(MusicTalent.p_ClipBoard_objs_name, i, MusicTalent.p_sReturn);
-                if (MusicTalent.GetTypeOfControl(sname) == 1)
+                if (MusicTalent.GetTypeOfControl(sname) == MusicTalent.p_const_type_sound)
                 {
                     MyObject objx = new MyObject();
                     objx = MusicTalent.p_ClipBoard_objs_old[i];

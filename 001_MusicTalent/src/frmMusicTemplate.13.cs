@@ -30,7 +30,7 @@ namespace MusicTalent
             for (n = 0; n < k; n++)
             {
                 ctlname = GetColumn(p_selected_ctl_names, n, p_sReturn);
-                if (GetTypeOfControl(ctlname) == 2)
+                if (GetTypeOfControl(ctlname) == p_const_type_instrument)
                 {
                     userControl2x = (MyControls.UserControl2)panel1.Controls[ctlname];
 
@@ -144,18 +144,18 @@ namespace MusicTalent
                 ctlname = GetColumn(p_selected_ctl_names, n, p_sReturn);
                 // Type 1 is checked separately from the type 3/5 chain, but a control has only one
                 // type, so at most one branch applies.
-                if (GetTypeOfControl(ctlname) == 1)
+                if (GetTypeOfControl(ctlname) == p_const_type_sound)
                 {
                     userControl1x = (MyControls.UserControl1)panel1.Controls[ctlname];
                     userControl1x.ForeColor_Symbol = p_def_remark_color;
                 }
 
-                if (GetTypeOfControl(ctlname) == 3)
+                if (GetTypeOfControl(ctlname) == p_const_type_section)
                 {
                     userControl3x = (MyControls.UserControl3)panel1.Controls[ctlname];
                     userControl3x.LineColor = p_def_remark_color;
                 }
-                else if (GetTypeOfControl(ctlname) == 5)
+                else if (GetTypeOfControl(ctlname) == p_const_type_remark)
                 {
                     userControl5x = (MyControls.UserControl5)panel1.Controls[ctlname];
                     userControl5x.LabelForeColor = p_def_remark_color;
@@ -272,7 +272,7 @@ namespace MusicTalent
             {
                 n = GetTypeOfControl(s_prev);
                 // Only symbol types 1 to 3 carry the "track,pos" Tag that is parsed below.
-                if (n != 1 && n != 2 && n != 3)
+                if (n != p_const_type_sound && n != p_const_type_instrument && n != p_const_type_section)
                 {
                     return;
                 }
@@ -531,7 +531,7 @@ namespace MusicTalent
 
                 if (m_know_s != "")
                 {
-                    if (GetTypeOfControl(m_know_s) == 1)
+                    if (GetTypeOfControl(m_know_s) == p_const_type_sound)
                     {
                         userControl1x = (MyControls.UserControl1)panel1.Controls[m_know_s];
                         SetExtendPanel(userControl1x, true);
@@ -799,7 +799,7 @@ namespace MusicTalent
 
                 if (m_know_s != "")
                 {
-                    if (GetTypeOfControl(m_know_s) == 1)
+                    if (GetTypeOfControl(m_know_s) == p_const_type_sound)
                     {
                         userControl1x = (MyControls.UserControl1)panel1.Controls[m_know_s];
                         SetExtendPanel(userControl1x, true);
@@ -851,8 +851,8 @@ namespace MusicTalent
             {
                 tmp_s = GetColumn(multi_ctlnames, n, p_sReturn);
                 int decor_type = GetTypeOfControl(tmp_s);
-                if (decor_type == 1 || decor_type == 2 || 
-                    decor_type == 3)
+                if (decor_type == p_const_type_sound || decor_type == p_const_type_instrument || 
+                    decor_type == p_const_type_section)
                 {
                     tmp_s = panel1.Controls[tmp_s].Tag.ToString();
                     string bb = GetColumn(tmp_s, 0, ",");
@@ -884,7 +884,7 @@ namespace MusicTalent
                 {
                     tmp_s = GetColumn(multi_ctlnames, n, p_sReturn);
                     int decor_type = GetTypeOfControl(tmp_s);
-                    if (decor_type == 3)
+                    if (decor_type == p_const_type_section)
                     {
                         userControl3x = (MyControls.UserControl3)panel1.Controls[tmp_s];
                         if ((userControl3x.SectionName.IndexOf("DECOR=A50") >= 0))
@@ -913,15 +913,15 @@ namespace MusicTalent
                     ctlname = panel1.Controls[tmp_s].Tag.ToString();
                     monitor_ctlname = GetColumn(ctlname, 0, ",");
                     int decor_type = GetTypeOfControl(tmp_s);
-                    if (decor_type == 1 || decor_type == 2 ||
-                        decor_type == 3)
+                    if (decor_type == p_const_type_sound || decor_type == p_const_type_instrument ||
+                        decor_type == p_const_type_section)
                     {
                         // start_pos totals the widths of the symbols plus one spacing each. The
                         // trailing spacing is taken off after the loop.
                         start_pos += panel1.Controls[tmp_s].Width;
                         start_pos += p_pos_x_mod_by;
 
-                        if (decor_type == 1)
+                        if (decor_type == p_const_type_sound)
                         {
                             userControl1x = (MyControls.UserControl1)panel1.Controls[tmp_s];
 
@@ -1036,7 +1036,7 @@ namespace MusicTalent
                 MyControls.UserControl3 obj = (MyControls.UserControl3)sender;
                 ((Control)obj).Enabled = false;
             }
-            op_MouseEnter(sender, e, 3);
+            op_MouseEnter(sender, e, p_const_type_section);
         }
 
         public void userControl31_MouseLeave(object sender, EventArgs e)
@@ -1060,7 +1060,7 @@ namespace MusicTalent
             {
                 return;
             }
-            if (obj_type == 1)
+            if (obj_type == p_const_type_sound)
             {
                 if (p_is_edit_words == false)
                 {
@@ -1076,7 +1076,7 @@ namespace MusicTalent
                 }
 
             }
-            else if (obj_type == 2)
+            else if (obj_type == p_const_type_instrument)
             {
                 MyControls.UserControl2 obj = (MyControls.UserControl2)sender;
                 p2_old_flag1 = obj.DisplayBox;
@@ -1086,7 +1086,7 @@ namespace MusicTalent
                     ((Control)obj).BringToFront();
                 }
             }
-            else if (obj_type == 3)
+            else if (obj_type == p_const_type_section)
             {
                 MyControls.UserControl3 obj = (MyControls.UserControl3)sender;
                 p2_old_flag1 = obj.DisplayBox;
@@ -1096,7 +1096,7 @@ namespace MusicTalent
                     ((Control)obj).BringToFront();
                 }
             }
-            else if (obj_type == 4)
+            else if (obj_type == p_const_type_graphic)
             {
                 MyControls.UserControl4 obj = (MyControls.UserControl4)sender;
                 p2_old_flag1 = obj.DisplayBox;
@@ -1106,7 +1106,7 @@ namespace MusicTalent
                     ((Control)obj).BringToFront();
                 }
             }
-            else if (obj_type == 5)
+            else if (obj_type == p_const_type_remark)
             {
                 MyControls.UserControl5 obj = (MyControls.UserControl5)sender;
                 p2_old_flag1 = obj.DisplayBox;
@@ -1122,7 +1122,7 @@ namespace MusicTalent
 
         public void userControl11_MouseEnter(object sender, EventArgs e)
         {
-            op_MouseEnter(sender, e, 1);
+            op_MouseEnter(sender, e, p_const_type_sound);
         }
 
 
@@ -1137,7 +1137,7 @@ namespace MusicTalent
             {
                 return;
             }
-            if (obj_type == 1)
+            if (obj_type == p_const_type_sound)
             {
                 MyControls.UserControl1 obj = (MyControls.UserControl1)sender;
                 ((Control)obj).Enabled = true;
@@ -1146,7 +1146,7 @@ namespace MusicTalent
                     obj.DisplayBox = p2_old_flag1;
                 }
             }
-            else if (obj_type == 2)
+            else if (obj_type == p_const_type_instrument)
             {
                 MyControls.UserControl2 obj = (MyControls.UserControl2)sender;
                 ((Control)obj).Enabled = true;
@@ -1155,7 +1155,7 @@ namespace MusicTalent
                     obj.DisplayBox = p2_old_flag1;
                 }
             }
-            else if (obj_type == 3)
+            else if (obj_type == p_const_type_section)
             {
                 // Type-3 controls go back behind the others on leave, so the symbols they overlap
                 // can be clicked again.
@@ -1167,7 +1167,7 @@ namespace MusicTalent
                 }
                 ((Control)obj).SendToBack();
             }
-            else if (obj_type == 4)
+            else if (obj_type == p_const_type_graphic)
             {
                 MyControls.UserControl4 obj = (MyControls.UserControl4)sender;
                 ((Control)obj).Enabled = true;
@@ -1176,7 +1176,7 @@ namespace MusicTalent
                     obj.DisplayBox = p2_old_flag1;
                 }
             }
-            else if (obj_type == 5)
+            else if (obj_type == p_const_type_remark)
             {
                 MyControls.UserControl5 obj = (MyControls.UserControl5)sender;
                 ((Control)obj).Enabled = true;
@@ -1185,7 +1185,7 @@ namespace MusicTalent
                     obj.DisplayBox = p2_old_flag1;
                 }
             }
-            else if (obj_type == 37)
+            else if (obj_type == p_const_type_group)
             {
                 MyControls.UserControl3 obj = (MyControls.UserControl3)sender;
                 ((Control)obj).Enabled = true;
@@ -1205,12 +1205,12 @@ namespace MusicTalent
                 MyControls.UserControl1 obj = (MyControls.UserControl1)sender;
                 ((Control)obj).Enabled = true;
             }
-            op_MouseLeave(sender, e, 1);
+            op_MouseLeave(sender, e, p_const_type_sound);
         }
 
         public void userControl21_MouseEnter(object sender, EventArgs e)
         {
-            op_MouseEnter(sender, e, 2);
+            op_MouseEnter(sender, e, p_const_type_instrument);
         }
 
         public void userControl21_MouseLeave(object sender, EventArgs e)
@@ -1220,11 +1220,11 @@ namespace MusicTalent
                 MyControls.UserControl2 obj = (MyControls.UserControl2)sender;
                 ((Control)obj).Enabled = true;
             }
-            op_MouseLeave(sender, e, 2);
+            op_MouseLeave(sender, e, p_const_type_instrument);
         }
         public void userControl41_MouseEnter(object sender, EventArgs e)
         {
-            op_MouseEnter(sender, e, 4);
+            op_MouseEnter(sender, e, p_const_type_graphic);
         }
 
         public void userControl41_MouseLeave(object sender, EventArgs e)
@@ -1234,12 +1234,12 @@ namespace MusicTalent
                 MyControls.UserControl4 obj = (MyControls.UserControl4)sender;
                 ((Control)obj).Enabled = true;
             }
-            op_MouseLeave(sender, e, 4);
+            op_MouseLeave(sender, e, p_const_type_graphic);
         }
 
         public void userControl51_MouseEnter(object sender, EventArgs e)
         {
-            op_MouseEnter(sender, e, 5);
+            op_MouseEnter(sender, e, p_const_type_remark);
         }
 
         public void userControl51_MouseLeave(object sender, EventArgs e)
@@ -1249,7 +1249,7 @@ namespace MusicTalent
                 MyControls.UserControl5 obj = (MyControls.UserControl5)sender;
                 ((Control)obj).Enabled = true;
             }
-            op_MouseLeave(sender, e, 5);
+            op_MouseLeave(sender, e, p_const_type_remark);
         }
 
         public void userControl61_MouseEnter(object sender, EventArgs e)

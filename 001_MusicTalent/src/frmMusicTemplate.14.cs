@@ -1200,7 +1200,7 @@ namespace MusicTalent
             // This only runs when the current control has type 2. Each checkbox is checked when
             // the matching "H1" to "H4" marker is absent from BigBaseTone.
             if (MusicTalent.p_cur_control_name != ""
-                && MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name) == 2)
+                && MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name) == MusicTalent.p_const_type_instrument)
             {
                 frmSetInstrumentInfo frmSetInstrumentInfo01 = new frmSetInstrumentInfo();
                 this.userControl2x = (UserControl2)panel1.Controls[MusicTalent.p_cur_control_name];
