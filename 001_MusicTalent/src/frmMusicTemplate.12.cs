@@ -789,7 +789,7 @@ namespace MusicTalent
                         // and padded to two digits; e.g. top 95, height 10, divisor 20 gives
                         // (95+5)/20 = 5, so "05". A linked note's own first Tag field overrides
                         // it.
-                        s = Convert.ToString(Math.Round((double)(1.0 * (y + w) / MusicTalent.p_pos_y_mod_by), 0));
+                        s = Convert.ToString(Math.Round(1.0 * (y + w) / MusicTalent.p_pos_y_mod_by, 0));
                         s = s.PadLeft(2, '0');
                         if (sheadControlTag != "")
                         {

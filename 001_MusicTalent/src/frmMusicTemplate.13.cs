@@ -1034,7 +1034,7 @@ namespace MusicTalent
             if (p_is_in_cursor_mode == false)
             {
                 MyControls.UserControl3 obj = (MyControls.UserControl3)sender;
-                ((Control)obj).Enabled = false;
+                obj.Enabled = false;
             }
             op_MouseEnter(sender, e, p_const_type_section);
         }
@@ -1045,7 +1045,7 @@ namespace MusicTalent
 
             if (p_is_in_cursor_mode == false)
             {
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
             }
             op_MouseLeave(sender, e, GetTypeOfControl(obj.Name));
         }
@@ -1071,7 +1071,7 @@ namespace MusicTalent
                     if (obj.DisplayBox == 0) //原来不亮
                     {
                         obj.DisplayBox = 2;
-                        ((Control)obj).BringToFront();
+                        obj.BringToFront();
                     }
                 }
 
@@ -1083,7 +1083,7 @@ namespace MusicTalent
                 if (obj.DisplayBox == 0) //原来不亮
                 {
                     obj.DisplayBox = 2;
-                    ((Control)obj).BringToFront();
+                    obj.BringToFront();
                 }
             }
             else if (obj_type == p_const_type_section)
@@ -1093,7 +1093,7 @@ namespace MusicTalent
                 if (obj.DisplayBox == 0) //原来不亮
                 {
                     obj.DisplayBox = 2;
-                    ((Control)obj).BringToFront();
+                    obj.BringToFront();
                 }
             }
             else if (obj_type == p_const_type_graphic)
@@ -1103,7 +1103,7 @@ namespace MusicTalent
                 if (obj.DisplayBox == 0) //原来不亮
                 {
                     obj.DisplayBox = 2;
-                    ((Control)obj).BringToFront();
+                    obj.BringToFront();
                 }
             }
             else if (obj_type == p_const_type_remark)
@@ -1113,7 +1113,7 @@ namespace MusicTalent
                 if (obj.DisplayBox == 0) //原来不亮
                 {
                     obj.DisplayBox = 2;
-                    ((Control)obj).BringToFront();
+                    obj.BringToFront();
                 }
             }
 
@@ -1140,7 +1140,7 @@ namespace MusicTalent
             if (obj_type == p_const_type_sound)
             {
                 MyControls.UserControl1 obj = (MyControls.UserControl1)sender;
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
                 if (obj.DisplayBox == 2)
                 {
                     obj.DisplayBox = p2_old_flag1;
@@ -1149,7 +1149,7 @@ namespace MusicTalent
             else if (obj_type == p_const_type_instrument)
             {
                 MyControls.UserControl2 obj = (MyControls.UserControl2)sender;
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
                 if (obj.DisplayBox == 2)
                 {
                     obj.DisplayBox = p2_old_flag1;
@@ -1160,17 +1160,17 @@ namespace MusicTalent
                 // Type-3 controls go back behind the others on leave, so the symbols they overlap
                 // can be clicked again.
                 MyControls.UserControl3 obj = (MyControls.UserControl3)sender;
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
                 if (obj.DisplayBox == 2)
                 {
                     obj.DisplayBox = p2_old_flag1;
                 }
-                ((Control)obj).SendToBack();
+                obj.SendToBack();
             }
             else if (obj_type == p_const_type_graphic)
             {
                 MyControls.UserControl4 obj = (MyControls.UserControl4)sender;
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
                 if (obj.DisplayBox == 2)
                 {
                     obj.DisplayBox = p2_old_flag1;
@@ -1179,7 +1179,7 @@ namespace MusicTalent
             else if (obj_type == p_const_type_remark)
             {
                 MyControls.UserControl5 obj = (MyControls.UserControl5)sender;
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
                 if (obj.DisplayBox == 2)
                 {
                     obj.DisplayBox = p2_old_flag1;
@@ -1188,7 +1188,7 @@ namespace MusicTalent
             else if (obj_type == p_const_type_group)
             {
                 MyControls.UserControl3 obj = (MyControls.UserControl3)sender;
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
                 if (obj.DisplayBox == 2)
                 {
                     obj.DisplayBox = p2_old_flag1;
@@ -1203,7 +1203,7 @@ namespace MusicTalent
             if (p_is_in_cursor_mode == false)
             {
                 MyControls.UserControl1 obj = (MyControls.UserControl1)sender;
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
             }
             op_MouseLeave(sender, e, p_const_type_sound);
         }
@@ -1218,7 +1218,7 @@ namespace MusicTalent
             if (p_is_in_cursor_mode == false)
             {
                 MyControls.UserControl2 obj = (MyControls.UserControl2)sender;
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
             }
             op_MouseLeave(sender, e, p_const_type_instrument);
         }
@@ -1232,7 +1232,7 @@ namespace MusicTalent
             if (p_is_in_cursor_mode == false)
             {
                 MyControls.UserControl4 obj = (MyControls.UserControl4)sender;
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
             }
             op_MouseLeave(sender, e, p_const_type_graphic);
         }
@@ -1247,7 +1247,7 @@ namespace MusicTalent
             if (p_is_in_cursor_mode == false)
             {
                 MyControls.UserControl5 obj = (MyControls.UserControl5)sender;
-                ((Control)obj).Enabled = true;
+                obj.Enabled = true;
             }
             op_MouseLeave(sender, e, p_const_type_remark);
         }
