@@ -63,11 +63,9 @@ namespace MusicTalent
                             // panel1 keeps its colours.
                             if (it1 == MusicTalent.p_const_type_sound)
                             {
-                                MyControls.UserControl1 mUserControl1 = new MyControls.UserControl1();
                                 // The loop's own control is recoloured (a lookup by name finds
-                                // nothing once DoEvents has let another handler delete it), so the
-                                // instance created on the line above is never used.
-                                mUserControl1 = (MyControls.UserControl1)ctl;
+                                // nothing once DoEvents has let another handler delete it).
+                                MyControls.UserControl1 mUserControl1 = (MyControls.UserControl1)ctl;
                                 mUserControl1.ForeColor_Symbol = MusicTalent.p_def1_cForeColor_Symbol;
                                 mUserControl1.ForeColor_UnderScore = MusicTalent.p_def1_cForeColor_UnderScore;
                                 mUserControl1.ForeColor_Word = MusicTalent.p_def1_cForeColor_Word;
@@ -76,26 +74,22 @@ namespace MusicTalent
                             }
                             else if (it1 == MusicTalent.p_const_type_instrument)
                             {
-                                MyControls.UserControl2 mUserControl2 = new MyControls.UserControl2();
-                                mUserControl2 = (MyControls.UserControl2)ctl;
+                                MyControls.UserControl2 mUserControl2 = (MyControls.UserControl2)ctl;
                                 mUserControl2.ForeColor_Word = MusicTalent.p_def2_cForeColor_Word;
                             }
                             else if (it1 == MusicTalent.p_const_type_section)
                             {
-                                MyControls.UserControl3 mUserControl3 = new MyControls.UserControl3();
-                                mUserControl3 = (MyControls.UserControl3)ctl;
+                                MyControls.UserControl3 mUserControl3 = (MyControls.UserControl3)ctl;
                                 mUserControl3.LineColor = MusicTalent.p_def3_cLineColor;
                             }
                             else if (it1 == MusicTalent.p_const_type_graphic)
                             {
-                                MyControls.UserControl4 mUserControl4 = new MyControls.UserControl4();
-                                mUserControl4 = (MyControls.UserControl4)ctl;
+                                MyControls.UserControl4 mUserControl4 = (MyControls.UserControl4)ctl;
                                 mUserControl4.ForeColor_Word = MusicTalent.p_def4_cForeColor_Word;
                             }
                             else if (it1 == MusicTalent.p_const_type_remark)
                             {
-                                MyControls.UserControl5 mUserControl5 = new MyControls.UserControl5();
-                                mUserControl5 = (MyControls.UserControl5)ctl;
+                                MyControls.UserControl5 mUserControl5 = (MyControls.UserControl5)ctl;
                                 mUserControl5.LabelForeColor = MusicTalent.p_def5_cLabelForeColor;
                             }
                         }
@@ -128,8 +122,7 @@ namespace MusicTalent
                                         // the note must be placed again, as after a tuplet merge.
                                         if (panel1.Controls[sName].IsAccessible) //IsAccessible当为true时则进行控制，其它情况是已经控制过了
                                         {
-                                            MyControls.UserControl1 mUserControl1 = new MyControls.UserControl1();
-                                            mUserControl1 = (MyControls.UserControl1)panel1.Controls[sName];
+                                            MyControls.UserControl1 mUserControl1 = (MyControls.UserControl1)panel1.Controls[sName];
                                             mUserControl1.IsAccessible = false; //已经处理过
                                             // The first comma field of the Tag is the item's
                                             // sequence number. Convert.ToInt16 limits it to
@@ -153,8 +146,7 @@ namespace MusicTalent
                                 {
                                     try
                                     {
-                                        MyControls.UserControl3 mUserControl3 = new MyControls.UserControl3();
-                                        mUserControl3 = (MyControls.UserControl3)panel1.Controls[sName];
+                                        MyControls.UserControl3 mUserControl3 = (MyControls.UserControl3)panel1.Controls[sName];
                                         // Unlike notes, line controls are realigned on every
                                         // request whatever their IsAccessible state. The flag is
                                         // only cleared here.
@@ -188,8 +180,7 @@ namespace MusicTalent
                                     try
                                     {
                                         //双节线的循环次数发生了变化，重新计算轨道的循环次数
-                                        MyControls.UserControl3 mUserControl3 = new MyControls.UserControl3();
-                                        mUserControl3 = (MyControls.UserControl3)panel1.Controls[sName];
+                                        MyControls.UserControl3 mUserControl3 = (MyControls.UserControl3)panel1.Controls[sName];
                                         // The repeat group id is the second "_" field of the part
                                         // of the section name before the first ":". For example,
                                         // "SEC_2:..." with RepeatTimes 3 puts "2=3," in front of

@@ -486,8 +486,7 @@ namespace MusicTalent
                 sname = MusicTalent.GetColumn(MusicTalent.p_ClipBoard_objs_name, i, MusicTalent.p_sReturn);
                 if (MusicTalent.GetTypeOfControl(sname) == MusicTalent.p_const_type_sound)
                 {
-                    MyObject objx = new MyObject();
-                    objx = MusicTalent.p_ClipBoard_objs_old[i];
+                    MyObject objx = MusicTalent.p_ClipBoard_objs_old[i];
 
                     sSoundSymbols = sSoundSymbols + objx.D_MusicSymbol.ToString();
                     sSoundLevels = sSoundLevels + objx.D_Sound_level.ToString();
@@ -553,8 +552,7 @@ namespace MusicTalent
             if (!MusicTalent.p_is_mouse_down && MusicTalent.p_is_in_cursor_mode)
             {
                 MusicTalent.p_is_mouse_down = true;
-                MyControls.UserControl6 puc = new MyControls.UserControl6();
-                puc = (sender as MyControls.UserControl6);
+                MyControls.UserControl6 puc = (sender as MyControls.UserControl6);
                 userControl6x = puc;
                 userControl6x.Focus();
                 Rectangle r = new Rectangle(puc.Left, puc.Top, puc.Width, puc.Height);
@@ -691,8 +689,7 @@ namespace MusicTalent
                             if (lCtlName == "" && rCtlName == "")
                             {
                                 MusicTalent.p_is_for_left_connection = false;
-                                System.Drawing.Point p = new System.Drawing.Point();
-                                p = System.Windows.Forms.Cursor.Position;
+                                System.Drawing.Point p = System.Windows.Forms.Cursor.Position;
                                 x = p.X - panel1.Left;
 
                                 userControl6x.Left += dlt_x;
@@ -757,14 +754,12 @@ namespace MusicTalent
                             // is highlighted, so only one note shows the box.
                             if (MusicTalent.p_nearly_ctl_name != "")
                             {
-                                mC1 = new MyControls.UserControl1();
                                 mC1 = (MyControls.UserControl1)panel1.Controls[MusicTalent.p_nearly_ctl_name];
                                 mC1.DisplayBox = 0;
                             }
                             MusicTalent.p_nearly_ctl_name = nearlyCtlName;
                             if (MusicTalent.p_nearly_ctl_name != "")
                             {
-                                mC1 = new MyControls.UserControl1();
                                 mC1 = (MyControls.UserControl1)panel1.Controls[MusicTalent.p_nearly_ctl_name];
                                 mC1.DisplayBox = 2;
                             }
