@@ -113,8 +113,7 @@ namespace MusicTalent
                 for (i = 0; i < sLastNames_number; i++)
                 {
                     string changed_name = MusicTalent.GetColumn(sLastNames, i, MusicTalent.p_sReturn);
-                    string controlName_changed = changed_name;
-                    UserControl1 us_changed = (UserControl1)this.panel1.Controls[controlName_changed];
+                    UserControl1 us_changed = (UserControl1)this.panel1.Controls[changed_name];
                     us_changed.IsAccessible = true;
 
                     // The same end-note exclusion as in Op2_MouseUp, in the direction of the
@@ -136,8 +135,7 @@ namespace MusicTalent
                 for (i = 0; i < sLastNames_number; i++)
                 {
                     string changed_name = MusicTalent.GetColumn(sLastNames, i, MusicTalent.p_sReturn);
-                    string controlName_changed = changed_name;
-                    UserControl1 us_changed = (UserControl1)this.panel1.Controls[controlName_changed];
+                    UserControl1 us_changed = (UserControl1)this.panel1.Controls[changed_name];
                     us_changed.IsAccessible = true;
 
                     if (!(i == 0 && p_theRectangle.Width > 0 || i == sLastNames_number - 1 && p_theRectangle.Width < 0))
@@ -204,8 +202,7 @@ namespace MusicTalent
                 for (i = 0; i < Lastcount; i++)
                 {
                     string controlName_changed = MusicTalent.GetColumn(sLastNames2, i, MusicTalent.p_sReturn);
-                    string controlName_changed2 = controlName_changed;
-                    UserControl1 us_changed = (UserControl1)this.panel1.Controls[controlName_changed2];
+                    UserControl1 us_changed = (UserControl1)this.panel1.Controls[controlName_changed];
                     // Symbols matched by is_Symbol_for_DRM keep their duration and display.
                     // GetUnderLineControlNames already filters these out, so this check repeats
                     // that filter.
@@ -263,19 +260,17 @@ namespace MusicTalent
             string tmp;
 
             string controlName_sysmbol = MusicTalent.p_cur_control_name;
-            // The seqn filter is the first comma field of the current control's Tag, converted to
+            // The track filter is the first comma field of the current control's Tag, converted to
             // an integer. This throws if p_cur_control_name does not name a control in panel1.
             tmp = panel1.Controls[controlName_sysmbol].Tag.ToString();
             tmp = MusicTalent.GetColumn(tmp, 0, ",");
             tmp = MusicTalent.MyConvertToInt32(tmp).ToString();
 
-            string seqn = tmp;
-
             //水平滚动条距离:会偏移
             int panel1_HorizontalScroll_Value = panel1.HorizontalScroll.Value;
 
             //左:最右边的音符靠近边界，所以增加三个像素
-            sound_ctls = MusicTalent.GetSortedSoundControlNames("SOUND", seqn,
+            sound_ctls = MusicTalent.GetSortedSoundControlNames("SOUND", tmp,
                 rec.Left + panel1_HorizontalScroll_Value + 3,
                 rec.Right + panel1_HorizontalScroll_Value - 3,
                 false, false, false, MusicTalent.p_nCur_track_no);
