@@ -614,10 +614,6 @@ namespace MusicTalent
                 lCtlName = userControl6x.Left_Ctl_Name;
                 rCtlName = userControl6x.Right_Ctl_Name;
 
-                w = userControl6x.Height / 2;
-
-                int scrollY = panel1.VerticalScroll.Value;
-
                 dlt_x = e.X - MusicTalent.p_dlt_x2;
                 dlt_y = e.Y - MusicTalent.p_dlt_y2;
                 MusicTalent.p_point_mousemove = new System.Drawing.Point(e.X, e.Y);
@@ -660,9 +656,8 @@ namespace MusicTalent
                             {
                                 nearlyCtlName = lCtlName;
                             }
-                            // The right link is read only to be cleared here, so the branches
+                            // The right link is cleared here, so the branches
                             // below treat the picture as having no right link.
-                            int irCtlName = MusicTalent.MyConvertToInt32(rCtlName);
                             rCtlName = "";
 
                             try
@@ -816,8 +811,6 @@ namespace MusicTalent
             int w;
             int x = userControl6x.Left;
 
-            int parentX = this.Left;
-            y = this.Top;
             y = userControl6x.Top;
 
             MusicTalent.p_is_in_cursor_mode = true;
@@ -894,8 +887,6 @@ namespace MusicTalent
                 this.p_property_frm1.propertyGrid1.SelectedObject = sender;
                 SetUndoControls(MusicTalent.p_cur_control_name);
             }
-            int formX = this.Left;
-            int formY = this.Top;
             int ctlX = userControl6x.Left;
             int ctlY = userControl6x.Top;
 

@@ -226,7 +226,7 @@ namespace MusicTalent
         /// </summary>
         private void op_接到到下轨开头ToolStripMenuItem_Click(bool is_need_input_track_no)
         {
-            int left, left2, left3, track_no, track_no2, go_to_track_no, pos_tmp, n, top;
+            int left, left2, left3, track_no, track_no2, go_to_track_no, pos_tmp, n;
             string tmp_s, matchText, m_under_point_s, s_prev, m_s_haohao;
             string[] result0;
             string m_know_s = "";
@@ -295,11 +295,6 @@ namespace MusicTalent
             // Adding the scroll offset turns the on-screen Left into a content position, which is
             // what the sorted-name lookup expects.
             left3 = panel1.Controls[s_prev].Left + panel1.HorizontalScroll.Value;
-
-            top = panel1.Controls[s_prev].Top;
-
-            int top_offset;
-            top_offset = panel1.VerticalScroll.Value;
 
             // Each entry has the form "tag@left@name". The array can have trailing nulls, which is
             // why the loops stop at the first null and the last entry is found by scanning
@@ -645,7 +640,6 @@ namespace MusicTalent
             // plus width 30) with a gap of 10. left3 is 490, so the shift is +190.
             left2 = MyConvertToInt32(GetColumn(tmp_s, 1, ","));
             left3 = panel1.Controls[m_know_flag1].Left;
-            int top = panel1.Controls[m_know_flag1].Top, top2, top3;
 
             result = GetSortedSoundControlNames("SOUND,INSTRUMENT,SECTION", s_Column0,left3,0,false,false,false,p_nCur_track_no);
 
