@@ -752,13 +752,13 @@ namespace MusicTalent
             for (int i = 0; i < len1; i++)
             {
                 String s3 = word[i];
-                int r1 = c + i;
-                if (r1 < dgv.Columns.Count)
+                int c1 = c + i;
+                if (c1 < dgv.Columns.Count)
                 {
-                    dgv[r1, r].Value = s3;
+                    dgv[c1, r].Value = s3;
                     // Each cell that is filled is pushed straight into its note, so every spread
                     // word becomes its own undo step.
-                    UpdateDGVCellValueToControl(dgv, r1, r);
+                    UpdateDGVCellValueToControl(dgv, c1, r);
                 }
             }
         }

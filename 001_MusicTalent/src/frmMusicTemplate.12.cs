@@ -806,7 +806,7 @@ namespace MusicTalent
         {
             int it;
             int y;
-            string nevery;
+            string sRowNo;
 
             int w;
             int x = userControl6x.Left;
@@ -840,14 +840,14 @@ namespace MusicTalent
                 it = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(pos, 1, ","));
                 y = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(pos, 2, ","));
 
-                nevery = Convert.ToString(it);
-                nevery = nevery.PadLeft(2, '0');
+                sRowNo = Convert.ToString(it);
+                sRowNo = sRowNo.PadLeft(2, '0');
 
                 // The name gets a time stamp so pictures with the same picture name get different
                 // control names.
                 userControl6x.Name = "PICTURE:" + userControl6x.Picture_Name + "_" + MusicTalent.GetYYMMDD_HHMMSSMS();
 
-                userControl6x.Tag = nevery + "," + MusicTalent.GetFixedNumeric(x, MusicTalent.p_xy_fixed_len) + "," + MusicTalent.GetFixedNumeric(y, MusicTalent.p_xy_fixed_len) + "," + MusicTalent.GetFixedNumeric(userControl6x.Width, 3);
+                userControl6x.Tag = sRowNo + "," + MusicTalent.GetFixedNumeric(x, MusicTalent.p_xy_fixed_len) + "," + MusicTalent.GetFixedNumeric(y, MusicTalent.p_xy_fixed_len) + "," + MusicTalent.GetFixedNumeric(userControl6x.Width, 3);
                 userControl6x.DisplayBox = 0;
 
 

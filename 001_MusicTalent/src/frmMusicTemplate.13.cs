@@ -227,9 +227,9 @@ namespace MusicTalent
         private void op_接到到下轨开头ToolStripMenuItem_Click(bool is_need_input_track_no)
         {
             int left, left2, left3, track_no, track_no2, go_to_track_no, pos_tmp, n;
-            string tmp_s, matchText, m_under_point_s, s_prev, m_s_haohao;
+            string tmp_s, matchText, m_under_point_s, s_prev, s_ctl_entries;
             string[] result0;
-            string m_know_s = "";
+            string sel_ctl_name = "";
 
             
             int selected_count0;
@@ -240,7 +240,7 @@ namespace MusicTalent
             if (selected_count0 == 1)
             {
                 s_prev = GetColumn(p_selected_ctl_names, 0, p_sReturn);
-                m_know_s = s_prev;
+                sel_ctl_name = s_prev;
             }
             else if (selected_count0 > 1)
             {
@@ -303,23 +303,23 @@ namespace MusicTalent
 
             if (result0.Length > 0)
             {
-                m_s_haohao = result0[0];
+                s_ctl_entries = result0[0];
 
-                pos_tmp = MyConvertToInt32(GetColumn(m_s_haohao, 1, "@"));
+                pos_tmp = MyConvertToInt32(GetColumn(s_ctl_entries, 1, "@"));
 
                 for (n = result0.Length - 1; n >= 0; n--)
                 {
-                    m_s_haohao = result0[n];
-                    if (m_s_haohao != null)
+                    s_ctl_entries = result0[n];
+                    if (s_ctl_entries != null)
                     {
                         break;
                     }
                 }
 
-                if (m_s_haohao != null)//总有一条记录，为什么空
+                if (s_ctl_entries != null)//总有一条记录，为什么空
                 {
-                    left2 = MyConvertToInt32(GetColumn(m_s_haohao, 1, "@"));
-                    s_prev = GetColumn(m_s_haohao, 2, "@");
+                    left2 = MyConvertToInt32(GetColumn(s_ctl_entries, 1, "@"));
+                    s_prev = GetColumn(s_ctl_entries, 2, "@");
                     // left is the width of the moved segment plus one beat gap. For example, first
                     // at 200, last at 500 and 30 wide, gap 10: 500 - 200 + 30 + 10 = 340.
                     left = left2 - pos_tmp;
@@ -385,7 +385,7 @@ namespace MusicTalent
                     m_ctlnames1 = GetSortedSoundControlNames("SOUND,INSTRUMENT,SECTION", tmp_s, 0,0,false,false,false,p_nCur_track_no);
                 }
 
-                m_s_haohao = "";
+                s_ctl_entries = "";
 
                 for (track_no2 = 0; track_no2 < 2; track_no2++) {
                     if (track_no2 == 0)
@@ -414,14 +414,14 @@ namespace MusicTalent
                         s_prev = GetColumn(tmp_s, 2, "@");
                         matchText = s_prev + p_sReturn;
 
-                        m_s_haohao = m_s_haohao + matchText;
+                        s_ctl_entries = s_ctl_entries + matchText;
 
                     }
                 }
 
                 // The undo snapshot must cover both the moved segment and every control shifted to
                 // make room, and it must be taken before any move.
-                SetUndoControls(m_s_haohao);
+                SetUndoControls(s_ctl_entries);
 
                 int old_track_left;
 
@@ -524,14 +524,14 @@ namespace MusicTalent
                 }
 
 
-                if (m_know_s != "")
+                if (sel_ctl_name != "")
                 {
-                    if (GetTypeOfControl(m_know_s) == p_const_type_sound)
+                    if (GetTypeOfControl(sel_ctl_name) == p_const_type_sound)
                     {
-                        userControl1x = (MyControls.UserControl1)panel1.Controls[m_know_s];
+                        userControl1x = (MyControls.UserControl1)panel1.Controls[sel_ctl_name];
                         SetExtendPanel(userControl1x, true);
                     }
-                    panel1.Controls[m_know_s].Focus();
+                    panel1.Controls[sel_ctl_name].Focus();
                 }
             }
         }
@@ -543,20 +543,20 @@ namespace MusicTalent
         private void 接到上轨ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int left2, left3, track_no, track_no2, n;
-            string tmp_s, s_Ctl, s_Column0, matchText, m_know_flag1;
+            string tmp_s, s_Ctl, s_Column0, matchText, ctlname;
             string[] result;
 
             int selected_count0;
 
-            string m_know_s = "";
+            string sel_ctl_name = "";
             selected_count0 = CountOfString(p_selected_ctl_names, p_sReturn);
             if (selected_count0 == 1)
             {
                 // The nearest-neighbour names must be refreshed for the current selection before
                 // they are read below.
                 getLeftRightNearlyControlName();//确保p_left_nearest_ctl_name(选中控件左侧最近的)是正确的
-                m_know_flag1 = GetColumn(p_selected_ctl_names, 0, p_sReturn);
-                m_know_s = m_know_flag1;
+                ctlname = GetColumn(p_selected_ctl_names, 0, p_sReturn);
+                sel_ctl_name = ctlname;
             }
             else if (selected_count0 > 1)
             {
@@ -565,9 +565,9 @@ namespace MusicTalent
             }
             else //已经没有选中任何对象了
             {
-                m_know_flag1 = p_left_nearest_ctl_name;
+                ctlname = p_left_nearest_ctl_name;
             }
-            if (m_know_flag1 == "")
+            if (ctlname == "")
             {
                 return; //左边只到页边的预留区，不要挪动了
             }
@@ -614,14 +614,14 @@ namespace MusicTalent
                     insertBlank(p_right_nearest_ctl_name, -track_no2, "");//选中没有控件的左边，则右边的控件应移动一格
                 }
 
-                Op_MouseDown2(m_know_s);
+                Op_MouseDown2(sel_ctl_name);
                 getLeftRightNearlyControlName();
 
                 return;
             }
 
 
-            tmp_s = panel1.Controls[m_know_flag1].Tag.ToString(); //track_no
+            tmp_s = panel1.Controls[ctlname].Tag.ToString(); //track_no
             s_Column0 = GetColumn(tmp_s, 0, ",");
             track_no = MyConvertToInt32(s_Column0);
             // Track 1 has no track above it to join.
@@ -639,7 +639,7 @@ namespace MusicTalent
             // For example, the segment starts at 300 and the previous track ends at 480 (left 450
             // plus width 30) with a gap of 10. left3 is 490, so the shift is +190.
             left2 = MyConvertToInt32(GetColumn(tmp_s, 1, ","));
-            left3 = panel1.Controls[m_know_flag1].Left;
+            left3 = panel1.Controls[ctlname].Left;
 
             result = GetSortedSoundControlNames("SOUND,INSTRUMENT,SECTION", s_Column0,left3,0,false,false,false,p_nCur_track_no);
 
@@ -659,8 +659,8 @@ namespace MusicTalent
                     {
                         break;
                     }
-                    m_know_flag1 = GetColumn(s_Ctl, 2, "@");
-                    matchText = m_know_flag1 + p_sReturn;
+                    ctlname = GetColumn(s_Ctl, 2, "@");
+                    matchText = ctlname + p_sReturn;
                     s_Ctl = s_Ctl + matchText;
                 }
 
@@ -682,9 +682,9 @@ namespace MusicTalent
                 }
                 else
                 {
-                    m_know_flag1 = GetColumn(s_Ctl, 2, "@");
+                    ctlname = GetColumn(s_Ctl, 2, "@");
                     left3 = MyConvertToInt32(GetColumn(s_Ctl, 1, "@"));
-                    left3 += panel1.Controls[m_know_flag1].Width + p_dlt_x_for_per_beat;
+                    left3 += panel1.Controls[ctlname].Width + p_dlt_x_for_per_beat;
                 }
 
                 tmp_s = "";
@@ -727,8 +727,8 @@ namespace MusicTalent
                         {
                             break;
                         }
-                        m_know_flag1 = GetColumn(tmp_s, 2, "@");
-                        matchText = matchText + m_know_flag1 + p_sReturn;
+                        ctlname = GetColumn(tmp_s, 2, "@");
+                        matchText = matchText + ctlname + p_sReturn;
                     }
                 }
                 // The snapshot holds the joined segment and all later tracks before anything
@@ -747,11 +747,11 @@ namespace MusicTalent
                     {
                         break;
                     }
-                    m_know_flag1 = GetColumn(tmp_s, 2, "@");
+                    ctlname = GetColumn(tmp_s, 2, "@");
 
                     // The segment moves up by its track's interval. The interval is read from each
                     // control's own Tag before the move.
-                    MyMovingForOneCtl(m_know_flag1, track_no2, -MyGetTrackIntervalFromTag(panel1.Controls[m_know_flag1].Tag.ToString(), true));
+                    MyMovingForOneCtl(ctlname, track_no2, -MyGetTrackIntervalFromTag(panel1.Controls[ctlname].Tag.ToString(), true));
                 }
 
                 // Later tracks move only vertically, so the horizontal shift is reset to zero.
@@ -765,15 +765,15 @@ namespace MusicTalent
                     {
                         break;
                     }
-                    m_know_flag1 = GetColumn(tmp_s, 2, "@");
+                    ctlname = GetColumn(tmp_s, 2, "@");
 
-                    MyMovingForOneCtl(m_know_flag1, track_no2, -MyGetTrackIntervalFromTag(panel1.Controls[m_know_flag1].Tag.ToString(), true));
+                    MyMovingForOneCtl(ctlname, track_no2, -MyGetTrackIntervalFromTag(panel1.Controls[ctlname].Tag.ToString(), true));
                 }
 
-                // m_know_flag1 is the last control moved by the loops above.
-                panel1.Controls[m_know_flag1].IsAccessible = true; //最好不要随便加点到这儿，要加到OpMouseDown2中
+                // ctlname is the last control moved by the loops above.
+                panel1.Controls[ctlname].IsAccessible = true; //最好不要随便加点到这儿，要加到OpMouseDown2中
                 p_is_need_check_controls_top = true;
-                panel1.Controls[m_know_flag1].Focus();
+                panel1.Controls[ctlname].Focus();
                 SetUndoChanges();
 
                 MyBottomPrompt("");
@@ -791,16 +791,16 @@ namespace MusicTalent
                 getLeftRightNearlyControlName();
                 ArrangeGraphics(0, true, "456");
 
-                if (m_know_s != "")
+                if (sel_ctl_name != "")
                 {
-                    if (GetTypeOfControl(m_know_s) == p_const_type_sound)
+                    if (GetTypeOfControl(sel_ctl_name) == p_const_type_sound)
                     {
-                        userControl1x = (MyControls.UserControl1)panel1.Controls[m_know_s];
+                        userControl1x = (MyControls.UserControl1)panel1.Controls[sel_ctl_name];
                         SetExtendPanel(userControl1x, true);
                     }
 
-                    Op_MouseDown2(m_know_s);
-                    panel1.Controls[m_know_s].Focus();
+                    Op_MouseDown2(sel_ctl_name);
+                    panel1.Controls[sel_ctl_name].Focus();
 
                 }
 
@@ -834,7 +834,7 @@ namespace MusicTalent
             bool is_ok_for_decor;//点击的控件，是否是合法控件星，合法为true(主要指譬如当前场景已经全部选中了)
             int monitor_track_no = 0;//为了将来加小节线标记，监控轨道号是否变化
             int monitor_track_count;
-            string monitor_ctlname = "";
+            string monitor_track_s = "";
             string multi_ctlnames = p_selected_ctl_names;
             string results="";
 
@@ -844,20 +844,20 @@ namespace MusicTalent
             for (n = 0; n < cCount; n++)
             {
                 tmp_s = GetColumn(multi_ctlnames, n, p_sReturn);
-                int decor_type = GetTypeOfControl(tmp_s);
-                if (decor_type == p_const_type_sound || decor_type == p_const_type_instrument || 
-                    decor_type == p_const_type_section)
+                int ctl_type = GetTypeOfControl(tmp_s);
+                if (ctl_type == p_const_type_sound || ctl_type == p_const_type_instrument || 
+                    ctl_type == p_const_type_section)
                 {
                     tmp_s = panel1.Controls[tmp_s].Tag.ToString();
                     string bb = GetColumn(tmp_s, 0, ",");
                     if (n == 0)
                     {
-                        monitor_ctlname = bb;
-                        monitor_track_no = MyConvertToInt32(monitor_ctlname);
+                        monitor_track_s = bb;
+                        monitor_track_no = MyConvertToInt32(monitor_track_s);
                     }
                     else
                     {
-                        if (bb != monitor_ctlname)
+                        if (bb != monitor_track_s)
                         {
                             is_ok_for_decor = false;
                             MessageBox.Show("确保选择同一轨道,不能多轨道!");
@@ -877,8 +877,8 @@ namespace MusicTalent
                 for (n = 0; n < cCount; n++)
                 {
                     tmp_s = GetColumn(multi_ctlnames, n, p_sReturn);
-                    int decor_type = GetTypeOfControl(tmp_s);
-                    if (decor_type == p_const_type_section)
+                    int ctl_type = GetTypeOfControl(tmp_s);
+                    if (ctl_type == p_const_type_section)
                     {
                         userControl3x = (MyControls.UserControl3)panel1.Controls[tmp_s];
                         if ((userControl3x.SectionName.IndexOf("DECOR=A50") >= 0))
@@ -905,17 +905,17 @@ namespace MusicTalent
                 {
                     tmp_s = GetColumn(multi_ctlnames, n, p_sReturn);
                     ctlname = panel1.Controls[tmp_s].Tag.ToString();
-                    monitor_ctlname = GetColumn(ctlname, 0, ",");
-                    int decor_type = GetTypeOfControl(tmp_s);
-                    if (decor_type == p_const_type_sound || decor_type == p_const_type_instrument ||
-                        decor_type == p_const_type_section)
+                    monitor_track_s = GetColumn(ctlname, 0, ",");
+                    int ctl_type = GetTypeOfControl(tmp_s);
+                    if (ctl_type == p_const_type_sound || ctl_type == p_const_type_instrument ||
+                        ctl_type == p_const_type_section)
                     {
                         // start_pos totals the widths of the symbols plus one spacing each. The
                         // trailing spacing is taken off after the loop.
                         start_pos += panel1.Controls[tmp_s].Width;
                         start_pos += p_pos_x_mod_by;
 
-                        if (decor_type == p_const_type_sound)
+                        if (ctl_type == p_const_type_sound)
                         {
                             userControl1x = (MyControls.UserControl1)panel1.Controls[tmp_s];
 
@@ -932,7 +932,7 @@ namespace MusicTalent
                             }
 
                             bool is_jgf;
-                            is_jgf = is_need_jgf(monitor_ctlname, userControl1x.TotalBeats96BeforeMe, tmp_s,
+                            is_jgf = is_need_jgf(monitor_track_s, userControl1x.TotalBeats96BeforeMe, tmp_s,
                                     GetColumn(ctlname, 0, ",") + "@@" +
                                     next_ctlname, false, p_cur_beat_struct == "6/8");
                                 // A bar line goes before each type-1 symbol that is_need_jgf

@@ -259,10 +259,10 @@ namespace MusicTalent
             UserControl1 us;
             string tmp;
 
-            string controlName_sysmbol = MusicTalent.p_cur_control_name;
+            string curCtlName = MusicTalent.p_cur_control_name;
             // The track filter is the first comma field of the current control's Tag, converted to
             // an integer. This throws if p_cur_control_name does not name a control in panel1.
-            tmp = panel1.Controls[controlName_sysmbol].Tag.ToString();
+            tmp = panel1.Controls[curCtlName].Tag.ToString();
             tmp = MusicTalent.GetColumn(tmp, 0, ",");
             tmp = MusicTalent.MyConvertToInt32(tmp).ToString();
 
@@ -344,7 +344,7 @@ namespace MusicTalent
         private void op_key_in(string s)
         {
             int level;
-            string sCur_sound_Devied_by;
+            string sCur_sound_level8;
             string before_num = "";
 
             if (s == "SUBTRACT")
@@ -380,18 +380,18 @@ namespace MusicTalent
                 // and -1, and "0" to "3" for 0 to 3. For example, "A" reads as -1, UP makes it 0,
                 // and the stored value becomes "0". A stored value outside these letters and
                 // digits makes Convert.ToInt16 throw.
-                sCur_sound_Devied_by = MusicTalent.p_cur_sound_level8;
+                sCur_sound_level8 = MusicTalent.p_cur_sound_level8;
 
                 level = 0;
-                if (sCur_sound_Devied_by != "")
+                if (sCur_sound_level8 != "")
                 {
-                    if ("ABC".IndexOf(sCur_sound_Devied_by) >= 0)
+                    if ("ABC".IndexOf(sCur_sound_level8) >= 0)
                     {
-                        level = -1 * ("ABC".IndexOf(sCur_sound_Devied_by) + 1);
+                        level = -1 * ("ABC".IndexOf(sCur_sound_level8) + 1);
                     }
                     else
                     {
-                        level = Convert.ToInt16(sCur_sound_Devied_by);
+                        level = Convert.ToInt16(sCur_sound_level8);
                     }
                 }
 
@@ -534,20 +534,20 @@ namespace MusicTalent
                         {
                             if (before_num == "-" || before_num == "=" || before_num == "\\")
                             {
-                                int pow = 4;
+                                int devided_by = 4;
                                 if (before_num == "-")
                                 {
-                                    pow = 8;
+                                    devided_by = 8;
                                 }
                                 else if (before_num == "=")
                                 {
-                                    pow = 16;
+                                    devided_by = 16;
                                 }
 
                                 MusicTalent.frmMain.toolStripDropDownButton3.ImageIndex =
-                                    15 + (int)Math.Log(pow, 2) - 2;
+                                    15 + (int)Math.Log(devided_by, 2) - 2;
 
-                                MusicTalent.p_cur_sound_devided_by = pow;
+                                MusicTalent.p_cur_sound_devided_by = devided_by;
                             }
                         }
 
