@@ -1,7 +1,3 @@
-using System.Drawing;
-using System.Runtime.CompilerServices;
-using System.Security;
-using System.Security.Permissions;
 using System.Windows.Forms;
 
 namespace MusicTalent
