@@ -4,9 +4,6 @@ namespace MusicTalent
 {
     public partial class frmMusicTemplate : Form
     {
-        // Fields
-
-        // Nested Types
         private enum EnumMousePointPosition
         {
             /// <summary>
