@@ -1027,7 +1027,7 @@ namespace MusicTalent
             SolidBrush MyBrush_v1 = new SolidBrush(obj1.ForeColor_UnderScore);
 
             Pen pen2 = new Pen(MyBrush_v1);
-            pen2.Width = (float)(p2_f_v_points_per_inch * p2_enlarge_rate); //p2_f_v_points_per_inch为输出的打印中每英寸上点的个数
+            pen2.Width = p2_f_v_points_per_inch * p2_enlarge_rate; //p2_f_v_points_per_inch为输出的打印中每英寸上点的个数
 
             //**************************将线条画到底纹中************************
             s2 = obj1.MyUnderlineInfo;
@@ -1110,7 +1110,7 @@ namespace MusicTalent
             Pen pen2 = new Pen(MyBrush_v1);
             // The pen is one vertical unit thick at print resolution, matching the spacing unit
             // used for the line positions.
-            pen2.Width = (float)(p2_f_v_points_per_inch * p2_enlarge_rate); //p2_f_v_points_per_inch为输出的打印中每英寸上点的个数
+            pen2.Width = p2_f_v_points_per_inch * p2_enlarge_rate; //p2_f_v_points_per_inch为输出的打印中每英寸上点的个数
 
             //**************************将线条画到底纹中************************
             //PEER-1:A1:0,47,2,NULL,NULL,100,0;HLINE_YCONFIG=HL0048:1,2,39
