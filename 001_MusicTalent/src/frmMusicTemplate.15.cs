@@ -508,26 +508,26 @@ namespace MusicTalent
         {
             int i1, num1;
             int id1 = -1;
-            string year1, month1, day1, year2;
+            string s_list, s_groups, s_kept, s_entry;
 
             //处理p_track_groups_that_section_should_in_same_time
-            year1 = old_track_groups;
-            num1 = MusicTalent.CountOfString(year1, ",");
-            month1 = "";
+            s_list = old_track_groups;
+            num1 = MusicTalent.CountOfString(s_list, ",");
+            s_groups = "";
 
             for (i1 = 0; i1 < num1; i1++)
             {
-                day1 = MusicTalent.GetColumn(year1, i1, ",");
+                s_kept = MusicTalent.GetColumn(s_list, i1, ",");
 
                 // When deleting, only the matching group is dropped. id1 records its 1-based
                 // position so its entries in the x-offset and repeat lists can be removed by the
                 // same key.
-                if (day1 != track_group1 || is_add_new == true)
+                if (s_kept != track_group1 || is_add_new == true)
                 {
-                    month1 = month1 + day1 + ",";
+                    s_groups = s_groups + s_kept + ",";
                 }
 
-                if (day1 == track_group1)
+                if (s_kept == track_group1)
                 {
                     id1 = i1 + 1; //这个定义有点费,从1开始
                 }
@@ -535,40 +535,40 @@ namespace MusicTalent
             string id2 = id1.ToString().PadLeft(3, '0');
 
             //处理p_track_groups_dlt_x_values
-            year1 = MusicTalent.p_track_groups_dlt_x_values;
-            num1 = MusicTalent.CountOfString(year1, ",");
-            day1 = "";
+            s_list = MusicTalent.p_track_groups_dlt_x_values;
+            num1 = MusicTalent.CountOfString(s_list, ",");
+            s_kept = "";
             string id3;
 
             for (i1 = 0; i1 < num1; i1++)
             {
-                year2 = MusicTalent.GetColumn(year1, i1, ",");
-                id3 = MusicTalent.GetColumn(year2, 0, "=");
+                s_entry = MusicTalent.GetColumn(s_list, i1, ",");
+                id3 = MusicTalent.GetColumn(s_entry, 0, "=");
                 // Entries in these lists are "NNN=..." keyed by the 3-digit group index; when
                 // adding, every entry is kept.
                 if (id3 != id2 || is_add_new == true)
                 {
-                    day1 = day1 + year2 + ",";
+                    s_kept = s_kept + s_entry + ",";
                 }
             }
-            MusicTalent.p_track_groups_dlt_x_values = day1;
+            MusicTalent.p_track_groups_dlt_x_values = s_kept;
 
             //处理p_track_groups_repeat_times
-            year1 = MusicTalent.p_track_groups_repeat_times;
-            num1 = MusicTalent.CountOfString(year1, ",");
-            day1 = "";
+            s_list = MusicTalent.p_track_groups_repeat_times;
+            num1 = MusicTalent.CountOfString(s_list, ",");
+            s_kept = "";
 
 
             for (i1 = 0; i1 < num1; i1++)
             {
-                year2 = MusicTalent.GetColumn(year1, i1, ",");
-                id3 = MusicTalent.GetColumn(year2, 0, "=");
+                s_entry = MusicTalent.GetColumn(s_list, i1, ",");
+                id3 = MusicTalent.GetColumn(s_entry, 0, "=");
                 if (id3 != id2 || is_add_new == true)
                 {
-                    day1 = day1 + year2 + ",";
+                    s_kept = s_kept + s_entry + ",";
                 }
             }
-            MusicTalent.p_track_groups_repeat_times = day1;
+            MusicTalent.p_track_groups_repeat_times = s_kept;
 
             //修改listbox1
 
@@ -580,25 +580,25 @@ namespace MusicTalent
                 listBox1.Items.Add(track_group1);
             }
 
-            num1 = MusicTalent.CountOfString(month1, ",");
+            num1 = MusicTalent.CountOfString(s_groups, ",");
             for (i1 = 0; i1 < num1; i1++)
             {
-                id3 = MusicTalent.GetColumn(month1, i1, ",");
+                id3 = MusicTalent.GetColumn(s_groups, i1, ",");
                 listBox1.Items.Add(id3);
             }
 
-            month1 = "";
+            s_groups = "";
             listBox1.Refresh();
             for (i1 = 0; i1 < listBox1.Items.Count; i1++)
             {
-                month1 = month1 + listBox1.Items[i1].ToString() + ",";
+                s_groups = s_groups + listBox1.Items[i1].ToString() + ",";
             }
 
 
 
 
             // The result always ends with a comma, as the readers above expect.
-            return month1;
+            return s_groups;
         }
 
         //添加/删除合奏分组
@@ -1022,7 +1022,7 @@ namespace MusicTalent
             obj1.DisplayBox = ori_type;
 
             //显示下划线         
-            float bais1_l = 0, bais1_h = 0;
+            float bias1_l = 0, bias1_r = 0;
 
             SolidBrush MyBrush_v1 = new SolidBrush(obj1.ForeColor_UnderScore);
 
@@ -1043,15 +1043,15 @@ namespace MusicTalent
             }
             else
             {
-                bais1_l = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(s3, 0, ":"));
-                bais1_l *= p2_f_h_points_per_inch;
-                bais1_l *= p2_enlarge_rate;
+                bias1_l = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(s3, 0, ":"));
+                bias1_l *= p2_f_h_points_per_inch;
+                bias1_l *= p2_enlarge_rate;
 
                 n1 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(s3, 1, ":"));
 
-                bais1_h = (float)MusicTalent.MyConvertToDecimal(MusicTalent.GetColumn(s3, 2, ":"));
-                bais1_h *= p2_f_h_points_per_inch;
-                bais1_h *= p2_enlarge_rate;
+                bias1_r = (float)MusicTalent.MyConvertToDecimal(MusicTalent.GetColumn(s3, 2, ":"));
+                bias1_r *= p2_f_h_points_per_inch;
+                bias1_r *= p2_enlarge_rate;
 
             }
             n2 = MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(s2, 1, ",")); //行高度
@@ -1064,7 +1064,7 @@ namespace MusicTalent
                 // Line i sits (y + i * rowHeight) vertical units below the top. Example: "2,3,2"
                 // draws lines at 2 and 5 units. The line starts leftShift to the right and is
                 // rightExtension longer than the control.
-                RectangleF rec_f_line = new RectangleF(rec_f.Left + bais1_l, rec_f.Top + (n1 + i1 * n2) * p2_f_v_points_per_inch * p2_enlarge_rate, rec_f.Width + bais1_h, p2_f_v_points_per_inch);
+                RectangleF rec_f_line = new RectangleF(rec_f.Left + bias1_l, rec_f.Top + (n1 + i1 * n2) * p2_f_v_points_per_inch * p2_enlarge_rate, rec_f.Width + bias1_r, p2_f_v_points_per_inch);
 
                 MyGraphic.DrawLine(pen2, rec_f_line.Left, rec_f_line.Top, rec_f_line.Left + rec_f_line.Width, rec_f_line.Top);
 
