@@ -56,12 +56,12 @@ namespace MusicTalent
         }
 
         /// <summary>
-        /// flag 为 true: 取 x 两侧的控件, 返回 "左控件名@右控件名"(任一侧没有则为空)。x 是含滚动量的乐谱坐标,
+        /// is_between 为 true: 取 x 两侧的控件, 返回 "左控件名@右控件名"(任一侧没有则为空)。x 是含滚动量的乐谱坐标,
         /// 与各项(轨道@左边位置@控件名@...)里的位置比较, sorted_names 按位置排好。
-        /// flag 为 false: 取文本或图片挂靠的音符, 即离 (x,y) 最近的音符(x,y 为 panel1 坐标, 一般是左下角)。
+        /// is_between 为 false: 取文本或图片挂靠的音符, 即离 (x,y) 最近的音符(x,y 为 panel1 坐标, 一般是左下角)。
         /// type 含 "&lt;&gt;" 的挂在音符下方, 量到音符底边, 否则量到顶边; 半个轨道间距之内没有音符时返回空。
         /// </summary>
-        private string GetNearlyOrBetweenCtlName(string[] sorted_names, int x, int y, string type, bool flag)
+        private string GetNearlyOrBetweenCtlName(string[] sorted_names, int x, int y, string type, bool is_between)
         {
             string left_name = "", right_name = "", ctl_name;
             int best = -1, dx, dy;
@@ -70,7 +70,7 @@ namespace MusicTalent
             foreach (string item in sorted_names)
             {
                 ctl_name = MusicTalent.GetColumn(item, 2, "@");
-                if (flag)
+                if (is_between)
                 {
                     if (MusicTalent.MyConvertToInt32(MusicTalent.GetColumn(item, 1, "@")) >= x)
                     {
@@ -92,7 +92,7 @@ namespace MusicTalent
                 }
             }
 
-            return flag ? left_name + "@" + right_name : left_name;
+            return is_between ? left_name + "@" + right_name : left_name;
         }
 
         /// <summary>
