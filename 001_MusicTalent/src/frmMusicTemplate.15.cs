@@ -605,10 +605,7 @@ namespace MusicTalent
         private void 设置删除合奏分组ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             string s3;
-            String ss = "";
-
-
-            ss = get_selected_track_nos();
+            String ss = get_selected_track_nos();
 
             if (ss == "")  //如果没有选择的控控件的话返回空值
             {
@@ -1179,11 +1176,10 @@ namespace MusicTalent
                 MusicTalent.p_track_nos_which_have_diff_word_lines = s1;
 
                 //回写和编辑窗体上对应的 字段
-                int n3 = MusicTalent.p_cur_child_form_seqn;
                 // Errors are ignored, such as p_cur_child_form_seqn not indexing a child form.
                 try
                 {
-                    MusicTalent.p_child_form_names[n3].textBox1.Text = "CMD_ARRANGE_N:" + MusicTalent.p_cur_distance_for_symbols.ToString();
+                    MusicTalent.p_child_form_names[MusicTalent.p_cur_child_form_seqn].textBox1.Text = "CMD_ARRANGE_N:" + MusicTalent.p_cur_distance_for_symbols.ToString();
                 }
                 catch { }
             }
