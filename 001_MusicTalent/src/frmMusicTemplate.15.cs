@@ -154,7 +154,7 @@ namespace MusicTalent
             {
                 sctl_name = MusicTalent.GetColumn(sAll_Selected_Ctl_Names, i1, MusicTalent.p_sReturn);
 
-                if (MusicTalent.GetTypeOfControl(sctl_name) == 1)
+                if (MusicTalent.GetTypeOfControl(sctl_name) == MusicTalent.p_const_type_sound)
                 {
                     userControl1x = (UserControl1)(panel1.Controls[sctl_name]);
                     s1 = userControl1x.LeftDecoratedType;
@@ -181,7 +181,7 @@ namespace MusicTalent
             {
                 string sctl_name = MusicTalent.GetColumn(MusicTalent.p_selected_ctl_names, 0, MusicTalent.p_sReturn); ;
 
-                if (MusicTalent.GetTypeOfControl(sctl_name) == 1)
+                if (MusicTalent.GetTypeOfControl(sctl_name) == MusicTalent.p_const_type_sound)
                 {
                     userControl1x = (UserControl1)(panel1.Controls[sctl_name]);
 
@@ -920,7 +920,7 @@ namespace MusicTalent
 
             int m1 = MusicTalent.GetTypeOfControl(MusicTalent.p_cur_control_name);
 
-            if (m1 == 1)
+            if (m1 == MusicTalent.p_const_type_sound)
             {
                 userControl1x = (UserControl1)(panel1.Controls[MusicTalent.p_cur_control_name]);
                 s1 = userControl1x.Top_Sound_Remark1;
@@ -938,7 +938,7 @@ namespace MusicTalent
                 }
 
             }
-            else if (m1 == 3)
+            else if (m1 == MusicTalent.p_const_type_section)
             {
                 userControl3x = (UserControl3)(panel1.Controls[MusicTalent.p_cur_control_name]);
 

@@ -253,7 +253,7 @@ namespace MusicTalent
             foreach (string one in found)
             {
                 ArrangeItem it = new ArrangeItem { Ctl = panel1.Controls[MusicTalent.GetColumn(one, 2, "@")] };
-                if (MusicTalent.GetTypeOfControl(it.Ctl.Name) == 1)
+                if (MusicTalent.GetTypeOfControl(it.Ctl.Name) == MusicTalent.p_const_type_sound)
                 {
                     // The length the insert code puts in the tag, from the note as it is now (a dot or
                     // duration set on it later leaves the tag behind), or 4 / DevidedBy for a dash.
@@ -293,7 +293,7 @@ namespace MusicTalent
                     p_arr_auto_sections.Enqueue(one.Ctl);
                     continue;
                 }
-                if (is_auto && bps > 0 && c >= bps && MusicTalent.GetTypeOfControl(one.Ctl.Name) == 1)
+                if (is_auto && bps > 0 && c >= bps && MusicTalent.GetTypeOfControl(one.Ctl.Name) == MusicTalent.p_const_type_sound)
                 {
                     ArrangeAdd(line, track_no, ArrangeAutoSection(), 0, ref c, ref bps, ref bst);
                 }
@@ -317,9 +317,9 @@ namespace MusicTalent
             ArrangeItem it = new ArrangeItem { Ctl = ctl, Len = len, C = c, Struct = bst };
             int type = MusicTalent.GetTypeOfControl(ctl.Name);
             string prev = line.Count > 0 ? line[line.Count - 1].Ctl.Name : "";
-            it.Gap = prev == "" || type != 1 || MusicTalent.GetTypeOfControl(prev) != 1
+            it.Gap = prev == "" || type != MusicTalent.p_const_type_sound || MusicTalent.GetTypeOfControl(prev) != MusicTalent.p_const_type_sound
                 || is_need_jgf(track_no.ToString(), c, prev, track_no.ToString() + "@@" + ctl.Name, true, bst == "6/8");
-            if (type == 2)
+            if (type == MusicTalent.p_const_type_instrument)
             {
                 bst = ((UserControl2)ctl).BeatStruct;
                 bps = MusicTalent.GetBeatsPerSection(bst) * 4;
@@ -367,7 +367,7 @@ namespace MusicTalent
         /// </summary>
         private bool ArrangeIsBar(Control ctl)
         {
-            if (MusicTalent.GetTypeOfControl(ctl.Name) != 3) { return false; }
+            if (MusicTalent.GetTypeOfControl(ctl.Name) != MusicTalent.p_const_type_section) { return false; }
             string sn = ((UserControl3)ctl).SectionName;
             return sn.IndexOf("SEC") == 0 || sn.IndexOf("BODY") == 0;
         }
@@ -427,7 +427,7 @@ namespace MusicTalent
         /// </summary>
         private int ArrangeWidth(Control ctl)
         {
-            if (MusicTalent.GetTypeOfControl(ctl.Name) == 3 && ((UserControl3)ctl).SectionName.IndexOf("DECOR=A50") >= 0)
+            if (MusicTalent.GetTypeOfControl(ctl.Name) == MusicTalent.p_const_type_section && ((UserControl3)ctl).SectionName.IndexOf("DECOR=A50") >= 0)
             {
                 return Math.Max(ctl.Width, ((UserControl3)ctl).RepeatTimes);
             }
@@ -626,7 +626,7 @@ namespace MusicTalent
                     if (j == 0 || lines[a + i][j].Gap)
                     {
                         if (ustart[i].Count >= cap) { return false; }
-                        key_base = ((long)(tm * 960)).ToString("D10") + (MusicTalent.GetTypeOfControl(lines[a + i][j].Ctl.Name) == 1 ? "1" : "0");
+                        key_base = ((long)(tm * 960)).ToString("D10") + (MusicTalent.GetTypeOfControl(lines[a + i][j].Ctl.Name) == MusicTalent.p_const_type_sound ? "1" : "0");
                         ord = key_base == prev_base ? ord + 1 : 0;
                         key = key_base + ord.ToString("D3");
                         if (string.CompareOrdinal(key, prev) <= 0) { key = prev + "+"; }
@@ -685,14 +685,14 @@ namespace MusicTalent
             int anchor = ctl.Height / 2;
             int top;
 
-            if (type == 1)
+            if (type == MusicTalent.p_const_type_sound)
             {
                 UserControl1 note = (UserControl1)ctl;
                 int interval = it.Gap ? 0 : p_arr_symbol_gap;
                 anchor = note.Sound_symbol_top;
                 if (note.MyIsHaveIntervalWithPrevious != interval) { note.MyIsHaveIntervalWithPrevious = interval; }
             }
-            else if (type == 3)
+            else if (type == MusicTalent.p_const_type_section)
             {
                 string sn = ((UserControl3)ctl).SectionName;
                 anchor = ctl.Height / 4;
@@ -703,7 +703,7 @@ namespace MusicTalent
             ctl.Top = top - panel1.VerticalScroll.Value;
             ctl.Tag = track_no.ToString().PadLeft(2, '0') + "," + MusicTalent.GetFixedNumeric(x, MusicTalent.p_xy_fixed_len) + ","
                 + MusicTalent.GetFixedNumeric(top, MusicTalent.p_xy_fixed_len) + "," + MusicTalent.GetFixedNumeric(ctl.Width, MusicTalent.p_xy_fixed_len) + ","
-                + (type == 1 ? it.Len.ToString() : MusicTalent.GetColumn(ctl.Tag.ToString(), 4, ","));
+                + (type == MusicTalent.p_const_type_sound ? it.Len.ToString() : MusicTalent.GetColumn(ctl.Tag.ToString(), 4, ","));
             MusicTalent.p_ListBoxS[track_no].Items.Add(ctl.Tag + "@" + ctl.Name);
             if (MusicTalent.frmMain.toolStripProgressBar1.Value < MusicTalent.frmMain.toolStripProgressBar1.Maximum)
             {

@@ -124,13 +124,13 @@ namespace MusicTalent
                         sPosX = MusicTalent.GetColumn(sItem, 1, "@");
                         string sName = MusicTalent.GetColumn(sItem, 2, "@");
                         int nType = MusicTalent.GetTypeOfControl(sName);
-                        if (nType == 2)
+                        if (nType == MusicTalent.p_const_type_instrument)
                         {
                             UserControl2 c2 = (UserControl2)panel.Controls[sName];
                             SetInstrument(c2.InstrumentNo, c2.BaseTone, c2.BeatsPerMinute);
                             continue;
                         }
-                        if (nType != 1 || (MusicTalent.p_is_play_by_sel && !is_chord_drum && MusicTalent.p_selected_ctl_names.IndexOf(sName) < 0))
+                        if (nType != MusicTalent.p_const_type_sound || (MusicTalent.p_is_play_by_sel && !is_chord_drum && MusicTalent.p_selected_ctl_names.IndexOf(sName) < 0))
                         {
                             continue;
                         }
@@ -255,7 +255,7 @@ namespace MusicTalent
             {
                 arrOrder.Add(items[i]);
                 string sName = MusicTalent.GetColumn(items[i], 2, "@");
-                if (MusicTalent.GetTypeOfControl(sName) != 3)
+                if (MusicTalent.GetTypeOfControl(sName) != MusicTalent.p_const_type_section)
                 {
                     continue;
                 }

@@ -26,7 +26,7 @@ namespace MusicTalent
             MusicTalent.p_left_nearest_ctl_name = "";
             MusicTalent.p_right_nearest_ctl_name = "";
 
-            if (ref_name != "" && panel1.Controls[ref_name] != null && (type == 1 || type == 2 || type == 3))
+            if (ref_name != "" && panel1.Controls[ref_name] != null && (type == MusicTalent.p_const_type_sound || type == MusicTalent.p_const_type_instrument || type == MusicTalent.p_const_type_section))
             {
                 track_no = MusicTalent.GetColumn(panel1.Controls[ref_name].Tag.ToString(), 0, ",");
             }
@@ -281,13 +281,13 @@ namespace MusicTalent
             {
                 sname = MusicTalent.GetColumn(names, i, MusicTalent.p_sReturn);
                 type = MusicTalent.GetTypeOfControl(sname);
-                if (type == 4)
+                if (type == MusicTalent.p_const_type_graphic)
                 {
                     userControl4x = (UserControl4)panel1.Controls[sname];
                     if (is_left) userControl4x.Left_Ctl_Name = "";
                     if (is_right) userControl4x.Right_Ctl_Name = "";
                 }
-                else if (type == 5)
+                else if (type == MusicTalent.p_const_type_remark)
                 {
                     userControl5x = (UserControl5)panel1.Controls[sname];
                     if (is_left) userControl5x.Left_Ctl_Name = "";
