@@ -199,8 +199,7 @@ namespace MyControls
                 // Takes the 0-based record, then the text after the comma. Example: value 2 gives
                 // "电钢琴(壮丽的)". Because the table ends with a separator, values 128 and up give an
                 // empty name.
-                string sRec = "";
-                sRec = MainX.GetColumn(p_instrument_names, value, UserControl2.p_sReturn);
+                string sRec = MainX.GetColumn(p_instrument_names, value, UserControl2.p_sReturn);
                 sRec = MainX.GetColumn(sRec, 1, ",");
                 nInstrumentNo = value;
                 InstrumentName = sRec;
@@ -310,8 +309,7 @@ namespace MyControls
 
             // The key lookup in ControlCollection ignores case, so "Label1" finds label1. A number
             // with no matching label gives null here.
-            System.Drawing.Point pt = this.Controls["Label" + LabelNo.ToString()].Location;
-            x = pt.X;
+            x = this.Controls["Label" + LabelNo.ToString()].Location.X;
             y = this.Controls["Label" + LabelNo.ToString()].Location.Y;
             g.DrawString(s, this.Controls["Label" + LabelNo.ToString()].Font, aSolidBrush, new PointF(x, y));
             aSolidBrush.Dispose();
