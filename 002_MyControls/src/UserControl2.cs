@@ -324,11 +324,11 @@ namespace MyControls
         {
             int x1, y1, x2, y2;
             string sRec, aStr, bStr;
-            bool bIsMin;
-            bool bIsBT;
-            bool bIsBS;
-            bool bIsDA;
-            bool bIsMa;
+            bool bShowInstrument;
+            bool bShowTempo;
+            bool bShowKey;
+            bool bShowBeatStruct;
+            bool bShowBigBaseTone;
             int dwWidth;
 
             Pen pen1 = new Pen(Color.Red, (float)red_rect_thick);
@@ -338,15 +338,15 @@ namespace MyControls
             Graphics myGraphics = e.Graphics;
             // A flag is true when its marker is absent, i.e. when that row is shown.
             sRec = sBigBaseTone.ToUpper().Trim();
-            bIsMin = (sRec.IndexOf("H1") < 0);
-            bIsBT = (sRec.IndexOf("H2") < 0);
-            bIsBS = (sRec.IndexOf("H3") < 0);
-            bIsDA = (sRec.IndexOf("H4") < 0);
-            bIsMa = false;
+            bShowInstrument = (sRec.IndexOf("H1") < 0);
+            bShowTempo = (sRec.IndexOf("H2") < 0);
+            bShowKey = (sRec.IndexOf("H3") < 0);
+            bShowBeatStruct = (sRec.IndexOf("H4") < 0);
+            bShowBigBaseTone = false;
             // The width starts at 15 and grows to the Right edge of the widest row that is shown.
             dwWidth = 15;
 
-            if (bIsMin)
+            if (bShowInstrument)
             {
                 sRec = InstrumentName;
                 // Text must be set before reading Right, so that the width reflects the current
@@ -355,7 +355,7 @@ namespace MyControls
                 MyShowLabel(myGraphics, sRec, 1);
                 if (dwWidth < label1.Right) { dwWidth = label1.Right; }
             }
-            if (bIsBT)
+            if (bShowTempo)
             {
                 sRec = "每分=" + BeatsPerMinute.ToString() + " 拍";
                 label2.Text = sRec;
@@ -363,7 +363,7 @@ namespace MyControls
                 if (dwWidth < label2.Right) { dwWidth = label2.Right; }
             }
 
-            if (bIsBS)
+            if (bShowKey)
             {
                 sRec = "1=" + BaseTone;
                 label3.Text = sRec;
@@ -379,13 +379,13 @@ namespace MyControls
             }
 
             label42.Left = label41.Left;
-            if (bIsDA)
+            if (bShowBeatStruct)
             {
                 sRec = BeatStruct;
 
                 // When the tempo row is shown, the signature is drawn inline on the key row as one
                 // string, e.g. "2/4".
-                if (bIsBT)
+                if (bShowTempo)
                 {
                     label41.Text = sRec;
                     label41.Top = label3.Top;
@@ -417,7 +417,7 @@ namespace MyControls
                 if (dwWidth < label41.Right) { dwWidth = label41.Right; }
             }
 
-            if (bIsMa)
+            if (bShowBigBaseTone)
             {
                 sRec = "大=" + sBigBaseTone;
                 label5.Text = sRec;
@@ -426,7 +426,7 @@ namespace MyControls
             }
 
             // With all four rows hidden, the control shrinks to a 4-pixel strip.
-            if (bIsMin == false && bIsBT == false && bIsBS == false && bIsDA == false) { dwWidth = 4; }
+            if (bShowInstrument == false && bShowTempo == false && bShowKey == false && bShowBeatStruct == false) { dwWidth = 4; }
             this.Width = dwWidth;
             // Subtracting the pen thickness keeps the right and bottom edges inside the control.
             // For example, a width of 88 with thickness 1 spans x 0..87.
@@ -441,7 +441,7 @@ namespace MyControls
 
             // Any shown row restores the background captured at load. Otherwise new_bk_color is
             // used.
-            if (bIsMin == true || bIsBT == true || bIsBS == true || bIsDA == true || bIsMa == true)
+            if (bShowInstrument == true || bShowTempo == true || bShowKey == true || bShowBeatStruct == true || bShowBigBaseTone == true)
             {
                 this.BackColor = old_bk_color;
             }

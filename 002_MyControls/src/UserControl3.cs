@@ -325,10 +325,10 @@ namespace MyControls
         // "S:字={字体/大小/样式}" 的字体; 没有大小时用 LabelFont 的大小
         private Font MyGetSymbolFont(string sRem)
         {
-            string z = MainX.GetColumn(MainX.GetColumn(sRem, 1, "={"), 0, "}");
-            string sSize = MainX.GetColumn(z, 1, "/");
+            string spec = MainX.GetColumn(MainX.GetColumn(sRem, 1, "={"), 0, "}");
+            string sSize = MainX.GetColumn(spec, 1, "/");
             if (MainX.MyConvertToDecimal(sSize) <= 0) { sSize = fLabelFont.Size.ToString(); }
-            return MainX.getFontFromString(MainX.GetColumn(z, 0, "/"), sSize, MainX.GetColumn(z, 2, "/"));
+            return MainX.getFontFromString(MainX.GetColumn(spec, 0, "/"), sSize, MainX.GetColumn(spec, 2, "/"));
         }
     }
 }
