@@ -873,7 +873,7 @@ namespace MusicTalent
                 string[] result0 = GetSortedSoundControlNames("SOUND,INSTRUMENT,SECTION", monitor_track_no.ToString(), 0, 0, true, false, false, p_nCur_track_no);
                 // Beat totals before each symbol must be current, because is_need_jgf reads
                 // TotalBeats96BeforeMe.
-                ResolveTTbeatsBeforeMeAndDefaultVolume(result0);
+                ResolveTTbeatsBeforeMe(result0);
                 for (n = 0; n < cCount; n++)
                 {
                     tmp_s = GetColumn(multi_ctlnames, n, p_sReturn);

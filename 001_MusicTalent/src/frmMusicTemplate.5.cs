@@ -885,7 +885,7 @@ namespace MusicTalent
         /// Entries are "tone@track@name@beats". A null entry stops the walk. An empty entry is
         /// skipped.
         /// </summary>
-        private void ResolveTTbeatsBeforeMeAndDefaultVolume(string[] s)
+        private void ResolveTTbeatsBeforeMe(string[] s)
         {
             if (s.GetLength(0) == 0)
             {

@@ -240,15 +240,15 @@ namespace MusicTalent
 
         /// <summary>
         /// The objects of a track in order of position, read once: lengths restored and counted by
-        /// ResolveTTbeatsBeforeMeAndDefaultVolume, and their old entries taken out of the track
-        /// list, where ArrangePlace enters them again at their new place.
+        /// ResolveTTbeatsBeforeMe, and their old entries taken out of the track list, where
+        /// ArrangePlace enters them again at their new place.
         /// </summary>
         private List<ArrangeItem> ArrangeOwn(List<ArrangeItem>[] own, int track_no)
         {
             if (own[track_no] != null) { return own[track_no]; }
             string[] found = MusicTalent.GetSortedSoundControlNames("SOUND,INSTRUMENT,SECTION", track_no.ToString(), 0, 0, false, false, false, 0);
             string sName;
-            ResolveTTbeatsBeforeMeAndDefaultVolume(found);
+            ResolveTTbeatsBeforeMe(found);
             own[track_no] = new List<ArrangeItem>();
             foreach (string one in found)
             {
