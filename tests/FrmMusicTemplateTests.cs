@@ -10,7 +10,7 @@ using Xunit;
 namespace MusicTalent.Tests
 {
     /// <summary>
-    /// frmMusicTemplate's designer part and the neighbour / placement helpers (frmMusicTemplate.Missing.cs),
+    /// frmMusicTemplate's designer part and the neighbour / placement helpers (frmMusicTemplate.Neighbours.cs),
     /// on a score laid out like the insert code does it (Tag "track,x,y,width,...", "Tag@Name" in the track list).
     /// </summary>
     public class FrmMusicTemplateTests

@@ -1,5 +1,5 @@
 // Stands in for Microsoft Word (Microsoft.Office.Interop.Word), a host program that is not
-// present here. Only what CMD_OUTPUT_TO_WORD (frmMusicTemplate.7.cs) calls: it keeps the
+// present here. Only what CMD_OUTPUT_TO_WORD (frmMusicTemplate.Commands.cs) calls: it keeps the
 // documents and the pictures added to them and reports each on stderr.
 using System;
 using System.Collections.Generic;
