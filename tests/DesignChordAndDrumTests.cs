@@ -25,12 +25,12 @@ namespace MusicTalent.Tests
         public void ShownLibraryPreviewsTheFirstChordAndSavesBackUnchanged()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "001_MusicTalent")))
+            while (!Directory.Exists(Path.Combine(dir, "MusicTalent")))
             {
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             }
             string lib = Path.Combine(Path.GetTempPath(), "DESIGN" + Guid.NewGuid().ToString("N") + ".CRD");
-            File.Copy(Path.Combine(dir, "001_MusicTalent", "CHORD_DRUM", "DEF_CHORD_001.CRD"), lib);
+            File.Copy(Path.Combine(dir, "MusicTalent", "CHORD_DRUM", "DEF_CHORD_001.CRD"), lib);
             byte[] before = File.ReadAllBytes(lib);
             using (frmDesignChordAndDrum frm = new frmDesignChordAndDrum(lib))
             {

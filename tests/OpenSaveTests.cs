@@ -9,7 +9,7 @@ namespace MusicTalent.Tests
 {
     /// <summary>
     /// Reading a .ZQX back (MusicTalent.OpenFromFile) against what SaveToFile wrote, and the
-    /// chord/drum libraries shipped in 001_MusicTalent/CHORD_DRUM.
+    /// chord/drum libraries shipped in MusicTalent/CHORD_DRUM.
     /// </summary>
     public class OpenSaveTests : IDisposable
     {
@@ -167,11 +167,11 @@ namespace MusicTalent.Tests
         public void ShippedLibrariesGiveTheChordKeysAndADrumPattern()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "001_MusicTalent")))
+            while (!Directory.Exists(Path.Combine(dir, "MusicTalent")))
             {
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             }
-            dir = Path.Combine(dir, "001_MusicTalent", "CHORD_DRUM");
+            dir = Path.Combine(dir, "MusicTalent", "CHORD_DRUM");
             MusicTalent.p_cur_chord_ctls = MusicTalent.LoadChordOrDrumLib(Path.Combine(dir, "DEF_CHORD_001.CRD"), true);
             MusicTalent.p_cur_drum_ctls = MusicTalent.LoadChordOrDrumLib(Path.Combine(dir, "DEF_DRUM_001.DRM"), false);
 
