@@ -15,7 +15,7 @@ namespace MusicTalent
         public MDIParent1()
         {
             InitializeComponent();
-            //工具栏图片缺美工,用空白占位图(0..7文件/播放,8..14八度,15..18时值)
+            //工具栏图片为空白图(0..7文件/播放,8..14八度,15..18时值)
             for (int i = 0; i < 19; i++)
             {
                 imageList1.Images.Add(new Bitmap(16, 16));
