@@ -903,7 +903,7 @@ namespace MusicTalent
 
             string MyDiv = "@";
 
-            string cur_tone, cur_track_no, ctl_name;
+            string cur_tone, ctl_name;
             string[] arr_info2;
 
             int j, nCount;
@@ -940,7 +940,6 @@ namespace MusicTalent
                 {
                     arr_info2 = cur_str.Split(MyDiv.ToCharArray()[0]);
                     cur_tone = arr_info2[0];
-                    cur_track_no = arr_info2[1];
                     ctl_name = arr_info2[2];
 
                     if (CJXLZ != cur_tone)
